@@ -1,0 +1,8 @@
+namespace Pelretro.PrintService.BusinessModel.Configuration
+{
+    public enum AppMode
+    {
+        PKD = 0,
+        FONTIO = 1
+    }
+}

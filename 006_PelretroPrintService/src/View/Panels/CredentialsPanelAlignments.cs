@@ -1,0 +1,8 @@
+namespace Pelretro.PrintService.View.Panels
+{
+    public enum CredentialsPanelAlignments
+    {
+        Horizontal,
+        Vertical
+    }
+}

@@ -1,0 +1,5 @@
+namespace Pelretro.ScanTools.Controls
+{
+    public enum InsertionMode { Before, After }
+
+}

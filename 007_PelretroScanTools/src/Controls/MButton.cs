@@ -1,0 +1,40 @@
+namespace Pelretro.ScanTools.Controls
+{
+    using System.Drawing;
+    using System.Windows.Forms;
+
+    public class MButton : Button
+    {
+        private const int borderWidth = 1;
+        public MButton() : base()
+        {
+            Size = new Size(75, 26);
+            Font = new Font("Segoe UI", (float)9.75, FontStyle.Bold);
+        }
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaintBackground(e);
+            Rectangle rect = ClientRectangle;
+            Rectangle rectBorder = new Rectangle(
+                rect.Top,
+                rect.Left,
+                rect.Width - borderWidth,
+                rect.Height - borderWidth);
+
+            e.Graphics.DrawRectangle(
+                new Pen(new SolidBrush(Color.Black), borderWidth),
+                rectBorder);
+
+            SizeF stringSize = e.Graphics.MeasureString(Text, Font);
+            PointF stringPoint = new PointF(
+                (Width - stringSize.Width) / 2,
+                (Height - stringSize.Height) / 2);
+
+            e.Graphics.DrawString(
+                Text,
+                Font,
+                new SolidBrush(ForeColor),
+                stringPoint);
+        }
+    }
+}

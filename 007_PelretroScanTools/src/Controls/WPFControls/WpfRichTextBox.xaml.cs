@@ -1,0 +1,13 @@
+namespace Pelretro.ScanTools.Controls.WPFControls
+{
+    /// <summary>
+    ///     Interaction logic for WpfRichTextBox.xaml
+    /// </summary>
+    public partial class WpfRichTextBox
+    {
+        public WpfRichTextBox()
+        {
+            InitializeComponent();
+        }
+    }
+}

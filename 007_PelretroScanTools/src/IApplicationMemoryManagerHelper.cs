@@ -1,0 +1,9 @@
+using System;
+
+namespace Pelretro.ScanTools
+{
+    public interface IApplicationMemoryManagerHelper
+    {
+        event EventHandler LowOnMemoryHandled;      
+    }
+}

@@ -1,0 +1,8 @@
+namespace Pelretro.ScanTools
+{
+    public interface IBeforeAbnormalTerminate
+    {
+        void BeforeAbnormalTerminate();
+        
+    }
+}

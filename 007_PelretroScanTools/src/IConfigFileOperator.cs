@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Pelretro.ScanTools
+{
+    internal interface IConfigFileOperator
+    {
+        List<ConfigFileError> GetConfigFileOperationErrors();
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Pelretro.ScanTools
+{
+    public interface IImageMemoryBlockUser
+    {
+        List<ImageMemoryBlock> GetMemoryBlocks();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pelretro.ScanTools
+{
+    public interface ISerializeXml<InitParamType>
+    {
+        void InitializeAfterDeserialize(InitParamType initParam);
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Pelretro.ScanTools
+{
+    public struct Range
+    {
+        public int Start;
+        public int End;
+    }
+}

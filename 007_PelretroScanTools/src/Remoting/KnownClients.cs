@@ -1,0 +1,8 @@
+namespace Pelretro.ScanTools.Remoting
+{
+    public struct KnownClients
+    {
+        //ServciceRemoteControl
+        public const string ServiceRemoteControlClient = "ServciceRemoteControl.RemotingClient";
+    }
+}

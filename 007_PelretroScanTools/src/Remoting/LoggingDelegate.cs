@@ -1,0 +1,4 @@
+namespace Pelretro.ScanTools.Remoting
+{
+    public delegate void LoggingDelegate(string Message, Messaging.MessagingTypes.ProtocolLevels DebugLevel);
+}

@@ -1,0 +1,9 @@
+namespace Pelretro.ScanTools
+{
+    public interface SerializeableMember
+    {
+        void BeforeSerialization();
+
+        void AfterSerialization();
+    }
+}
