@@ -1072,5 +1072,47 @@ namespace Pelretro {
                 return ResourceManager.GetString("webAddressCaption", resourceCulture);
             }
         }
+        
+        public static string bnQuit {
+            get {
+                return ResourceManager.GetString("bnQuit", resourceCulture);
+            }
+        }
+        
+        public static string ErrorLoadingData {
+            get {
+                return ResourceManager.GetString("ErrorLoadingData", resourceCulture);
+            }
+        }
+        
+        public static string ErrorLoadingDataLong {
+            get {
+                return ResourceManager.GetString("ErrorLoadingDataLong", resourceCulture);
+            }
+        }
+        
+        public static string ErrorSavingData {
+            get {
+                return ResourceManager.GetString("ErrorSavingData", resourceCulture);
+            }
+        }
+        
+        public static string ErrorSavingDataLong {
+            get {
+                return ResourceManager.GetString("ErrorSavingDataLong", resourceCulture);
+            }
+        }
+        
+        public static string InvalidValue {
+            get {
+                return ResourceManager.GetString("InvalidValue", resourceCulture);
+            }
+        }
+        
+        public static string InvalidValueLong {
+            get {
+                return ResourceManager.GetString("InvalidValueLong", resourceCulture);
+            }
+        }
     }
 }

@@ -64,7 +64,7 @@ namespace Pelretro.PrintService
         public static string GetString(string ResourceName)
         {
 
-            ResourceManager resMan = new ResourceManager(string.Format("{0}.TPRINTSERVICE", typeof(Localization).Namespace), Assembly.GetExecutingAssembly());
+            ResourceManager resMan = new ResourceManager(string.Format("{0}.TPRINTSERVICE", typeof(TPRINTSERVICE).Namespace), Assembly.GetExecutingAssembly());
             resMan.IgnoreCase = true;
 
             return resMan.GetString(ResourceName, Thread.CurrentThread.CurrentUICulture);
