@@ -1,5 +1,4 @@
 using Pelretro.Core;
-using Pelretro.Core.IO;
 using Pelretro.Messaging.ProtocolHelper;
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Timers;
-using PelreTro_Translation;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Pelretro.Messaging
@@ -72,7 +71,7 @@ namespace Pelretro.Messaging
         }
 
         //Komfortfunktion für lokale Messaging Komponenten
-        public Boolean InitClient(MessagingTypes.ComClientEx comClientStruct, Boolean localClient, MessagingTypes.ReceiveMessageEventHandler receiveMsg)
+        public Boolean InitClient(MessagingTypes.ComClientEx comClientStruct, Boolean localClient, MessagingTypes.ReceiveMessageEventHandler receiveMsg = null)
         {
             return InitClientBase(new MessagingTypes.ComClientEx911(comClientStruct), localClient, null, false, receiveMsg);
         }
@@ -125,9 +124,6 @@ namespace Pelretro.Messaging
                     moduleType = MessagingTypes.ModulTypes.NONE;
                 #endregion
 
-                //Alternative für lokale Protokolle schaffen
-                localProt = new LocalProtocol(eventLogwriter, comClientStructIntern);
-
                 //Alternativer "Supportlog"   
                 if (comClientStructIntern.ProtocolQueueSize > 0)
                     if (comClientStructIntern.ProtocolQueueSize > 100)
@@ -156,6 +152,9 @@ namespace Pelretro.Messaging
                     MaxBlockLength = comClientStructIntern.MaxBlockLength;
 
                 #endregion
+                //Alternative für lokale Protokolle schaffen
+                localProt = new LocalProtocol(eventLogwriter, comClientStructIntern);
+
                 //Benötigte Variablen setzen
                 lMessageID = 1;
                 #region get modulversion
@@ -242,7 +241,6 @@ namespace Pelretro.Messaging
 
         protected virtual void Dispose(Boolean disposing)
         {
-            bInClose = true;
             if (!disposed)
             {
                 try
@@ -257,6 +255,7 @@ namespace Pelretro.Messaging
                     FlushLogs();
                 }
                 catch { }
+                bInClose = true;
 
                 if (msgManager != null && msgManager.RemoveClients(clComClientDescriptionMsg, clComClientDescriptionPrt))
                 {
@@ -973,7 +972,7 @@ namespace Pelretro.Messaging
         #region log communication
         public MessagingTypes.ProtocolLevels GetProtocolLevel(Int32 DebugLevel)
         {
-            MessagingTypes.ProtocolLevels[] lArr = (MessagingTypes.ProtocolLevels[])Enum.GetValues(typeof(MessagingTypes.ProtocolLevels));
+            MessagingTypes.ProtocolLevels[] lArr = ((MessagingTypes.ProtocolLevels[])Enum.GetValues(typeof(MessagingTypes.ProtocolLevels))).Distinct().ToArray();
             MessagingTypes.ProtocolLevels last = lArr.LastOrDefault();
             MessagingTypes.ProtocolLevels first = lArr.FirstOrDefault();
             if (DebugLevel < (Int32)first)
@@ -1619,6 +1618,7 @@ namespace Pelretro.Messaging
             if ((Int32)eDebuggingLevel == 0)
                 return;
 
+            lock (liszDebugLines)
             if (liszDebugLines.Count > 0)
             {
                 Boolean bLocalFlush = true;

@@ -641,11 +641,11 @@ namespace Pelretro.Messaging
                 List<string> folders = new List<string>();
                 if (!string.IsNullOrEmpty(localProtocolSupport))
                 {
-                    folders.Add(localProtocolSupport);
+                    folders.Add(Path.GetDirectoryName(localProtocolSupport));
                 }
                 if (!string.IsNullOrEmpty(localProtocolDebug))
                 {
-                    folders.Add(localProtocolDebug);
+                    folders.Add(Path.GetDirectoryName(localProtocolDebug));
                 }
                 for (int i = 0; i < folders.Count; i++)
                 {
@@ -769,7 +769,7 @@ namespace Pelretro.Messaging
             {
                 for (int i = 0; i < ipAndMasks.Length; i++)
                 {
-                    if (ipAndMasks[i].IPType == IPSupport.IPType.IPv4)
+                    if (ipAndMasks[i].IPType == IPSupport.EIPType.IPv4)
                     {
                         ipv4s.Add(ipAndMasks[i].IP);
                     }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Pelretro.Core.Logging;
 using System.Threading;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
@@ -82,6 +81,11 @@ namespace Pelretro.Messaging
             ARCHIMEDISIMPORTSERVICE = 57,
             ORDERTREATMENTSERVICE = 58,
             DATACENTERCLEANUP = 59,
+            ScanTool = 60,
+            ExportOld = 61,
+            TemplateEditor = 62,
+            SetupManager = 63,
+            DummyServer = 64,
 
             ALL_UI_MODULS = 101,
             ALL_PROCESS_MODULS = 102,
@@ -1621,11 +1625,38 @@ namespace Pelretro.Messaging
 
         #endregion
 
+        /// <summary>
+        /// Internal message codes of the messaging service, apart from the MsgTypes codes.
+        /// </summary>
+        public class ComMessageTypes911
+        {
+            public const int NEW_CLIENT_CONNECTED = 30001;
+            public const int CLIENT_DISCONNECTED = 30002;
+            public const int CONNECTION_DENIED = 30003;
+            public const int STOP_FORCE = 30101;
+            public const int STOP_FORCE_EX = 30102;
+            public const int STOP_SERVICE = 30103;
+            public const int RESTART_SERVICE = 30104;
+        }
+
+        /// <summary>
+        /// Receiver groups of a message.
+        /// </summary>
+        public enum ModuleTypes
+        {
+            UI_Modules = ModulTypes.ALL_UI_MODULS,
+            ProcessState_Modules = ModulTypes.ALL_PROCESS_MODULS,
+            MessagingService = ModulTypes.MESSAGINGSERVICE,
+            Ping = 10003
+        }
+
         [Serializable]
         public enum ProtocolTypes
         {
             Logging = 0,
             Support = 0,
+            Information = 0,
+            Log = 0,
             Debugging = 1,
             Develop = 1
         }
@@ -1637,7 +1668,25 @@ namespace Pelretro.Messaging
             Errors,
             Importants,
             Informations,
-            Internals
+            Internals,
+
+            // the names the PrintService and the ScanTools give these levels
+            Fatal = Exceptions,
+            Error = Errors,
+            ERROR = Errors,
+            error = Errors,
+            Warning = Importants,
+            Level2 = Importants,
+            Info = Informations,
+            Extended = Informations,
+            Support = Informations,
+            event1 = Informations,
+            Debug = Internals,
+            Noise = Internals,
+            Data = Internals,
+            detail = Internals,
+            detailMessage = Internals,
+            event2 = Internals
         }
 
         [Serializable]

@@ -1,4 +1,3 @@
-using Pelretro.Translation;
 using Pelretro.Messaging;
 using System;
 using System.Collections.Generic;

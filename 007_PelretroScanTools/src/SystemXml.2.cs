@@ -728,15 +728,15 @@ namespace Pelretro.ScanTools
             scanToolsDb91.Procedures = procedures;
 
             List<Module> modules = new List<Module>();
-            modules.Add(new Module() { ModuleType = ModulTypes.Server, MajorVersion = 9, MinorVersion = 1 });
-            modules.Add(new Module() { ModuleType = ModulTypes.Interpreter, MajorVersion = 8, MinorVersion = 4 });
-            modules.Add(new Module() { ModuleType = ModulTypes.Verify, MajorVersion = 8, MinorVersion = 4 });
+            modules.Add(new Module() { ModuleType = ModulTypes.SERVER, MajorVersion = 9, MinorVersion = 1 });
+            modules.Add(new Module() { ModuleType = ModulTypes.INTERPRETER, MajorVersion = 8, MinorVersion = 4 });
+            modules.Add(new Module() { ModuleType = ModulTypes.VERIFY, MajorVersion = 8, MinorVersion = 4 });
             modules.Add(new Module() { ModuleType = ModulTypes.ExportOld, MajorVersion = 8, MinorVersion = 4 });
-            modules.Add(new Module() { ModuleType = ModulTypes.OrderEntryService, MajorVersion = 9, MinorVersion = 1 });
-            modules.Add(new Module() { ModuleType = ModulTypes.SampleRegister, MajorVersion = 9, MinorVersion = 1 });
-            modules.Add(new Module() { ModuleType = ModulTypes.ExportService, MajorVersion = 9, MinorVersion = 1 });
-            modules.Add(new Module() { ModuleType = ModulTypes.OrderManagerService, MajorVersion = 9, MinorVersion = 1 });
-            modules.Add(new Module() { ModuleType = ModulTypes.OrderTreatmentService, MajorVersion = 9, MinorVersion = 1 });
+            modules.Add(new Module() { ModuleType = ModulTypes.ORDERENTRYSERVICE, MajorVersion = 9, MinorVersion = 1 });
+            modules.Add(new Module() { ModuleType = ModulTypes.SAMPLEREGISTER, MajorVersion = 9, MinorVersion = 1 });
+            modules.Add(new Module() { ModuleType = ModulTypes.EXPORTSERVICE, MajorVersion = 9, MinorVersion = 1 });
+            modules.Add(new Module() { ModuleType = ModulTypes.ORDERMANAGERSERVICE, MajorVersion = 9, MinorVersion = 1 });
+            modules.Add(new Module() { ModuleType = ModulTypes.ORDERTREATMENTSERVICE, MajorVersion = 9, MinorVersion = 1 });
             scanToolsDb91.Modules = modules;
 
             ScanToolsDb91 = scanToolsDb91;
@@ -1191,15 +1191,15 @@ namespace Pelretro.ScanTools
             baseDb91.Procedures = proceduresBase;
 
             List<Module> modulesBase = new List<Module>();
-            modulesBase.Add(new Module() { ModuleType = ModulTypes.Server, MajorVersion = 9, MinorVersion = 1 });
-            modulesBase.Add(new Module() { ModuleType = ModulTypes.Interpreter, MajorVersion = 8, MinorVersion = 4 });
-            modulesBase.Add(new Module() { ModuleType = ModulTypes.Verify, MajorVersion = 8, MinorVersion = 4 });
+            modulesBase.Add(new Module() { ModuleType = ModulTypes.SERVER, MajorVersion = 9, MinorVersion = 1 });
+            modulesBase.Add(new Module() { ModuleType = ModulTypes.INTERPRETER, MajorVersion = 8, MinorVersion = 4 });
+            modulesBase.Add(new Module() { ModuleType = ModulTypes.VERIFY, MajorVersion = 8, MinorVersion = 4 });
             modulesBase.Add(new Module() { ModuleType = ModulTypes.ExportOld, MajorVersion = 8, MinorVersion = 4 });
-            modulesBase.Add(new Module() { ModuleType = ModulTypes.OrderEntryService, MajorVersion = 9, MinorVersion = 1 });
-            modulesBase.Add(new Module() { ModuleType = ModulTypes.ExportService, MajorVersion = 9, MinorVersion = 1 });
-            modulesBase.Add(new Module() { ModuleType = ModulTypes.ImportService, MajorVersion = 9, MinorVersion = 1 });
-            modulesBase.Add(new Module() { ModuleType = ModulTypes.OrderManagerService, MajorVersion = 9, MinorVersion = 1 });
-            modulesBase.Add(new Module() { ModuleType = ModulTypes.OrderTreatmentService, MajorVersion = 9, MinorVersion = 1 });
+            modulesBase.Add(new Module() { ModuleType = ModulTypes.ORDERENTRYSERVICE, MajorVersion = 9, MinorVersion = 1 });
+            modulesBase.Add(new Module() { ModuleType = ModulTypes.EXPORTSERVICE, MajorVersion = 9, MinorVersion = 1 });
+            modulesBase.Add(new Module() { ModuleType = ModulTypes.IMPORTSERVICE, MajorVersion = 9, MinorVersion = 1 });
+            modulesBase.Add(new Module() { ModuleType = ModulTypes.ORDERMANAGERSERVICE, MajorVersion = 9, MinorVersion = 1 });
+            modulesBase.Add(new Module() { ModuleType = ModulTypes.ORDERTREATMENTSERVICE, MajorVersion = 9, MinorVersion = 1 });
             baseDb91.Modules = modulesBase;
 
             BaseDb91 = baseDb91;
@@ -1212,11 +1212,11 @@ namespace Pelretro.ScanTools
 			forms.DirectoryType = ConfigDirectoryType.System;
 
             List<Module> modulesForms = new List<Module>();
-            modulesForms.Add(new Module() { ModuleType = ModulTypes.Interpreter });
-            modulesForms.Add(new Module() { ModuleType = ModulTypes.Verify });
-            modulesForms.Add(new Module() { ModuleType = ModulTypes.OrderEntryService, MajorVersion = 9 });
-            modulesForms.Add(new Module() { ModuleType = ModulTypes.OrderManagerService, MajorVersion = 9 });
-            modulesForms.Add(new Module() { ModuleType = ModulTypes.OrderTreatmentService, MajorVersion = 9 });
+            modulesForms.Add(new Module() { ModuleType = ModulTypes.INTERPRETER });
+            modulesForms.Add(new Module() { ModuleType = ModulTypes.VERIFY });
+            modulesForms.Add(new Module() { ModuleType = ModulTypes.ORDERENTRYSERVICE, MajorVersion = 9 });
+            modulesForms.Add(new Module() { ModuleType = ModulTypes.ORDERMANAGERSERVICE, MajorVersion = 9 });
+            modulesForms.Add(new Module() { ModuleType = ModulTypes.ORDERTREATMENTSERVICE, MajorVersion = 9 });
             forms.Modules = modulesForms;
 
 			DirectoryContent formsContent = new DirectoryContent();
@@ -1255,8 +1255,8 @@ namespace Pelretro.ScanTools
             rules.DirectoryType = ConfigDirectoryType.System;
 
             List<Module> modulesRules = new List<Module>();
-            modulesRules.Add(new Module() { ModuleType = ModulTypes.Interpreter });
-            modulesRules.Add(new Module() { ModuleType = ModulTypes.Verify });
+            modulesRules.Add(new Module() { ModuleType = ModulTypes.INTERPRETER });
+            modulesRules.Add(new Module() { ModuleType = ModulTypes.VERIFY });
             modulesRules.Add(new Module() { ModuleType = ModulTypes.ExportOld });
             rules.Modules = modulesRules;
 
@@ -1282,12 +1282,12 @@ namespace Pelretro.ScanTools
             rules9.DirectoryType = ConfigDirectoryType.System;
 
             List<Module> modulesRules9 = new List<Module>();
-            modulesRules9.Add(new Module() { ModuleType = ModulTypes.Server, MajorVersion = 9 });
-            modulesRules9.Add(new Module() { ModuleType = ModulTypes.ExportService, MajorVersion = 9 });
-            modulesRules9.Add(new Module() { ModuleType = ModulTypes.OrderEntryService, MajorVersion = 9 });
-            modulesRules9.Add(new Module() { ModuleType = ModulTypes.SampleRegister, MajorVersion = 9 });
-            modulesRules9.Add(new Module() { ModuleType = ModulTypes.OrderManagerService, MajorVersion = 9 });
-            modulesRules9.Add(new Module() { ModuleType = ModulTypes.OrderTreatmentService, MajorVersion = 9 });
+            modulesRules9.Add(new Module() { ModuleType = ModulTypes.SERVER, MajorVersion = 9 });
+            modulesRules9.Add(new Module() { ModuleType = ModulTypes.EXPORTSERVICE, MajorVersion = 9 });
+            modulesRules9.Add(new Module() { ModuleType = ModulTypes.ORDERENTRYSERVICE, MajorVersion = 9 });
+            modulesRules9.Add(new Module() { ModuleType = ModulTypes.SAMPLEREGISTER, MajorVersion = 9 });
+            modulesRules9.Add(new Module() { ModuleType = ModulTypes.ORDERMANAGERSERVICE, MajorVersion = 9 });
+            modulesRules9.Add(new Module() { ModuleType = ModulTypes.ORDERTREATMENTSERVICE, MajorVersion = 9 });
             rules9.Modules = modulesRules9;
 
             DirectoryContent rules9Content = new DirectoryContent();
@@ -1372,9 +1372,9 @@ namespace Pelretro.ScanTools
             kvtg.DirectoryType = ConfigDirectoryType.System;
 
             List<Module> modulesKVTG = new List<Module>();
-            modulesKVTG.Add(new Module() { ModuleType = ModulTypes.ExportService, MajorVersion = 9 });
-            modulesKVTG.Add(new Module() { ModuleType = ModulTypes.OrderEntryService, MajorVersion = 9 });
-            modulesKVTG.Add(new Module() { ModuleType = ModulTypes.HouseKeeperService, MajorVersion = 9 });
+            modulesKVTG.Add(new Module() { ModuleType = ModulTypes.EXPORTSERVICE, MajorVersion = 9 });
+            modulesKVTG.Add(new Module() { ModuleType = ModulTypes.ORDERENTRYSERVICE, MajorVersion = 9 });
+            modulesKVTG.Add(new Module() { ModuleType = ModulTypes.HOUSEKEEPERSERVICE, MajorVersion = 9 });
             kvtg.Modules = modulesKVTG;
 
             DirectoryContent kvtgContent = new DirectoryContent();
@@ -1398,12 +1398,12 @@ namespace Pelretro.ScanTools
             templates.DirectoryType = ConfigDirectoryType.System;
 
             List<Module> modulesTemplates = new List<Module>();
-            modulesTemplates.Add(new Module() { ModuleType = ModulTypes.Verify, MajorVersion = 8 });
+            modulesTemplates.Add(new Module() { ModuleType = ModulTypes.VERIFY, MajorVersion = 8 });
             modulesTemplates.Add(new Module() { ModuleType = ModulTypes.TemplateEditor, MajorVersion = 8 });
-            modulesTemplates.Add(new Module() { ModuleType = ModulTypes.Interpreter, MajorVersion = 8 });
-            modulesTemplates.Add(new Module() { ModuleType = ModulTypes.DataCenterAssembler, MajorVersion = 9 });
-            modulesTemplates.Add(new Module() { ModuleType = ModulTypes.OrderEntryService, MajorVersion = 9 });
-            modulesTemplates.Add(new Module() { ModuleType = ModulTypes.OrderManagerService, MajorVersion = 9 });
+            modulesTemplates.Add(new Module() { ModuleType = ModulTypes.INTERPRETER, MajorVersion = 8 });
+            modulesTemplates.Add(new Module() { ModuleType = ModulTypes.DATACENTERASSEMBLER, MajorVersion = 9 });
+            modulesTemplates.Add(new Module() { ModuleType = ModulTypes.ORDERENTRYSERVICE, MajorVersion = 9 });
+            modulesTemplates.Add(new Module() { ModuleType = ModulTypes.ORDERMANAGERSERVICE, MajorVersion = 9 });
             templates.Modules = modulesTemplates;
 
             DirectoryContent templatesContent = new DirectoryContent();
@@ -1428,9 +1428,9 @@ namespace Pelretro.ScanTools
 
             List<Module> modulesDescriptions = new List<Module>();
             modulesDescriptions.Add(new Module() { ModuleType = ModulTypes.ExportOld });
-            modulesDescriptions.Add(new Module() { ModuleType = ModulTypes.OrderEntryService, MajorVersion = 9 });
-            modulesDescriptions.Add(new Module() { ModuleType = ModulTypes.ExportService, MajorVersion = 9 });
-            modulesDescriptions.Add(new Module() { ModuleType = ModulTypes.HouseKeeperService, MajorVersion = 9 });
+            modulesDescriptions.Add(new Module() { ModuleType = ModulTypes.ORDERENTRYSERVICE, MajorVersion = 9 });
+            modulesDescriptions.Add(new Module() { ModuleType = ModulTypes.EXPORTSERVICE, MajorVersion = 9 });
+            modulesDescriptions.Add(new Module() { ModuleType = ModulTypes.HOUSEKEEPERSERVICE, MajorVersion = 9 });
             descriptions.Modules = modulesDescriptions;
 
             DirectoryContent descriptionsContent = new DirectoryContent();
@@ -1677,7 +1677,7 @@ namespace Pelretro.ScanTools
             scandir.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesScandir = new List<Module>();
-            modulesScandir.Add(new Module() { ModuleType = ModulTypes.Server, MajorVersion = 8 });
+            modulesScandir.Add(new Module() { ModuleType = ModulTypes.SERVER, MajorVersion = 8 });
             scandir.Modules = modulesScandir;
 
             DirectoryContent scanContent = new DirectoryContent();
@@ -1702,7 +1702,7 @@ namespace Pelretro.ScanTools
             scan9dir.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesScan9dir = new List<Module>();
-            modulesScan9dir.Add(new Module() { ModuleType = ModulTypes.Server, MajorVersion = 9 });
+            modulesScan9dir.Add(new Module() { ModuleType = ModulTypes.SERVER, MajorVersion = 9 });
             scan9dir.Modules = modulesScan9dir;
 
             DirectoryContent scan9Content = new DirectoryContent();
@@ -1820,8 +1820,8 @@ namespace Pelretro.ScanTools
 			verify.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesVerify = new List<Module>();
-            modulesVerify.Add(new Module() { ModuleType = ModulTypes.Verify });
-            modulesVerify.Add(new Module() { ModuleType = ModulTypes.StackMonitor, MajorVersion = 9 });
+            modulesVerify.Add(new Module() { ModuleType = ModulTypes.VERIFY });
+            modulesVerify.Add(new Module() { ModuleType = ModulTypes.STACKMONITOR, MajorVersion = 9 });
             verify.Modules = modulesVerify;
 
 			DirectoryContent verifyContent = new DirectoryContent();
@@ -1846,7 +1846,7 @@ namespace Pelretro.ScanTools
             verify9.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesVerify9 = new List<Module>();
-            modulesVerify9.Add(new Module() { ModuleType = ModulTypes.Verify, MajorVersion = 9 });
+            modulesVerify9.Add(new Module() { ModuleType = ModulTypes.VERIFY, MajorVersion = 9 });
             verify9.Modules = modulesVerify9;
 
             DirectoryContent verify9Content = new DirectoryContent();
@@ -1871,7 +1871,7 @@ namespace Pelretro.ScanTools
 			interpreter.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesInterpreter = new List<Module>();
-            modulesInterpreter.Add(new Module() { ModuleType = ModulTypes.Interpreter });
+            modulesInterpreter.Add(new Module() { ModuleType = ModulTypes.INTERPRETER });
             interpreter.Modules = modulesInterpreter;
 
 			DirectoryContent interpreterContent = new DirectoryContent();
@@ -1896,7 +1896,7 @@ namespace Pelretro.ScanTools
             interpreter9.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesInterpreter9 = new List<Module>();
-            modulesInterpreter9.Add(new Module() { ModuleType = ModulTypes.Interpreter, MajorVersion = 9 });
+            modulesInterpreter9.Add(new Module() { ModuleType = ModulTypes.INTERPRETER, MajorVersion = 9 });
             interpreter9.Modules = modulesInterpreter9;
 
             DirectoryContent interpreter9Content = new DirectoryContent();
@@ -1952,7 +1952,7 @@ namespace Pelretro.ScanTools
             at91.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesAT9 = new List<Module>();
-            modulesAT9.Add(new Module() { ModuleType = ModulTypes.AdminTool, MajorVersion = 9 });
+            modulesAT9.Add(new Module() { ModuleType = ModulTypes.ADMINTOOL, MajorVersion = 9 });
             at91.Modules = modulesAT9;
 
             DirectoryContent at9Content = new DirectoryContent();
@@ -1977,7 +1977,7 @@ namespace Pelretro.ScanTools
             tester91.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesTester9 = new List<Module>();
-            modulesTester9.Add(new Module() { ModuleType = ModulTypes.Tester, MajorVersion = 9 });
+            modulesTester9.Add(new Module() { ModuleType = ModulTypes.TESTER, MajorVersion = 9 });
             tester91.Modules = modulesTester9;
 
             DirectoryContent tester9Content = new DirectoryContent();
@@ -2002,7 +2002,7 @@ namespace Pelretro.ScanTools
             orderentryservice91.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesOrderEntryService9 = new List<Module>();
-            modulesOrderEntryService9.Add(new Module() { ModuleType = ModulTypes.OrderEntryService, MajorVersion = 9 });
+            modulesOrderEntryService9.Add(new Module() { ModuleType = ModulTypes.ORDERENTRYSERVICE, MajorVersion = 9 });
             orderentryservice91.Modules = modulesOrderEntryService9;
 
             DirectoryContent orderentryservice9Content = new DirectoryContent();
@@ -2292,7 +2292,7 @@ namespace Pelretro.ScanTools
             exportservice91.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesExportService9 = new List<Module>();
-            modulesExportService9.Add(new Module() { ModuleType = ModulTypes.ExportService, MajorVersion = 9 });
+            modulesExportService9.Add(new Module() { ModuleType = ModulTypes.EXPORTSERVICE, MajorVersion = 9 });
             exportservice91.Modules = modulesExportService9;
 
             DirectoryContent exportservice9Content = new DirectoryContent();
@@ -2355,7 +2355,7 @@ namespace Pelretro.ScanTools
             ordermanagerservice91.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesOrderManagerService9 = new List<Module>();
-            modulesOrderManagerService9.Add(new Module() { ModuleType = ModulTypes.OrderManagerService, MajorVersion = 9 });
+            modulesOrderManagerService9.Add(new Module() { ModuleType = ModulTypes.ORDERMANAGERSERVICE, MajorVersion = 9 });
             ordermanagerservice91.Modules = modulesOrderManagerService9;
 
             DirectoryContent ordermanagerservice9Content = new DirectoryContent();
@@ -2380,7 +2380,7 @@ namespace Pelretro.ScanTools
             ordertreatmentservice91.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesOrderTreatmentService9 = new List<Module>();
-            modulesOrderTreatmentService9.Add(new Module() { ModuleType = ModulTypes.OrderTreatmentService, MajorVersion = 9 });
+            modulesOrderTreatmentService9.Add(new Module() { ModuleType = ModulTypes.ORDERTREATMENTSERVICE, MajorVersion = 9 });
             ordertreatmentservice91.Modules = modulesOrderTreatmentService9;
 
             DirectoryContent ordertreatmentservice9Content = new DirectoryContent();
@@ -2405,7 +2405,7 @@ namespace Pelretro.ScanTools
             importservice91.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesImportService9 = new List<Module>();
-            modulesImportService9.Add(new Module() { ModuleType = ModulTypes.ImportService, MajorVersion = 9 });
+            modulesImportService9.Add(new Module() { ModuleType = ModulTypes.IMPORTSERVICE, MajorVersion = 9 });
             importservice91.Modules = modulesImportService9;
 
             DirectoryContent importservice9Content = new DirectoryContent();
@@ -2430,7 +2430,7 @@ namespace Pelretro.ScanTools
             housekeeperservice91.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesHouseKeeperService9 = new List<Module>();
-            modulesHouseKeeperService9.Add(new Module() { ModuleType = ModulTypes.HouseKeeperService, MajorVersion = 9 });
+            modulesHouseKeeperService9.Add(new Module() { ModuleType = ModulTypes.HOUSEKEEPERSERVICE, MajorVersion = 9 });
             housekeeperservice91.Modules = modulesHouseKeeperService9;
 
             DirectoryContent housekeeperservice9Content = new DirectoryContent();
@@ -2455,7 +2455,7 @@ namespace Pelretro.ScanTools
             datacenterassembler.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesDataCenterAssemblerService = new List<Module>();
-            modulesDataCenterAssemblerService.Add(new Module() { ModuleType = ModulTypes.DataCenterAssembler });
+            modulesDataCenterAssemblerService.Add(new Module() { ModuleType = ModulTypes.DATACENTERASSEMBLER });
             datacenterassembler.Modules = modulesDataCenterAssemblerService;
 
             DirectoryContent datacenterassemblerContent = new DirectoryContent();
@@ -2480,7 +2480,7 @@ namespace Pelretro.ScanTools
             applicationstarterservice91.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesApplicationStarterService = new List<Module>();
-            modulesApplicationStarterService.Add(new Module() { ModuleType = ModulTypes.ApplicationStarterService, MajorVersion = 9 });
+            modulesApplicationStarterService.Add(new Module() { ModuleType = ModulTypes.APPLICATIONSTARTERSERVICE, MajorVersion = 9 });
             applicationstarterservice91.Modules = modulesApplicationStarterService;
 
             DirectoryContent applicationstarterserviceContent = new DirectoryContent();
@@ -2505,7 +2505,7 @@ namespace Pelretro.ScanTools
             applicationremotecontrol91.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesApplicationRemoteControl = new List<Module>();
-            modulesApplicationRemoteControl.Add(new Module() { ModuleType = ModulTypes.RemoteControl, MajorVersion = 9 });
+            modulesApplicationRemoteControl.Add(new Module() { ModuleType = ModulTypes.APPLICATIONREMOTECONTROL, MajorVersion = 9 });
             applicationremotecontrol91.Modules = modulesApplicationRemoteControl;
 
             DirectoryContent applicationremotecontrolContent = new DirectoryContent();
@@ -2530,7 +2530,7 @@ namespace Pelretro.ScanTools
             archimedisimportservice91.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesArchiMedisImportService = new List<Module>();
-            modulesArchiMedisImportService.Add(new Module() { ModuleType = ModulTypes.ArchiMedisImport, MajorVersion = 9 });
+            modulesArchiMedisImportService.Add(new Module() { ModuleType = ModulTypes.ARCHIMEDISIMPORTSERVICE, MajorVersion = 9 });
             archimedisimportservice91.Modules = modulesArchiMedisImportService;
 
             DirectoryContent archimedisimportserviceContent = new DirectoryContent();
@@ -2555,7 +2555,7 @@ namespace Pelretro.ScanTools
             stackmonitor91.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesStackMonitor9 = new List<Module>();
-            modulesStackMonitor9.Add(new Module() { ModuleType = ModulTypes.StackMonitor, MajorVersion = 9 });
+            modulesStackMonitor9.Add(new Module() { ModuleType = ModulTypes.STACKMONITOR, MajorVersion = 9 });
             stackmonitor91.Modules = modulesStackMonitor9;
 
             DirectoryContent stackmonitor9Content = new DirectoryContent();
@@ -2580,7 +2580,7 @@ namespace Pelretro.ScanTools
 			sampleregister91.DirectoryType = ConfigDirectoryType.Application;
 
             List<Module> modulesSampleRegister9 = new List<Module>();
-            modulesSampleRegister9.Add(new Module() { ModuleType = ModulTypes.SampleRegister, MajorVersion = 9 });
+            modulesSampleRegister9.Add(new Module() { ModuleType = ModulTypes.SAMPLEREGISTER, MajorVersion = 9 });
             sampleregister91.Modules = modulesSampleRegister9;
 
             DirectoryContent sampleregister9Content = new DirectoryContent();

@@ -95,7 +95,7 @@ namespace Pelretro.PrintService.Presenter
                 configManager = new ConfigManager();
             }
 
-            msgClient.InitClient(GetComClientStruct(0, ModulTypes.PrintService, configManager.LogDirectory), true);
+            msgClient.InitClient(GetComClientStruct(0, ModulTypes.PRINTSERVICE, configManager.LogDirectory), true);
             msgClient.LogLevel = ProtocolLevels.Debug;
             msgClient.SetAdditionalLogFunction((level, text) =>
             {
