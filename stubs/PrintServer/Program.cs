@@ -30,6 +30,7 @@ namespace PrintServerStandIn
         static readonly object queueLock = new object();
         static readonly List<string> outgoing = new List<string>();
         static readonly HashSet<string> registered = new HashSet<string>();
+        static readonly Dictionary<string, int> lastPoll = new Dictionary<string, int>();
         static int lastJobId;
 
         static int Main(string[] args)
@@ -174,13 +175,21 @@ namespace PrintServerStandIn
         }
 
         // Holds a long poll until a message is queued for a registered client or the keep-alive time passes.
+        // A client polls one at a time: a newer poll of the same client releases an older one, whose
+        // connection the client has given up (after a reconnect), so that no message goes to it.
         static string WaitForMessage(string mac)
         {
             DateTime until = DateTime.UtcNow.AddSeconds(keepAliveSeconds);
             lock (queueLock)
             {
+                int poll;
+                lastPoll.TryGetValue(mac, out poll);
+                lastPoll[mac] = ++poll;
+                Monitor.PulseAll(queueLock);
                 while (true)
                 {
+                    if (lastPoll[mac] != poll)
+                        return "1";
                     if (registered.Contains(mac) && outgoing.Count > 0)
                     {
                         string message = outgoing[0];
@@ -201,16 +210,18 @@ namespace PrintServerStandIn
             {
                 foreach (var jobFile in Directory.GetFiles(inbox, "*.job"))
                 {
+                    string done = jobFile + ".done";
                     try
                     {
                         QueueJob(jobFile);
-                        File.Move(jobFile, jobFile + ".done");
                     }
                     catch (Exception e)
                     {
                         Log("job file " + jobFile + " not queued: " + e.Message);
-                        File.Move(jobFile, jobFile + ".bad");
+                        done = jobFile + ".bad";
                     }
+                    File.Delete(done);
+                    File.Move(jobFile, done);
                 }
                 Thread.Sleep(1000);
             }
