@@ -61,7 +61,7 @@ namespace Pelretro {
         /// Use UnhandledExceptionHandler.Instance[.HandleException(...)] to handle any exception (normally not needed)
         /// </summary>
         private WinFormsUnhandledExceptionHandler(bool installUnhandledExceptionHandler, string eventLogSource, bool showAdminMsgBox, bool showFatalErrorMsgBox)
-          : this(installUnhandledExceptionHandler, new EventLogWriter(eventLogSource, showAdminMsgBox), showAdminMsgBox) {
+          : this(installUnhandledExceptionHandler, new EventLogWriter(eventLogSource, showAdminMsgBox), showFatalErrorMsgBox) {
         }
 
         private WinFormsUnhandledExceptionHandler()

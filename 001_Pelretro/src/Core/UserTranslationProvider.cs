@@ -5,7 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Pelretro.Config;
 using Pelretro.Controls;
-using Pelretro.Translation;
+using static Pelretro.Translation;
 
 namespace Pelretro.Core
 {

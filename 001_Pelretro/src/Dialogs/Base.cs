@@ -4,7 +4,7 @@
  * constructor turns the flags into MButton instances, greys out Send when mail is switched off or
  * no mail client is registered, then lays the buttons out and marks the default one. Keyboard
  * handling and setSelectedButton share currSelectedButton, an index into buttons, to move the
- * highlighted default button, and Enter clicks it. OK, Cancel, Yes and No close the dialog with a
+ * highlighted default button, and Enter clicks it. OK, Cancel, Yes, No and Quit (Abort) close the dialog with a
  * matching DialogResult, while Print, Save and Send raise OnActionButtonClicked and leave it open.
  * The title, caption and button setters move onto the UI thread when called from another thread.
  */
@@ -41,6 +41,7 @@ namespace Pelretro.Dialogs
       Save = 16,
       Send = 32,
       Print = 64,
+      Quit = 128,
     }
 
     /// <summary>
@@ -385,6 +386,10 @@ namespace Pelretro.Dialogs
       else if (sndr.Name.Equals(MessageBoxButtons.No.ToString()))
       {
         this.DialogResult = DialogResult.No;
+      }
+      else if (sndr.Name.Equals(MessageBoxButtons.Quit.ToString()))
+      {
+        this.DialogResult = DialogResult.Abort;
       }
       else if (sndr.Name.Equals(MessageBoxButtons.Print.ToString()))
       {

@@ -7,11 +7,9 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Pelretro.Properties;
 using Pelretro.Controls;
 using System.Drawing.Printing;
 using Microsoft.Win32;
-using Pelretro.Service;
 using System.Text;
 
 namespace Pelretro.Dialogs

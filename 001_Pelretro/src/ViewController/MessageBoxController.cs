@@ -1,6 +1,5 @@
 using Pelretro.Controls;
 using Pelretro.Dialogs;
-using Resources;
 using Pelretro.Config;
 using System;
 using System.Diagnostics;
@@ -148,8 +147,8 @@ namespace Pelretro.ViewController {
             DateTime now = DateTime.Now;
 
             string tempDir = Path.GetTempPath();
-            string xmlFileName = tempDir + "Pelretro_Report_" + now.ToShortDateString() + "_" + now.Second + ".xml";
-            string rtfFileName = tempDir + "Pelretro_Report_" + now.ToShortDateString() + "_" + now.Second + "(rtf_attachment).rtf";
+            string xmlFileName = tempDir + "Pelretro_Report_" + now.ToString("yyyy-MM-dd") + "_" + now.Second + ".xml";
+            string rtfFileName = tempDir + "Pelretro_Report_" + now.ToString("yyyy-MM-dd") + "_" + now.Second + "(rtf_attachment).rtf";
 
             FileStream fileStream = new FileStream(rtfFileName, FileMode.Create);
             StreamWriter writer = new StreamWriter(fileStream);

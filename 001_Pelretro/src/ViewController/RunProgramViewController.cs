@@ -3,7 +3,6 @@ using Pelretro.Dialogs;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
-using Resources;
 using Pelretro.Config;
 
 namespace Pelretro.ViewController {
