@@ -132,7 +132,7 @@ namespace Pelretro.Messaging
                     {
                         DateTime dtDelete = DateTime.Now - new TimeSpan(i + iLogCycle, 0, 0, 0);
                         string cLog = string.Format("{0:D4}_{1:D2}_{2:D2}", dtDelete.Year, dtDelete.Month, dtDelete.Day);
-                        string currentDirname = string.Format("{0}\\{1}", comClientStruct.LocalLogFolder, cLog);
+                        string currentDirname = Path.Combine(comClientStruct.LocalLogFolder, cLog);
 
                         if (cDirs.Contains(currentDirname))
                         {

@@ -656,7 +656,7 @@ namespace Pelretro.Messaging
                         {
                             DateTime dt = DateTime.Now - new TimeSpan(k + iLocalLogCycle, 0, 0, 0);
                             string foldername = string.Format("{0:D4}_{1:D2}_{2:D2}", dt.Year, dt.Month, dt.Day);
-                            string subdir = string.Format("{0}\\{1}", folders[i], foldername);
+                            string subdir = Path.Combine(folders[i], foldername);
 
                             if (subdirs.Contains(subdir) && Directory.Exists(subdir))
                             {
