@@ -13,8 +13,8 @@ using System.Data;
 using System.Data.Odbc;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using Pelretro.MessagingClient;
-using Pelretro.DBConnect.DLLResources;
+using Pelretro.Messaging;
+using static Pelretro.DBConnect.DLLResources;
 
 namespace Pelretro.DBConnect
 {
@@ -276,7 +276,7 @@ namespace Pelretro.DBConnect
 							{
 								DBField.FieldDataType = DataType.Blob;
 							}
-							else if (left == "time")
+							else if (left == "time" || left == "time without time zone")
 							{
 								DBField.FieldDataType = DataType.Time;
 							}
@@ -284,7 +284,7 @@ namespace Pelretro.DBConnect
 							{
 								DBField.FieldDataType = DataType.Date;
 							}
-							else if (left == "timestamp")
+							else if (left == "timestamp" || left == "timestamp without time zone")
 							{
 								DBField.FieldDataType = DataType.TimeStamp;
 							}

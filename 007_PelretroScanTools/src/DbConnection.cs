@@ -68,7 +68,7 @@ namespace Pelretro.ScanTools
         {
             if (appDefaults != null)
             {
-                DataBaseConnect dbConnect = new DataBaseConnect(Logging, (int)DebugLevel, DLLResources.TimeUnit.SEC);
+                DataBaseConnect dbConnect = new DataBaseConnect(Logging, (int)DebugLevel, DLLResources.TimeUnit.Seconds);
                 DataBaseConnect.DatabaseConnection connection = null;
                 
                 connection = dbConnect.CreateConnection(appDefaults, connectionNumber, false);
@@ -87,7 +87,7 @@ namespace Pelretro.ScanTools
 
         public ConnectionProperties MakeConnection(DataBaseConnect.LoggingDelegate Logging, MessagingTypes.ProtocolLevels DebugLevel, int connectionNumber, DefaultsIni defaultsIni)
         {
-            DataBaseConnect dbConnect = new DataBaseConnect(Logging, (int)DebugLevel, DLLResources.TimeUnit.SEC);
+            DataBaseConnect dbConnect = new DataBaseConnect(Logging, (int)DebugLevel, DLLResources.TimeUnit.Seconds);
             DataBaseConnect.DatabaseConnection connection = null;
             Config.IniConfig fromDefaultsIni = new Config.IniConfig();
             fromDefaultsIni.LoadConfigFromString(defaultsIni.SaveConfigToString(), false, false, false);

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Pelretro.Messaging.MessagingTypes;
 using Pelretro.ScanTools.Resources;
 using Resources = Pelretro.ScanTools.Resources;
-using Pelretro.DBConnect.DLLResources;
+using static Pelretro.DBConnect.DLLResources;
 
 
 namespace Pelretro.ScanTools
@@ -21,7 +21,7 @@ namespace Pelretro.ScanTools
 
             scanToolsDb91.Name = "SCANTOOLS.fdb";
             scanToolsDb91.Version = new Version(9, 1, 0, 0);
-            scanToolsDb91.Type = DatabaseType.FireBird;
+            scanToolsDb91.Type = DatabaseType.Firebird;
 
             // Tabellen
 
@@ -750,7 +750,7 @@ namespace Pelretro.ScanTools
 
             baseDb91.Name = "BASE.fdb";
             baseDb91.Version = new Version(9, 1, 0, 0);
-            baseDb91.Type = DatabaseType.FireBird;
+            baseDb91.Type = DatabaseType.Firebird;
 
             // Tabellen
             List<TableDescription> tablesBase = new List<TableDescription>();

@@ -2,7 +2,7 @@ namespace Pelretro.ScanTools
 {
 	using Config;
 	using DBConnect;
-	using Pelretro.MessagingClient;
+	using Pelretro.Messaging;
 	using System;
 	using System.Drawing.Imaging;
 	using System.Runtime.Serialization.Formatters;
