@@ -1,4 +1,4 @@
-using Pelretro.Messaging.MessagingTypes;
+using static Pelretro.Messaging.MessagingTypes;
 using Pelretro.PrintService.BusinessModel;
 using Pelretro.PrintService.BusinessModel.Configuration;
 using Pelretro.PrintService.Presenter;

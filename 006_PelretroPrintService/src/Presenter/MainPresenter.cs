@@ -10,7 +10,7 @@ using System.Resources;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Pelretro.Messaging;
-using Pelretro.Messaging.MessagingTypes;
+using static Pelretro.Messaging.MessagingTypes;
 using Pelretro.PrintService.BusinessModel;
 using Pelretro.PrintService.BusinessModel.Communication;
 using Pelretro.PrintService.BusinessModel.Configuration;
@@ -20,9 +20,8 @@ using Pelretro.PrintService.Presenter;
 using Pelretro.PrintService.View;
 using Pelretro.PrintService.View.Interfaces;
 using Pelretro.ScanTools;
-using PrintService.Translation;
-using PrintService.Translation.Util;
 using Pelretro.PrintService.Properties;
+using Resources = Pelretro.PrintService.Properties.Resources;
 
 namespace Pelretro.PrintService.Presenter
 {
@@ -32,7 +31,7 @@ namespace Pelretro.PrintService.Presenter
 
         private const string applicationName = "Pelretro PrintService";
         private ViewModel viewModel = new ViewModel();
-        private bool onlyPhysical;
+        private bool onlyPhysical = true;
         private bool sslAllowed = true;
         private bool isConnected = false;
         private MessagingClient msgClient = new MessagingClient();
@@ -334,7 +333,7 @@ namespace Pelretro.PrintService.Presenter
 
             lock (connectionLock)
             {
-                activeCredentials = newCredentials;
+                activeCredentials = newCredentials.Copy();
 
                 communicationManager = new CommunicationManager(
                     new MessageProtocol(new Program.LoggingDelegate(msgClient.WriteSingleLogLine)),
@@ -486,7 +485,7 @@ namespace Pelretro.PrintService.Presenter
         internal void HandleCredentialViewCanceled()
         {
             configManager.LoadConfig();
-            credentialsView.SetDataBinding(new BindingSource(configManager, "Credentials"));
+            credentialsView.SetDataBinding(new BindingSource(configManager, "CredentialsList"));
         }
 
         internal void AddNewCredentials()
@@ -496,7 +495,7 @@ namespace Pelretro.PrintService.Presenter
             {
                 configManager.CredentialsList[0].IsActive = true;
             }
-            credentialsView.SetDataBinding(new BindingSource(configManager, "Credentials"));
+            credentialsView.SetDataBinding(new BindingSource(configManager, "CredentialsList"));
             credentialsView.EnableInputPanel(true);
         }
 
@@ -507,7 +506,7 @@ namespace Pelretro.PrintService.Presenter
             {
                 credentialsView.EnableInputPanel(false);
             }
-            credentialsView.SetDataBinding(new BindingSource(configManager, "Credentials"));
+            credentialsView.SetDataBinding(new BindingSource(configManager, "CredentialsList"));
         }
 
         internal void HandleOverviewEulaLinkClicked()
@@ -652,7 +651,7 @@ namespace Pelretro.PrintService.Presenter
             {
                 try
                 {
-                    credentialsBindingSource = new BindingSource(configManager, "Credentials");
+                    credentialsBindingSource = new BindingSource(configManager, "CredentialsList");
                 }
                 catch (Exception ex)
                 {

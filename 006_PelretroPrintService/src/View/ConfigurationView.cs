@@ -2,10 +2,8 @@
  * Settings dialog that shows the printer list, bound to a BindingSource supplied by the caller,
  * and closes with OK or Cancel through the footer panel's two callbacks.
  */
-using Pelretro.PrintService.Model;
 using Pelretro.PrintService.Presenter;
 using Pelretro.PrintService.View.Interfaces;
-using ScanTools.Core;
 using System.Drawing;
 using System.Windows.Forms;
 

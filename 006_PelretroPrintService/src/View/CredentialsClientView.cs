@@ -8,11 +8,8 @@
  * removed, and Accept and Add first walk every row through validation.
  */
 using FontAwesome.Sharp;
-using Pelretro.PrintService.Model;
-using Pelretro.PrintService.Model.Credentials;
 using Pelretro.PrintService.Presenter;
 using Pelretro.PrintService.View.Interfaces;
-using ScanTools.Core;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

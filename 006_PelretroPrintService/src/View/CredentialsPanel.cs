@@ -9,13 +9,8 @@
  * validator sets or clears the message on its field's label.
  */
 using FontAwesome.Sharp;
-using Pelretro.Core.Interfaces;
-using Pelretro.PrintService.Core.XCore;
-using Pelretro.PrintService.View.Dialogs;
 using Pelretro.PrintService.View.Interfaces;
 using Pelretro.PrintService.View.Panels;
-using Pelretro.PrintService.View.UserControls;
-using PrintService.Translation;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

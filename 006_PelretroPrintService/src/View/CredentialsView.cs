@@ -11,7 +11,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Pelretro.PrintService.Presenter;
 using Pelretro.PrintService.View.Interfaces;
-using Pelretro.PrintService.Translation;
+using static Pelretro.PrintService.Translation;
 
 namespace Pelretro.PrintService.View
 {

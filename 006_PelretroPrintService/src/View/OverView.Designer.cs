@@ -34,6 +34,7 @@ namespace Pelretro.PrintService.View
             this.pAttention = new System.Windows.Forms.Panel();
             this.panel2 = new System.Windows.Forms.Panel();
             this.lAttentionText = new System.Windows.Forms.Label();
+            this.llEula = new System.Windows.Forms.LinkLabel();
             this.panel1 = new System.Windows.Forms.Panel();
             this.lAttention = new System.Windows.Forms.Label();
             this.pBackground = new System.Windows.Forms.Panel();
@@ -240,6 +241,7 @@ namespace Pelretro.PrintService.View
             // 
             this.panel2.AutoScroll = true;
             this.panel2.BackColor = System.Drawing.Color.White;
+            this.panel2.Controls.Add(this.llEula);
             this.panel2.Controls.Add(this.lAttentionText);
             this.panel2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panel2.Location = new System.Drawing.Point(0, 18);
@@ -258,6 +260,18 @@ namespace Pelretro.PrintService.View
             this.lAttentionText.Size = new System.Drawing.Size(508, 76);
             this.lAttentionText.TabIndex = 3;
             this.lAttentionText.Text = "Dieses Programm ist weltweit urheberrechtlich geschützt. Unbefugte Ver...";
+            // 
+            // llEula
+            // 
+            this.llEula.Dock = System.Windows.Forms.DockStyle.Top;
+            this.llEula.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.llEula.Name = "llEula";
+            this.llEula.Padding = new System.Windows.Forms.Padding(12, 0, 12, 0);
+            this.llEula.Size = new System.Drawing.Size(508, 20);
+            this.llEula.TabIndex = 4;
+            this.llEula.TabStop = true;
+            this.llEula.Text = "EULA";
+            this.llEula.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llEula_LinkClicked);
             // 
             // panel1
             // 
@@ -332,6 +346,7 @@ namespace Pelretro.PrintService.View
         private System.Windows.Forms.Label lOverText;
         private System.Windows.Forms.Panel pAttention;
         private System.Windows.Forms.Label lAttentionText;
+        private System.Windows.Forms.LinkLabel llEula;
         private System.Windows.Forms.Label lAttention;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Panel panel2;

@@ -1,10 +1,9 @@
 using Pelretro.PrintService.Presenter;
 using Pelretro.PrintService.View.Interfaces;
 using System;
-using Pelretro.Core.TranslationComponent.Role;
 using System.Drawing;
 using System.Windows.Forms;
-using Pelretro.Translation;
+using static Pelretro.Translation;
 
 namespace Pelretro.PrintService.View
 {
@@ -43,6 +42,7 @@ namespace Pelretro.PrintService.View
         {
 			lAttention.Text = TCORE.attention;
 	      lAttentionText.Text = TCORE.eulaShort;
+	      llEula.Text = TCORE.captionEULA;
 
 			SizeF textSize = lAttentionText.CreateGraphics().MeasureString(lAttentionText.Text, lAttentionText.Font, lAttentionText.Width - lAttentionText.Padding.Left - lAttentionText.Padding.Right);
 			lAttentionText.Height = (int)textSize.Height;

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Pelretro.PrintService.View.Interfaces;
 using Pelretro.PrintService.View.Panels;
-using Pelretro.Translation;
+using static Pelretro.Translation;
 
 namespace Pelretro.PrintService.View 
 {

@@ -1,5 +1,4 @@
 using Pelretro.PrintService.Presenter;
-using Pelretro.PrintService.Util;
 using Pelretro.PrintService.View.Interfaces;
 using System;
 using System.Collections.Generic;

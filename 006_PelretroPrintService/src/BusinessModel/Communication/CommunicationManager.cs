@@ -1,5 +1,4 @@
 using Pelretro.PrintService.BusinessModel.Communication.Messages;
-using Pelretro.PrintService.BusinessModel.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Net;

@@ -1,4 +1,4 @@
-using Pelretro.Messaging.MessagingTypes;
+using static Pelretro.Messaging.MessagingTypes;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,6 +1,5 @@
 using Pelretro.Messaging;
 using Pelretro.PrintService.BusinessModel.Communication.Messages;
-using Pelretro.PrintService.BusinessModel.Exceptions;
 using System;
 using System.Linq;
 using System.Net;
