@@ -641,11 +641,11 @@ namespace Pelretro.Messaging
                 List<string> folders = new List<string>();
                 if (!string.IsNullOrEmpty(localProtocolSupport))
                 {
-                    folders.Add(localProtocolSupport);
+                    folders.Add(Path.GetDirectoryName(localProtocolSupport));
                 }
                 if (!string.IsNullOrEmpty(localProtocolDebug))
                 {
-                    folders.Add(localProtocolDebug);
+                    folders.Add(Path.GetDirectoryName(localProtocolDebug));
                 }
                 for (int i = 0; i < folders.Count; i++)
                 {
@@ -656,7 +656,7 @@ namespace Pelretro.Messaging
                         {
                             DateTime dt = DateTime.Now - new TimeSpan(k + iLocalLogCycle, 0, 0, 0);
                             string foldername = string.Format("{0:D4}_{1:D2}_{2:D2}", dt.Year, dt.Month, dt.Day);
-                            string subdir = string.Format("{0}\\{1}", folders[i], foldername);
+                            string subdir = Path.Combine(folders[i], foldername);
 
                             if (subdirs.Contains(subdir) && Directory.Exists(subdir))
                             {
@@ -769,7 +769,7 @@ namespace Pelretro.Messaging
             {
                 for (int i = 0; i < ipAndMasks.Length; i++)
                 {
-                    if (ipAndMasks[i].IPType == IPSupport.IPType.IPv4)
+                    if (ipAndMasks[i].IPType == IPSupport.EIPType.IPv4)
                     {
                         ipv4s.Add(ipAndMasks[i].IP);
                     }

@@ -21,10 +21,11 @@ using Pelretro.PrintService.View;
 using Pelretro.PrintService.View.Interfaces;
 using Pelretro.ScanTools;
 using Pelretro.PrintService.Properties;
-using Resources = Pelretro.PrintService.Properties.Resources;
 
 namespace Pelretro.PrintService.Presenter
 {
+    using Resources = Pelretro.PrintService.Properties.Resources;
+
     public class MainPresenter : IDisposable
     {
         #region Fields
@@ -94,7 +95,7 @@ namespace Pelretro.PrintService.Presenter
                 configManager = new ConfigManager();
             }
 
-            msgClient.InitClient(GetComClientStruct(0, ModulTypes.PrintService, configManager.LogDirectory), true);
+            msgClient.InitClient(GetComClientStruct(0, ModulTypes.PRINTSERVICE, configManager.LogDirectory), true);
             msgClient.LogLevel = ProtocolLevels.Debug;
             msgClient.SetAdditionalLogFunction((level, text) =>
             {
