@@ -1,4 +1,7 @@
+using System;
 using System.Deployment.Application;
+using System.IO;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace Pelretro.PrintService.BusinessModel
@@ -9,6 +12,19 @@ namespace Pelretro.PrintService.BusinessModel
     public class UpdateManager
     {
         public void CheckUpdates()
+        {
+            try
+            {
+                checkClickOnceUpdates();
+            }
+            catch (Exception ex) when (ex is TypeLoadException || ex is FileNotFoundException)
+            {
+                // no ClickOnce on this runtime (Mono): the program is not network deployed
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void checkClickOnceUpdates()
         {
             if (!ApplicationDeployment.IsNetworkDeployed)
             {

@@ -103,14 +103,26 @@ namespace Pelretro.PrintService.View
             base.Dispose(isDisposing);
         }
 
+        // The connection's events call these from other threads; Mono's tray icon only takes
+        // changes and clicks on the thread that created it.
         public void SetState(Icon Icon, string Text)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new MethodInvoker(() => SetState(Icon, Text)));
+                return;
+            }
             this.trayIcon.Icon = Icon;
             this.trayIcon.Text = Text;
         }
 
         public void ShowErrorMessage(string Title, string Text)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new MethodInvoker(() => ShowErrorMessage(Title, Text)));
+                return;
+            }
             this.trayIcon.BalloonTipIcon = ToolTipIcon.Error;
             this.trayIcon.BalloonTipText = Text;
             this.trayIcon.BalloonTipTitle = Title;
@@ -123,6 +135,11 @@ namespace Pelretro.PrintService.View
 
         public void ShowInfoMessage(string Title, string Text)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new MethodInvoker(() => ShowInfoMessage(Title, Text)));
+                return;
+            }
             this.trayIcon.BalloonTipIcon = ToolTipIcon.Info;
             this.trayIcon.BalloonTipText = Text;
             this.trayIcon.BalloonTipTitle = Title;
@@ -131,6 +148,11 @@ namespace Pelretro.PrintService.View
 
         public void SetContextMenu(List<string> Profiles, bool Connected)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new MethodInvoker(() => SetContextMenu(Profiles, Connected)));
+                return;
+            }
             this.trayIcon.ContextMenuStrip = CreateMenu(Profiles, Connected);
         }
 
@@ -218,6 +240,11 @@ namespace Pelretro.PrintService.View
 
         public void SetActiveProfile(string Profilename)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new MethodInvoker(() => SetActiveProfile(Profilename)));
+                return;
+            }
             foreach (var item in trayIcon.ContextMenuStrip.Items)
             {
                 ToolStripRadioButtonMenuItem t = item as ToolStripRadioButtonMenuItem;

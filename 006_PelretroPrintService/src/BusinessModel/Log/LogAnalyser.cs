@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using static Pelretro.Messaging.MessagingTypes;
 
 namespace Pelretro.PrintService.BusinessModel.Log
 {
@@ -21,7 +22,10 @@ namespace Pelretro.PrintService.BusinessModel.Log
 
         public Task<string> FindErrorsActualLogBlockAsync(string logFile)
         {
-            return Task.Run(() => string.Join(Environment.NewLine, actualBlock(logFile).Where(line => line.IndexOf("Error", StringComparison.OrdinalIgnoreCase) >= 0 || line.IndexOf("Warning", StringComparison.OrdinalIgnoreCase) >= 0 || line.IndexOf("Fatal", StringComparison.OrdinalIgnoreCase) >= 0)));
+            // the logger starts each line's text with its level's prefix
+            var prefixes = new Pelretro.Resources().ProtLevelShorts;
+            var errorPrefixes = new[] { ProtocolLevels.Fatal, ProtocolLevels.Error, ProtocolLevels.Warning }.Select(level => prefixes[(int)level].Trim()).ToList();
+            return Task.Run(() => string.Join(Environment.NewLine, actualBlock(logFile).Where(line => errorPrefixes.Any(prefix => line.Contains(prefix)))));
         }
 
         private static List<string> actualBlock(string logFile)
