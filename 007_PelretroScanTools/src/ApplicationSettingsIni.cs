@@ -5,7 +5,7 @@
  * are stored as the Language's Sign string and read back by an explicit conversion from string.
  */
 using Pelretro.Config;
-using Pelretro.Translation;
+using static Pelretro.Translation;
 using System;
 
 namespace Pelretro.ScanTools

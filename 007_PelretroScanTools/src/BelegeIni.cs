@@ -1,5 +1,6 @@
 namespace Pelretro.ScanTools {
 	using System;
+	using Pelretro.Config;
 	using System.ComponentModel;
 
 	public class BelegeIni : ParamListIni, System.Collections.IEnumerable

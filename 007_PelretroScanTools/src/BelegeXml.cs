@@ -1,5 +1,6 @@
 namespace Pelretro.ScanTools {
     using System;
+    using Pelretro.Config;
     using System.Collections.Generic;
     using System.IO;
     using System.Runtime.Serialization;

@@ -115,6 +115,10 @@ namespace Pelretro.ScanTools
 		}
 
 
+		public ConfigFile(MsgConnect MsgConnect, string LocalFilename, string RemoteFilename) : this(MsgConnect, LocalFilename, RemoteFilename, false, false)
+		{
+		}
+
 		public ConfigFile(MsgConnect MsgConnect, string LocalFilename, string RemoteFilename, bool LoadOnDemand, bool CopyOnDemand) : this()
 		{
 			try

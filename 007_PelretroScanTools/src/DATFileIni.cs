@@ -1,4 +1,5 @@
 using System;
+using Pelretro.Config;
 using System.ComponentModel;
 
 
@@ -12,7 +13,37 @@ namespace Pelretro.ScanTools
 		#region Parameters handling and ParamList
 		protected override ParamList getDefaultParamList()
 		{
-			return (new Parameter.Defaults()).ParamList;
+			return new ParamList()
+			{
+				new ParamDef("Info", "ScanDatum", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "ScanZeit", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "ScanNummer", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "ExportDate", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "ExportTime", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "Form", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "Formname", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "Barcode", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "Datum", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "Zeit", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "StapelBarcode", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "Belegbarcode", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "ScannerID", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "Tabelle", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "SerNo", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "Sign", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "LastForm", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "Priority", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "Stapel", 0, false, ParamDef.ParamTypes.Int32, null),
+				new ParamDef("Info", "Position", 0, false, ParamDef.ParamTypes.Int32, null),
+				new ParamDef("Info", "LfdNr", 0, false, ParamDef.ParamTypes.Int32, null),
+				new ParamDef("Info", "ContinuousCount", 0, false, ParamDef.ParamTypes.Int32, null),
+				new ParamDef("Info", "DayCount", 0, false, ParamDef.ParamTypes.Int32, null),
+				new ParamDef("Info", "Count", 0, false, ParamDef.ParamTypes.Int32, null),
+				new ParamDef("Info", "{0}.Beleg", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "{0}.Auftrag", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Info", "{0}.2DBarcodes", string.Empty, false, ParamDef.ParamTypes.String, null),
+				new ParamDef("Kuerzel", "INT_SENDER", string.Empty, false, ParamDef.ParamTypes.String, null),
+			};
 		}
 		#endregion
 

@@ -9,7 +9,7 @@ namespace Pelretro.ScanTools
 
     using Pelretro.Config;
     using Pelretro.ScanTools.Parameter;
-    using CoreLib;
+    using static CoreLib;
 
     #endregion namespaces
 
@@ -130,6 +130,7 @@ namespace Pelretro.ScanTools
             : base(ConfigFileTree, false, Filename)
         {
             this.ConfigFileTree = ConfigFileTree;
+            Version = new VersionSection(this);
             FieldExtraction = new FieldExtractionSection(this);
             Correction = new CorrectionSection(this);
             Database = new DatabaseSection(this);

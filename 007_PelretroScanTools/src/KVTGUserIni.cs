@@ -1,8 +1,7 @@
 using System;
 using Pelretro.Config;
-using Pelretro.FileTools;
 using Pelretro.ScanTools.Parameter;
-using Pelretro.Translation;
+using static Pelretro.Translation;
 using Translations = Pelretro.ScanTools.Parameter.KVTGUser;
 
 namespace Pelretro.ScanTools

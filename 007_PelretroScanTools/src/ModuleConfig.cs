@@ -1,4 +1,5 @@
 using System;
+using Pelretro.Config;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -6,10 +7,9 @@ using System.Linq;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using Pelretro.Messaging;
-using Pelretro.Messaging.MessagingTypes;
-using Pelretro.Resources;
-using Pelretro.ScanTools.Languages;
-using Pelretro.Translation;
+using static Pelretro.Messaging.MessagingTypes;
+using static Pelretro.ScanTools.Resources;
+using static Pelretro.Translation;
 
 namespace Pelretro.ScanTools
 {
@@ -209,7 +209,7 @@ namespace Pelretro.ScanTools
                     }
                     if (!b1)
                     {
-                        SupportMessage("ERROR: delete file " + filename + " failed!", ProtocolLevels.Level2, false);
+                        SupportMessageSafe("ERROR: delete file " + filename + " failed!", ProtocolLevels.Level2, false);
                         b = false;
                     }
                 }
@@ -419,8 +419,8 @@ namespace Pelretro.ScanTools
                     }
                 }
 
-                this.lastErrorCode = LastErrorCode.SYSTEMFILESERROR;
                 success = success && !this.SystemFiles.LoadError;
+                if (!success) this.lastErrorCode = LastErrorCode.SYSTEMFILESERROR;
             }
 
             if (success)

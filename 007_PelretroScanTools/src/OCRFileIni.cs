@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Pelretro.Config;
-using Pelretro.FileTools;
 using Pelretro.ScanTools.Parameter;
-using Pelretro.Translation;
+using static Pelretro.Translation;
 using Translations = Pelretro.ScanTools.Parameter.OCRFile;
 
 namespace Pelretro.ScanTools

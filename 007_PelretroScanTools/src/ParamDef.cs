@@ -517,13 +517,13 @@ namespace Pelretro.ScanTools
                 case "System.Single":
                     {
                         float retValue;
-                        if (!float.TryParse(value, out retValue)) return defaultValue;
+                        if (!float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out retValue)) return defaultValue;
                         return retValue;
                     }
                 case "System.Double":
                     {
                         Double retValue;
-                        if (!Double.TryParse(value, out retValue)) return defaultValue;
+                        if (!Double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out retValue)) return defaultValue;
                         return retValue;
                     }
                 case "Pelretro.ScanTools.PrinterSettingsParamType":

@@ -1,6 +1,6 @@
 using Pelretro.Config;
 using Pelretro.Messaging;
-using Pelretro.Translation;
+using static Pelretro.Translation;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -401,7 +401,7 @@ namespace Pelretro.ScanTools
                 case "System.Collections.Generic.List`1[System.String]":
                     val = configuration.GetStringArrayParamValue(paramDef.SectionName, paramDef.ParamName, ((List<string>)paramDef.DefaultValue).ToArrayThreadSafe()).ToListThreadSafe();
                     break;
-                case "System.Float":
+                case "System.Single":
                     val = (float)configuration.GetDoubleParamValue(paramDef.SectionName, paramDef.ParamName, (float)paramDef.DefaultValue);
                     break;
                 case "System.Double":

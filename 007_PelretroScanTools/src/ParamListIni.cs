@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using Pelretro;
 using Pelretro.Config;
 using Pelretro.Messaging;
-using Pelretro.ParameterList;
 
 namespace Pelretro.ScanTools
 {
@@ -264,7 +263,7 @@ namespace Pelretro.ScanTools
             IniConfig iniConfig = Parameters.ToIniConfig();
 
             if (SaveCRC) 
-                iniConfig.SetParam(iniConfig.CRCSectionName, iniConfig.CRCSectionName, this.iniConfig.CRC);
+                iniConfig.SetParam(iniConfig.CRCSectionName, iniConfig.CRCSectionName, iniConfig.CRC);
 
             string configString = iniConfig.SaveConfigToString();
 

@@ -1,4 +1,5 @@
 using System;
+using Pelretro.Config;
 using System.ComponentModel;
 
 namespace Pelretro.ScanTools

@@ -1,5 +1,5 @@
 using Pelretro.Messaging;
-using Pelretro.Messaging.MessagingTypes;
+using static Pelretro.Messaging.MessagingTypes;
 using System;
 using System.Drawing;
 using System.Xml.Serialization;

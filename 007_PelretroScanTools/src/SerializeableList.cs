@@ -1,4 +1,4 @@
-using Pelretro.Dialogs.Base;
+using static Pelretro.Dialogs.Base;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 
-using Pelretro.Messaging.MessagingTypes;
-using Pelretro.ScanTools.Resources;
+using static Pelretro.Messaging.MessagingTypes;
+using static Pelretro.ScanTools.Resources;
 using Resources = Pelretro.ScanTools.Resources;
 using Pelretro.DBConnect.DLLResources;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Json;
-using Pelretro.ScanTools.Resources;
+using static Pelretro.ScanTools.Resources;
 
 namespace Pelretro.ScanTools
 {
