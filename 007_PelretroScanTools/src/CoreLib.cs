@@ -7,7 +7,7 @@ namespace Pelretro.ScanTools
     /// <summary>
     /// File helpers of the ScanTools (besides Pelretro.CoreLib of the core part).
     /// </summary>
-    public class CoreLib
+    public partial class CoreLib
     {
         private object owner;
 

@@ -104,6 +104,7 @@ namespace Pelretro.Dialogs
     {
       None,
       Error,
+      Hand,
     }
 
     /// <summary>

@@ -20,7 +20,12 @@ namespace Pelretro.Dialogs
         /// <summary>
         /// Normal priority.
         /// </summary>
-        Normal = 2
+        Normal = 2,
+
+        /// <summary>
+        /// Above all others.
+        /// </summary>
+        Top = 3
     }
 
     public interface IWindowManager

@@ -8,7 +8,7 @@ using System.Drawing;
 using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Pelretro.Translation;
+using static Pelretro.Translation;
 
 namespace Pelretro.ScanTools.Controls
 {

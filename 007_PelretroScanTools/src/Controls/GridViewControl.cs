@@ -20,7 +20,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using Pelretro.Dialogs;
-using Pelretro.Dialogs.Base;
+using static Pelretro.Dialogs.Base;
 
 namespace Pelretro.ScanTools.Controls
 {

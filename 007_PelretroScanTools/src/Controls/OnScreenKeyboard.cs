@@ -65,7 +65,7 @@ namespace Pelretro.ScanTools.Controls
                 }
 
 
-                ResourceManager manager = new ResourceManager(typeof(ImageResources));
+                System.Resources.ResourceManager manager = new System.Resources.ResourceManager(typeof(ImageResources));
                 
                 // An image must exist for every key that can be built; GetObject returns null for
                 // an unknown key and the next line then throws.

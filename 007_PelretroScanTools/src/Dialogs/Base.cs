@@ -12,7 +12,6 @@ using System.Windows.Forms;
 
 using System.Drawing.Text;
 
-using Pelretro.ScanTools.Translation;
 
 using Pelretro.ScanTools.Controls;
 

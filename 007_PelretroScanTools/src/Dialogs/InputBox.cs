@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Pelretro.ScanTools.Controls;
-using Pelretro.Translation;
+using static Pelretro.Translation;
 
 namespace Pelretro.ScanTools.Dialogs {
     public partial class InputBox : Base {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Pelretro.ScanTools.Translation;
 using Pelretro;
 
 namespace Pelretro.ScanTools.Dialogs

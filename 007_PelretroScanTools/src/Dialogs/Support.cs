@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 using Pelretro.ScanTools.Controls;
 using Pelretro.Controls;
-using Pelretro.Translation;
+using static Pelretro.Translation;
 
 namespace Pelretro.ScanTools.Dialogs
 {
@@ -521,6 +521,6 @@ namespace Pelretro.ScanTools.Dialogs
     /// <summary>
     /// Its DialogResult of OK closes a modal dialog without any click handler.
     /// </summary>
-    private MButton bnOK;
+    private Pelretro.ScanTools.Controls.MButton bnOK;
   }
 }

@@ -1,5 +1,3 @@
-using Pelretro.Config.Section;
-using Pelretro.Config.Section.Element;
 using Pelretro.ScanTools.Remoting.Common;
 
 namespace Pelretro.ScanTools.Remoting

@@ -1,6 +1,6 @@
 using System;
 
-using Pelretro.Translation;
+using static Pelretro.Translation;
 
 namespace Pelretro.ScanTools.Remoting.Common
 {
