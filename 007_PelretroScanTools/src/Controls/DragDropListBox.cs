@@ -9,7 +9,6 @@ namespace Pelretro.ScanTools.Controls
 	public class DragDropListBox : ListBox
 	{
 		private Cursor mouseCursor;
-		private Icon cursorIcon;
 		private bool mouseDown;
 		private bool dragging;
 		private const int WM_MOUSEMOVE = 0x200;
@@ -33,8 +32,6 @@ namespace Pelretro.ScanTools.Controls
 			this.InsertionMode = InsertionMode.After;
 
             DrawMode = DrawMode.OwnerDrawFixed;
-
-            cursorIcon = System.Drawing.Icon.FromHandle(this.DefaultCursor.Handle);
 		}
 
 		public event EventHandler<ListBoxItemDropEventArgs> ListBoxItemDropEvent;
@@ -199,7 +196,6 @@ namespace Pelretro.ScanTools.Controls
 			base.Dispose(disposing);
 			try
 			{
-				cursorIcon.Dispose();
 				using (mouseCursor) { }
 			}
 			catch { }
@@ -268,7 +264,7 @@ namespace Pelretro.ScanTools.Controls
 			int outsetX = tmpClientCursorPos.X - Cursor.Position.X;
 			int outsetY = tmpClientCursorPos.Y - Cursor.Position.Y;
 
-			Bitmap dragBitmap = new Bitmap(iR.Width * 2, Math.Max((cursorIcon.Height * 2), iR.Height + 1));
+			Bitmap dragBitmap = new Bitmap(iR.Width * 2, Math.Max((this.DefaultCursor.Size.Height * 2), iR.Height + 1));
 
 			Graphics graphic = Graphics.FromImage(dragBitmap);
 			graphic.SmoothingMode = SmoothingMode.AntiAlias;
@@ -280,7 +276,7 @@ namespace Pelretro.ScanTools.Controls
 			Pen p = new Pen(Color.LightGray, .5F);
 			graphic.DrawRectangle(p, dragRectangle);
 			graphic.DrawString(Items[startIndex].ToString(), this.Font, new SolidBrush(Color.Gray), dragRectangle.Location);
-			graphic.DrawIcon(this.cursorIcon, dragBitmap.Width / 2, dragBitmap.Height / 2);
+			this.DefaultCursor.Draw(graphic, new Rectangle(new Point(dragBitmap.Width / 2, dragBitmap.Height / 2), this.DefaultCursor.Size));
 
 			return new Cursor(dragBitmap.GetHicon());
 		}

@@ -532,11 +532,14 @@ namespace Pelretro.ScanTools.Controls
             // Binds only the first table. With AutoGenerateColumns on, one grid column is created
             // per table column, format columns included, before the loop below inspects them.
             DataGridViewControl.DataSource = dataSet.Tables[0];
+            if (sortField.Length > 0)
+                dataSet.Tables[0].DefaultView.Sort = sortField.Replace(';', ',').Trim(',');
 
             // ensure minimum width for find name funktion
             foreach (DataGridViewColumn column in DataGridViewControl.Columns)
             {
                 column.MinimumWidth = 20;
+                column.Visible = !invisibleFields.Split(';').Any(field => string.Equals(field.Trim(), column.Name, StringComparison.OrdinalIgnoreCase));
                 // The name is upper-cased before matching. For "$$QTY_CELLFORMAT$$" the
                 // 13-character suffix "_CELLFORMAT$$" and the leading "$$" are removed, which
                 // leaves "QTY" for the lookup of the data column.
