@@ -1,0 +1,142 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Pelretro.ScanTools;
+using Pelretro.ScanTools.Controls;
+using Pelretro.ScanTools.Dialogs;
+using Xunit;
+
+namespace Pelretro.Tests.ScanToolsRuntimeTests
+{
+    public class ControlsTests
+    {
+        private class TestInputBox : InputBox
+        {
+            public void ClickOK() => InvokeOnClick(actionOK, EventArgs.Empty);
+            public void ClickCancel() => InvokeOnClick(actionCancel, EventArgs.Empty);
+        }
+
+        private class TestDragDropListBox : DragDropListBox
+        {
+            public void Drag(int fromIndex, int toIndex)
+            {
+                Point from = GetItemRectangle(fromIndex).Location + new Size(2, 2);
+                Point to = GetItemRectangle(toIndex).Location + new Size(2, GetItemRectangle(toIndex).Height - 2);
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
+                Cursor.Position = PointToScreen(to);
+                OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
+            }
+        }
+
+        internal static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T found) return found;
+                T deeper = Find<T>(child);
+                if (deeper != null) return deeper;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void InputBoxRefusesAWrongValueInATypedCellWithTheInvalidValueMessage()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "pelretro-inputbox-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var dataSet = new GridViewControl.GridViewDataSet();
+            DataTable table = dataSet.Tables.Add("Items");
+            table.Columns.Add("Name");
+            // upper case: Mono looks grid columns up by name case-sensitively
+            table.Columns.Add("QTY");
+            table.Columns.Add("Secret");
+            table.Columns.Add(dataSet.GetColumnNameForProperties("QTY"));
+            string intCell = dataSet.GetCellPropertiesAsString(GridViewControl.CellType.TEXT, GridViewControl.CellDataType.INT, true, null, "");
+            table.Rows.Add("Pear", "abc", "x", intCell);
+            table.Rows.Add("Apple", "3", "y", intCell);
+
+            using (var inputBox = new TestInputBox
+            {
+                ScanToolsCoreLib = new Pelretro.ScanTools.CoreLib(),
+                DefaultsIni = new DefaultsIni(new Pelretro.Config.ConfigFileTree(folder, string.Empty, false, new System.Collections.Generic.List<string> { "*.ini" }, false, false), "Defaults.ini"),
+                SettingsFolder = folder,
+                ApplicationName = "PelretroTest",
+                InvisibleFields = "Secret;",
+                SortField = "Name",
+            })
+            {
+                string invalidMessage = null, firstRowName = null;
+                var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    DataGridView grid = Find<GridViewControl>(inputBox).DataGridViewControl;
+                    firstRowName = grid.Rows[0].Cells["Name"].Value.ToString();
+                    // the wrong value blocks OK with the InvalidValue message
+                    var closer = new Thread(() =>
+                    {
+                        Form box = null;
+                        while ((box = Pelretro.Dialogs.MessageBox.GetOpenMessageBoxes().FirstOrDefault()) == null || !box.IsHandleCreated)
+                            Thread.Sleep(100);
+                        Thread.Sleep(300);
+                        box.Invoke(new MethodInvoker(() => { invalidMessage = ((Pelretro.Dialogs.Base)box).DialogCaption; box.DialogResult = DialogResult.OK; }));
+                    });
+                    closer.Start();
+                    inputBox.ClickOK();
+                    closer.Join(10000);
+                    inputBox.ClickCancel();
+                };
+                timer.Start();
+                inputBox.Show(null, "Items", "Enter the quantities", dataSet);
+
+                Assert.Equal(TCORE.InvalidValue, invalidMessage);
+                Assert.Equal("Apple", firstRowName);
+                Assert.Equal(DialogResult.Cancel, inputBox.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void ControlsShowTheirImagesAndTheListBoxReportsADrop()
+        {
+            using (var form = new Form { ClientSize = new Size(900, 600) })
+            {
+                var keyboard = new OnScreenKeyboard();
+                var header = new DialogHeader { Text = "Header" };
+                var listBox = new TestDragDropListBox { Location = new Point(0, 300), Size = new Size(200, 100) };
+                listBox.Items.AddRange(new object[] { "one", "two", "three" });
+                var grid = new DataGridView { Location = new Point(300, 300), Size = new Size(400, 200), AllowUserToAddRows = false };
+                grid.Columns.Add(new DataGridViewCheckBoxTextColumn("yes", "no") { Name = "Done" });
+                var imageButton = new ImageButton { Location = new Point(0, 250) };
+                form.Controls.AddRange(new Control[] { keyboard, header, listBox, grid, imageButton,
+                    new ActionButton { Text = "Action", Location = new Point(200, 250), Checked = true },
+                    new JobButton { Text = "Job", Location = new Point(400, 250) },
+                    new ShadowedPanelHeader(true, true, true) { Text = "Panel", Location = new Point(600, 250) } });
+                ListBoxItemDropEventArgs drop = null;
+                listBox.ListBoxItemDropEvent += (sender, e) => drop = e;
+                form.Show();
+                Application.DoEvents();
+
+                Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
+                keyboard.KeyBoardType = OnScreenKeyboard.KeyboardTypes.Numeric;
+                Assert.Equal(new Size(205, 205), keyboard.Size);
+                Assert.Equal(Pelretro.ScanTools.ImageResources.bgDialogHeader.Size, header.Size);
+                Assert.Equal(new Size(144, 24), imageButton.Size);
+
+                listBox.Drag(0, 2);
+                Assert.Equal(2, drop.DropIndex);
+                listBox.Items.RemoveAt(drop.DragIndex);
+                listBox.Items.Insert(drop.DropIndex, drop.DragItem);
+                Assert.Equal(new object[] { "two", "three", "one" }, listBox.Items.Cast<object>().ToArray());
+
+                grid.Rows.Add(true);
+                form.Refresh();
+                Application.DoEvents();
+            }
+        }
+    }
+}
