@@ -52,6 +52,7 @@ namespace Pelretro.ScanTools
                 VersionString = name.Version.ToString();
             }
             this.ApplicationConf = new ApplicationConf(ApplicationFolder, ApplicationName, MsgServiceForSystemfolder);
+            this.ConfigFileName = this.ApplicationConf.Filename;
             this.ApplicationConf.Application.Version = VersionString;
             CheckTempFolder();
             if (!MsgServiceForSystemfolder)

@@ -330,7 +330,7 @@ namespace Pelretro.ScanTools
                     }
 
                     this.ApplicationSettings.Save();
-                    this.CopyExclusionFiles = this.ApplicationSettings.Application.SettingsFilesChanged.Split(new char[] { ',' }).ToList<string>();
+                    this.CopyExclusionFiles = this.ApplicationSettings.Application.SettingsFilesChanged.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList<string>();
 
                     this.localSystemFolder = Path.Combine(this.ApplicationFolder, this.ApplicationSettings.Application.GUID + "_" + this.AppIdent, "system");
 

@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Pelretro.Config;
+using Pelretro.ScanTools;
+using Xunit;
+using static Pelretro.Messaging.MessagingTypes;
+
+namespace Pelretro.Tests.ScanToolsConfigTests
+{
+    public class ScanToolsConfigTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "st-config-" + Guid.NewGuid().ToString("N"));
+
+        public ScanToolsConfigTests() { Directory.CreateDirectory(dir); }
+
+        public void Dispose() { try { Directory.Delete(dir, true); } catch { } }
+
+        private string write(string name, string text)
+        {
+            string path = Path.Combine(dir, name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        /// <summary>A Products.ini whose CRC is stamped by ProductsIni's own save path.</summary>
+        private void writeProducts(string folder, string version)
+        {
+            Directory.CreateDirectory(folder);
+            using (ConfigFileTree tree = new ConfigFileTree(folder, string.Empty, false, null, false, false))
+            using (ProductsIni products = new ProductsIni(tree, "Products.ini"))
+            {
+                products.System_Version = version;
+                products.Save(true);
+            }
+        }
+
+        [Fact]
+        public void S1_ModuleConfigBuildsLocalSystemFolderLoadsAndSavesBack()
+        {
+            string server = Path.Combine(dir, "server", "system");
+            write(@"server/system/Defaults.ini", "[Font]\nDialog.Size=12\n[Correction]\nCount=1\n1.CorrectFrom=0\n1.CorrectTo=O\n");
+            write(@"server/system/Belege.ini", "[Forms]\nCount=1\n[Form_1]\nCaption=Order\nName=ORD\nPages=3\n");
+            writeProducts(server, "9.1.0.0");
+
+            using (ModuleConfig module = new ModuleConfig("cfgtest"))
+            {
+                try
+                {
+                    Assert.True(module.InitializeConfAndSettings(null));
+                    Assert.True(File.Exists(module.BaseConfigFileName));
+                    module.ServerSystemFolder = server;
+                    if (string.IsNullOrEmpty(module.Version))
+                        module.BaseConfig.Version = "9.1.0.0";   // the test host has no entry assembly to take it from
+                    Assert.True(module.InitializeBase(ModulTypes.ScanTool), module.LastError.ToString());
+                    Assert.Equal(ModuleConfig.LastErrorCode.NONE, module.LastError);
+                    Assert.True(File.Exists(Path.Combine(module.LocalSystemFolder, "Local.Defaults.ini")));
+                    Assert.NotNull(module.SystemFiles.GetConfigFileByFilenameSubSearch("Local.Belege.ini"));
+
+                    Assert.Equal(12, module.DefaultsIni.Font.Dialog.Size);
+                    Assert.Equal('O', module.DefaultsIni.Correction.CorrectionList.Single().To);
+                    Assert.Equal("9.0.1.1", module.DefaultsIni.Version.Version);
+
+                    module.DefaultsIni.Font.Dialog.Size = 14;
+                    module.DefaultsIni.SaveToConfigFile();
+                    module.Save();
+                    Assert.Empty(module.GetConfigFileOperationErrors());
+
+                    using (ConfigFileTree reread = new ConfigFileTree(module.LocalSystemFolder, string.Empty, false, new List<string> { "*.ini" }, false, false))
+                    using (DefaultsIni defaults = new DefaultsIni(reread, "Local.Defaults.ini"))
+                        Assert.Equal(14, defaults.Font.Dialog.Size);
+                }
+                finally
+                {
+                    string app = module.BaseConfig?.ApplicationFolder;
+                    if (app != null)
+                    {
+                        foreach (string d in new[] { module.SettingsFolder, module.PrinterFolder, Path.GetDirectoryName(module.LocalSystemFolder ?? "") })
+                            if (!string.IsNullOrEmpty(d) && d.StartsWith(app) && Directory.Exists(d)) Directory.Delete(d, true);
+                        if (module.BaseConfigFileName != null) File.Delete(module.BaseConfigFileName);
+                        foreach (string d in new[] { Path.Combine(app, "settings"), Path.Combine(app, "printer") })
+                            if (Directory.Exists(d) && !Directory.EnumerateFileSystemEntries(d).Any()) Directory.Delete(d);
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void ProductsIniWithChangedTextFailsItsCrc()
+        {
+            writeProducts(dir, "9.1.0.0");
+            using (ConfigFileTree tree = new ConfigFileTree(dir, string.Empty, false, null, false, false))
+            using (ProductsIni products = new ProductsIni(tree, "Products.ini"))
+                Assert.True(products.IsValidCRC);
+
+            string path = Path.Combine(dir, "Products.ini");
+            File.WriteAllText(path, File.ReadAllText(path).Replace("9.1.0.0", "9.9.0.0"));
+            using (ConfigFileTree tree = new ConfigFileTree(dir, string.Empty, false, null, false, false))
+            using (ProductsIni products = new ProductsIni(tree, "Products.ini"))
+                Assert.False(products.IsValidCRC);
+        }
+
+        [Fact]
+        public void MissingFileGivesDefaultsAndNoTreeEntry()
+        {
+            using (ConfigFileTree tree = new ConfigFileTree(dir, string.Empty, false, null, false, false))
+            {
+                Assert.Null(tree.GetConfigFileByFilenameSubSearch("Report.ini"));
+                using (ReportIni report = new ReportIni(tree, "Report.ini"))
+                {
+                    Assert.True(report.IsNew);
+                    Assert.Equal(0, report.Report.Count);
+                }
+            }
+            using (ConfigFileTree missing = new ConfigFileTree(Path.Combine(dir, "none"), string.Empty, false, null, false, false))
+                Assert.True(missing.LoadError);
+        }
+
+        [Fact]
+        public void S2_ParamListFillsFromIniAndExports()
+        {
+            CultureInfo before = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                ParamList list = new ParamList()
+                {
+                    new ParamDef("S", "F", 1.5f, false, ParamDef.ParamTypes.Float, null),
+                    new ParamDef("S", "D", 0.25, false, ParamDef.ParamTypes.Double, null),
+                    new ParamDef("S", "B", false, false, ParamDef.ParamTypes.Boolean, null),
+                    new ParamDef("S", "C", Color.Black.ToArgb(), false, ParamDef.ParamTypes.Color, null),
+                    new ParamDef("S", "L", new List<string>(), false, ParamDef.ParamTypes.StringList, null),
+                    new ParamDef("S", "G", Guid.Empty, false, ParamDef.ParamTypes.Guid, null),
+                };
+                Guid guid = Guid.NewGuid();
+                IniConfig ini = new IniConfig();
+                ini.LoadConfigFromString("[S]\nF=2.5\nD=3.75\nB=1\nC=$0000FF\nL=a,b\nG=" + guid + "\n");
+                list.FillListWithIni(ini);
+
+                Assert.Equal(2.5f, (float)list.GetParameter("S", "F").ParamValue);
+                Assert.Equal(3.75, (double)list.GetParameter("S", "D").ParamValue);
+                Assert.True((bool)list.GetParameter("S", "B").ParamValue);
+                Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), ((Color)list.GetParameter("S", "C").ParamValue).ToArgb());
+                Assert.Equal(new[] { "a", "b" }, (List<string>)list.GetParameter("S", "L").ParamValue);
+                Assert.Equal(guid, (Guid)list.GetParameter("S", "G").ParamValue);
+
+                IniConfig back = list.ToIniConfig();
+                Assert.Equal("2.5", back.GetStringParamValue("S", "F"));
+                Assert.Equal("1", back.GetStringParamValue("S", "B"));
+                Assert.Equal("a,b", back.GetStringParamValue("S", "L"));
+            }
+            finally { Thread.CurrentThread.CurrentCulture = before; }
+        }
+
+        [Fact]
+        public void S3_BelegeXmlConvertsFromIniAndRoundTrips()
+        {
+            string ini = write("Belege.ini", "[Forms]\nCount=2\n[Form_1]\nCaption=Order\nName=ORD\nPages=3\nPriority.Enable=0\n[Form_2]\nCaption=Report\nName=REP\n");
+            BelegeXml belege = new BelegeXml();
+            Assert.True(belege.Load(ini));
+            Assert.Equal(3, belege.GetBeleg("ORD").Pages);
+            Assert.False(belege.GetBeleg("ORD").PriorityEnable);
+            Assert.Equal(2, belege.GetBeleg("REP").Pages);
+
+            string xml = Path.Combine(dir, "Belege.xml");
+            Assert.True(belege.Save(xml));
+            BelegeXml loaded = new BelegeXml();
+            Assert.True(loaded.Load(xml));
+            Assert.Equal("Order", loaded.GetBeleg("ORD").Caption);
+        }
+
+        [Fact]
+        public void S4_SystemXmlListsSystemFilesWithLocalNames()
+        {
+            SystemXml system = new SystemXml();
+            List<FileDescription> files = system.GetAllFiles(@"C:\Pelretro\system\", Pelretro.ScanTools.Resources.ConfigFileType.All);
+            FileDescription defaults = files.Single(f => f.RemoteFilename == "Defaults.ini");
+            Assert.Equal("Local.Defaults.ini", defaults.LocalFileName);
+            Assert.Equal(@"C:\Pelretro\system\", defaults.FilePath);
+            Assert.Contains(files, f => f.FilePath == @"C:\Pelretro\system\forms\" && f.RemoteFilename == "*.ini");
+
+            List<FileDescription> protectedFiles = system.GetAllFiles(@"C:\Pelretro", Pelretro.ScanTools.Resources.ConfigFileType.ProtectedFile);
+            Assert.Contains(protectedFiles, f => f.RemoteFilename == "Products.ini");
+            Assert.DoesNotContain(protectedFiles, f => f.RemoteFilename == "Defaults.ini");
+        }
+    }
+}
