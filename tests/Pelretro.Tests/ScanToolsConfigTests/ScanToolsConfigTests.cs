@@ -191,3 +191,40 @@ namespace Pelretro.Tests.ScanToolsConfigTests
         }
     }
 }
+namespace Pelretro.Tests.ScanToolsConfigTests
+{
+    public class ScanToolsDbConnectionTests
+    {
+        [Fact]
+        public void S5_MakeConnectionOpensTheDatabaseOfDefaultsIni()
+        {
+            var facts = new Dictionary<string, string> { ["PELRETRO_DB_HOST"] = "127.0.0.1", ["PELRETRO_PG_PORT"] = "55432",
+                ["PELRETRO_PG_USER"] = "pelretro", ["PELRETRO_PG_PASSWORD"] = "pelretro", ["PELRETRO_PG_DB"] = "pelretro_test" };
+            string env = Path.Combine(Environment.GetEnvironmentVariable("PELRETRO_DB_ROOT") ?? "/tmp/pelretro-db", "env");
+            if (File.Exists(env))
+                foreach (string line in File.ReadAllLines(env).Where(l => l.StartsWith("export ") && l.Contains('=')))
+                {
+                    string[] kv = line.Substring(7).Split(new[] { '=' }, 2);
+                    facts[kv[0]] = kv[1].Trim('\'');
+                }
+            string dir = Path.Combine(Path.GetTempPath(), "st-db-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                File.WriteAllText(Path.Combine(dir, "Defaults.ini"), $"[Database]\nCount=1\n1.Type=4\n1.Server={facts["PELRETRO_DB_HOST"]}\n1.Port={facts["PELRETRO_PG_PORT"]}\n" +
+                    $"1.Database={facts["PELRETRO_PG_DB"]}\n1.Schema=public\n1.Username={facts["PELRETRO_PG_USER"]}\n1.Password={facts["PELRETRO_PG_PASSWORD"]}\n");
+                List<string> logged = new List<string>();
+                using (ConfigFileTree tree = new ConfigFileTree(dir, string.Empty, false, null, false, false))
+                using (DefaultsIni defaults = new DefaultsIni(tree, "Defaults.ini"))
+                {
+                    DbConnection.ConnectionProperties properties = new DbConnection().MakeConnection((t, l) => logged.Add(t), ProtocolLevels.ERROR, 1, defaults);
+                    Assert.NotNull(properties);
+                    Assert.Equal(Pelretro.DBConnect.DLLResources.ErrorCode.Null, properties.ConnectionOpenError);
+                    properties.Connection.Dispose();
+                    properties.Connect.Dispose();
+                }
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+    }
+}
