@@ -164,7 +164,7 @@ namespace Pelretro.ViewController {
             xmlSerializer.Serialize(fileStream, myMail);
             fileStream.Close();
 
-            var mailStartInfo = new ProcessStartInfo(MailProg, xmlFileName) { CreateNoWindow = true, UseShellExecute = false };
+            var mailStartInfo = new ProcessStartInfo(Path.GetFullPath(MailProg), xmlFileName) { CreateNoWindow = true, UseShellExecute = false };
             System.Diagnostics.Process.Start(mailStartInfo);
         }
 
