@@ -42,7 +42,7 @@ namespace Pelretro.Tests.Core001Tests
                     if (form != null)
                     {
                         Action<Form> act = steps.Dequeue().Item2;
-                        form.BeginInvoke(new MethodInvoker(() => act(form)));
+                        form.BeginInvoke(new MethodInvoker(() => { try { act(form); } catch (Exception e) { Error = e.ToString(); form.Close(); } }));
                         watch.Restart();
                     }
                     else if (watch.ElapsedMilliseconds > timeoutMs)
