@@ -79,6 +79,8 @@ namespace Pelretro.Config
         #region load / save
         public void LoadConfig(string FileName, bool KeepComments)
         {
+            if (!File.Exists(FileName))
+                throw new FileNotFoundException("ini file not found", FileName);
             if (encoding == null)
                 encoding = new IOHelper().GetFileEncoding(FileName);
             LoadConfigFromString(File.ReadAllText(FileName, encoding), KeepComments);
