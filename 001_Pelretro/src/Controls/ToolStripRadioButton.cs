@@ -1,7 +1,7 @@
 /*
  * Hosts a single radio button in an auto-sized, transparent flow panel so it can sit in a tool
  * strip. Text and Checked read and write the radio button directly. Its clicks surface as this
- * item's Click event.
+ * item's Click event, and a change of its checked state as ValueChanged.
  */
 using System;
 using System.Windows.Forms;
@@ -48,6 +48,7 @@ namespace Pelretro.Controls
       rbtn.Font = new System.Drawing.Font("Segoe UI", 12F);
       rbtn.AutoSize = true;
       rbtn.Click += new EventHandler(rbtn_Click);
+      rbtn.CheckedChanged += new EventHandler(CheckedChanged);
       flPanel.Controls.Add(rbtn);
 
       flPanel.BackColor = System.Drawing.Color.Transparent;

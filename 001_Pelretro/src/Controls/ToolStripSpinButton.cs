@@ -2,7 +2,7 @@
  * Hosts a radio button and a number spinner side by side in an auto-sized flow panel, so both can
  * sit in a tool strip. Text and Checked forward to the radio button. Value, MinValue and MaxValue
  * forward to the spinner and cast its decimal values to int. A click on the radio button is raised
- * again as this item's own Click.
+ * again as this item's own Click, and a change of its checked state as ValueChanged.
  */
 using System;
 using System.Windows.Forms;
@@ -73,6 +73,7 @@ namespace Pelretro.Controls
       rbtn.Font = new System.Drawing.Font("Segoe UI", 12F);
       rbtn.AutoSize = true;
       rbtn.Click += new EventHandler(rbtn_Click);
+      rbtn.CheckedChanged += new EventHandler(CheckedChanged);
       flPanel.Controls.Add(rbtn);
 
       sbDays = new NumericUpDown();
