@@ -266,7 +266,6 @@ namespace Pelretro.PrintService.View
             this.llEula.Dock = System.Windows.Forms.DockStyle.Top;
             this.llEula.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.llEula.Name = "llEula";
-            this.llEula.Padding = new System.Windows.Forms.Padding(12, 0, 12, 0);
             this.llEula.Size = new System.Drawing.Size(508, 20);
             this.llEula.TabIndex = 4;
             this.llEula.TabStop = true;

@@ -41,7 +41,7 @@ namespace Pelretro.PrintService.BusinessModel.Communication
                 segmentEnd++;
             }
 
-            string messageTypeName = messageType.ToString() + "Message";
+            string messageTypeName = messageType == MessageTypes.InformationRequest ? nameof(InformationRequest) : messageType.ToString() + "Message";
             var messageObjectType = Type.GetType("Pelretro.PrintService.BusinessModel.Communication.Messages." + messageTypeName);
  
 

@@ -120,8 +120,12 @@ namespace Pelretro.PrintService.BusinessModel.Communication.Messages
                 }
             }
 
-            // add 0 terminator
-            rawData.Add(0);
+            // the last value ends at the closing bracket
+            if (charTemp.Count > 0)
+            {
+                int value = Int32.Parse(Encoding.ASCII.GetString(charTemp.ToArray()));
+                rawData.Add((byte)(value < 0 ? 256 + value : value));
+            }
 
             return rawData.ToArray();
 
