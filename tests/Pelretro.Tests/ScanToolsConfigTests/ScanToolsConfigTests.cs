@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Threading;
 using Pelretro.Config;
 using Pelretro.ScanTools;
@@ -41,53 +42,68 @@ namespace Pelretro.Tests.ScanToolsConfigTests
             }
         }
 
+        /// <summary>
+        /// Runs body in a new AppDomain whose entry assembly is an empty Pelretro.CfgTest.exe (version 9.1.0.0)
+        /// written into folder, so BaseConfig puts CfgTest.conf, settings/ and the system folder there.
+        /// </summary>
+        private static void inApplicationFolder(string folder, CrossAppDomainDelegate body)
+        {
+            AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(
+                new AssemblyName("Pelretro.CfgTest") { Version = new Version(9, 1, 0, 0) }, AssemblyBuilderAccess.Save, folder);
+            TypeBuilder program = assembly.DefineDynamicModule("Pelretro.CfgTest", "Pelretro.CfgTest.exe").DefineType("Program");
+            MethodBuilder main = program.DefineMethod("Main", MethodAttributes.Static | MethodAttributes.Public, typeof(void), Type.EmptyTypes);
+            main.GetILGenerator().Emit(OpCodes.Ret);
+            program.CreateType();
+            assembly.SetEntryPoint(main);
+            assembly.Save("Pelretro.CfgTest.exe");
+
+            AppDomain domain = AppDomain.CreateDomain("CfgTest", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData("folder", folder);
+                domain.ExecuteAssembly(Path.Combine(folder, "Pelretro.CfgTest.exe"));
+                domain.DoCallBack(body);
+            }
+            finally { AppDomain.Unload(domain); }
+        }
+
         [Fact]
         public void S1_ModuleConfigBuildsLocalSystemFolderLoadsAndSavesBack()
         {
-            string server = Path.Combine(dir, "server", "system");
             write(@"server/system/Defaults.ini", "[Font]\nDialog.Size=12\n[Correction]\nCount=1\n1.CorrectFrom=0\n1.CorrectTo=O\n");
             write(@"server/system/Belege.ini", "[Forms]\nCount=1\n[Form_1]\nCaption=Order\nName=ORD\nPages=3\n");
-            writeProducts(server, "9.1.0.0");
+            writeProducts(Path.Combine(dir, "server", "system"), "9.1.0.0");
+            inApplicationFolder(Directory.CreateDirectory(Path.Combine(dir, "app")).FullName, moduleConfigInApplicationFolder);
+        }
 
+        private static void moduleConfigInApplicationFolder()
+        {
+            string app = (string)AppDomain.CurrentDomain.GetData("folder");
+            string server = Path.Combine(app, "..", "server", "system");
             using (ModuleConfig module = new ModuleConfig("cfgtest"))
             {
-                try
-                {
-                    Assert.True(module.InitializeConfAndSettings(null));
-                    Assert.True(File.Exists(module.BaseConfigFileName));
-                    module.ServerSystemFolder = server;
-                    if (string.IsNullOrEmpty(module.Version))
-                        module.BaseConfig.Version = "9.1.0.0";   // the test host has no entry assembly to take it from
-                    Assert.True(module.InitializeBase(ModulTypes.ScanTool), module.LastError.ToString());
-                    Assert.Equal(ModuleConfig.LastErrorCode.NONE, module.LastError);
-                    Assert.True(File.Exists(Path.Combine(module.LocalSystemFolder, "Local.Defaults.ini")));
-                    Assert.NotNull(module.SystemFiles.GetConfigFileByFilenameSubSearch("Local.Belege.ini"));
+                Assert.True(module.InitializeConfAndSettings(null));
+                Assert.Equal(Path.Combine(app, "CfgTest.conf"), module.BaseConfigFileName);
+                Assert.True(File.Exists(module.BaseConfigFileName));
+                module.ServerSystemFolder = server;
+                Assert.True(module.InitializeBase(ModulTypes.ScanTool), module.LastError.ToString());
+                Assert.Equal(ModuleConfig.LastErrorCode.NONE, module.LastError);
+                Assert.StartsWith(app, module.LocalSystemFolder);
+                Assert.True(File.Exists(Path.Combine(module.LocalSystemFolder, "Local.Defaults.ini")));
+                Assert.NotNull(module.SystemFiles.GetConfigFileByFilenameSubSearch("Local.Belege.ini"));
 
-                    Assert.Equal(12, module.DefaultsIni.Font.Dialog.Size);
-                    Assert.Equal('O', module.DefaultsIni.Correction.CorrectionList.Single().To);
-                    Assert.Equal("9.0.1.1", module.DefaultsIni.Version.Version);
+                Assert.Equal(12, module.DefaultsIni.Font.Dialog.Size);
+                Assert.Equal('O', module.DefaultsIni.Correction.CorrectionList.Single().To);
+                Assert.Equal("9.0.1.1", module.DefaultsIni.Version.Version);
 
-                    module.DefaultsIni.Font.Dialog.Size = 14;
-                    module.DefaultsIni.SaveToConfigFile();
-                    module.Save();
-                    Assert.Empty(module.GetConfigFileOperationErrors());
+                module.DefaultsIni.Font.Dialog.Size = 14;
+                module.DefaultsIni.SaveToConfigFile();
+                module.Save();
+                Assert.Empty(module.GetConfigFileOperationErrors());
 
-                    using (ConfigFileTree reread = new ConfigFileTree(module.LocalSystemFolder, string.Empty, false, new List<string> { "*.ini" }, false, false))
-                    using (DefaultsIni defaults = new DefaultsIni(reread, "Local.Defaults.ini"))
-                        Assert.Equal(14, defaults.Font.Dialog.Size);
-                }
-                finally
-                {
-                    string app = module.BaseConfig?.ApplicationFolder;
-                    if (app != null)
-                    {
-                        foreach (string d in new[] { module.SettingsFolder, module.PrinterFolder, Path.GetDirectoryName(module.LocalSystemFolder ?? "") })
-                            if (!string.IsNullOrEmpty(d) && d.StartsWith(app) && Directory.Exists(d)) Directory.Delete(d, true);
-                        if (module.BaseConfigFileName != null) File.Delete(module.BaseConfigFileName);
-                        foreach (string d in new[] { Path.Combine(app, "settings"), Path.Combine(app, "printer") })
-                            if (Directory.Exists(d) && !Directory.EnumerateFileSystemEntries(d).Any()) Directory.Delete(d);
-                    }
-                }
+                using (ConfigFileTree reread = new ConfigFileTree(module.LocalSystemFolder, string.Empty, false, new List<string> { "*.ini" }, false, false))
+                using (DefaultsIni defaults = new DefaultsIni(reread, "Local.Defaults.ini"))
+                    Assert.Equal(14, defaults.Font.Dialog.Size);
             }
         }
 
