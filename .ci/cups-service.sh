@@ -14,6 +14,7 @@ start)
   for i in $(seq 1 50); do lpstat -r 2>/dev/null | grep -q "is running" && break; sleep 0.2; done
   lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -E -v cups-pdf:/ -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd || exit 1
   cupsenable PDF >/dev/null 2>&1; cupsaccept PDF >/dev/null 2>&1
+  lpadmin -d PDF   # the print dialogs take the default queue
   mkdir -p "$HOME/PDF"
   ;;
 stop)
