@@ -65,7 +65,7 @@ namespace Pelretro.ScanTools
          bool ContentModified;
          // ContentModified is true only when the regenerated text differs from the loaded one, so
          // an unchanged file is not rewritten.
-         BarcodeFormatIniParams(FormatConfig, out ContentModified);
+         BarcodeFormatIniParams(ref FormatConfig, out ContentModified);
 
          if (ContentModified)
          {
@@ -76,7 +76,7 @@ namespace Pelretro.ScanTools
 
       #region private methods
 
-      private void BarcodeFormatIniParams(Config.IniConfig FormatConfig, out bool ContentModified)
+      private void BarcodeFormatIniParams(ref Config.IniConfig FormatConfig, out bool ContentModified)
       {
          ContentModified = false;
 
@@ -122,8 +122,7 @@ namespace Pelretro.ScanTools
          // up keys declared above.
          this.formatParam.FillListWithIni(FormatConfig);
 
-         // Reassigning the parameter changes only this local reference; the regenerated config is
-         // what is compared with the snapshot below.
+         // The regenerated config is handed back to Create and compared with the snapshot below.
          FormatConfig = this.formatParam.ToIniConfig();
 
          // Must run after FillListWithIni, since it reads every value from formatParam.

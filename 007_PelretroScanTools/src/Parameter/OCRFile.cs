@@ -54,8 +54,10 @@ namespace Pelretro.ScanTools.Parameter
                 ParamList.Add(new ParamDef(field + ".OCR", name, -1, false, ParamDef.ParamTypes.Int32, null));
             ParamList.Add(new ParamDef(field + ".Correction", "Correction.Type", string.Empty, false, ParamDef.ParamTypes.String, null));
             ParamList.Add(new ParamDef(field + ".Correction", "WordSeparationChars", string.Empty, false, ParamDef.ParamTypes.String, null));
-            ParamList.Add(new ParamDef(field + ".Correction", "WordSeparationLowerWords", string.Empty, false, ParamDef.ParamTypes.String, null));
+            ParamList.Add(new ParamDef(field + ".Correction", "WordSeparationLowerWords", new List<string>(), false, ParamDef.ParamTypes.StringList, null));
             ParamList.Add(new ParamDef(field + ".Correction", "Count", 0, false, ParamDef.ParamTypes.Int32, null));
+            ParamList.Add(new ParamDef(field + ".Correction", "{0}.CorrectFrom", string.Empty, false, ParamDef.ParamTypes.String, null));
+            ParamList.Add(new ParamDef(field + ".Correction", "{0}.CorrectTo", string.Empty, false, ParamDef.ParamTypes.String, null));
         }
 
         /// <summary>

@@ -108,6 +108,66 @@ namespace Pelretro.Tests.ScanToolsConfigTests
         }
 
         [Fact]
+        public void S1_TypedIniClassesLoadMergeDefaultsAndSave()
+        {
+            // file, its text, open, a value, that value as loaded, a change (null: saved as merged), the value after reload, a default the save adds
+            var cases = new (string file, string text, Func<ConfigFileTree, ParamListIni> open, Func<ParamListIni, object> read, object loaded, Action<ParamListIni> change, object reread, string added)[]
+            {
+                ("Defaults.ini", "[Font]\nDialog.Size=12\n", t => new DefaultsIni(t, "Defaults.ini"), i => ((DefaultsIni)i).Font.Dialog.Size, 12,
+                    i => ((DefaultsIni)i).Font.Dialog.Size = 14, 14, "Version=9.0.1.1"),
+                ("Products.ini", "[Version]\nVersion=9.2.0.0\n", t => new ProductsIni(t, "Products.ini"), i => ((ProductsIni)i).System_Version, "9.2.0.0",
+                    null, "9.2.0.0", "VersionDate=2014-04-01T00:00:00"),
+                ("Belege.ini", "[Forms]\nCount=1\n[Form_1]\nName=ORD\n", t => new BelegeIni(t, "Belege.ini"), i => ((BelegeIni)i)["ORD"].Pages, 2,
+                    null, 2, "ExportFlag=-1"),
+                ("{CfgTest.System}.ini", "[Application]\nLanguage=de\n", t => new ApplicationSettingsIni(t, "{CfgTest.System}.ini"), i => ((ApplicationSettingsIni)i).Application.Language.Sign, "de",
+                    i => ((ApplicationSettingsIni)i).Application.Language = Pelretro.Translation.Language.French, "fr", "GUID="),
+                ("KVTGUser.ini", "[KVTGUser]\nCount=1\n1.Username=anna\n", t => new KVTGUserIni(t, "KVTGUser.ini"), i => ((KVTGUserIni)i).KVTGUsers[1].Username, "anna",
+                    i => ((KVTGUserIni)i).KVTGUsers[1].Username = "bert", "bert", "1.CheckCertificate.BestBefore=0"),
+                ("Report.ini", "[Fields]\nCount=1\n1.Sign=NAME\n", t => new ReportIni(t, "Report.ini"), i => ((ReportIni)i).Report[1].Sign, "NAME",
+                    null, "NAME", "1.Length=12"),
+                ("Scan.dat", "[Info]\nForm=ORD\n", t => new DATFileIni(t, "Scan.dat"), i => ((DATFileIni)i).Info.Form, "ORD",
+                    i => ((DATFileIni)i).Info.Form = "REP", "REP", "INT_SENDER="),
+            };
+            foreach (var c in cases)
+            {
+                string folder = Path.GetDirectoryName(write(Path.Combine(Path.GetFileNameWithoutExtension(c.file), c.file), c.text));
+                using (ConfigFileTree tree = new ConfigFileTree(folder, string.Empty, false, null, false, false))
+                using (ParamListIni ini = c.open(tree))
+                {
+                    Assert.False(ini.IsNew, c.file);
+                    Assert.Equal(c.loaded, c.read(ini));
+                    c.change?.Invoke(ini);
+                    ini.Save();
+                    Assert.Empty(ini.GetConfigFileOperationErrors());
+                }
+                Assert.Contains(c.added, File.ReadAllText(Path.Combine(folder, c.file)));
+                using (ConfigFileTree tree = new ConfigFileTree(folder, string.Empty, false, null, false, false))
+                using (ParamListIni ini = c.open(tree))
+                    Assert.Equal(c.reread, c.read(ini));
+            }
+
+            // an OCR file merges its field keys into the text it is given
+            string ocr = "[Name]\nPage=1\nCharLength=3-5\n[Name.Correction]\nCount=1\n1.CorrectFrom=0\n1.CorrectTo=O\n";
+            bool modified = false;
+            OCRFileIni ocrFile = new OCRFileIni(ref ocr, "Name.ocr", null, ref modified);
+            Assert.True(modified);
+            Assert.Contains("MaxAngle=-1", ocr);
+            Assert.Equal(1, ocrFile.OCRFileSectionList.Single().Page);
+            Assert.Equal('O', ocrFile.OCRFileSectionList.Single().Correction.CorrectionList.Single().To);
+
+            // a 2D barcode format file gets the keys every layout has, and is saved
+            string barcodePath = write(TwoDBarcodeFormatIni.IniName, "[GS1]\nRows=1\n1.Tags=A^B|C\n");
+            using (ConfigFile file = new ConfigFile((Pelretro.Messaging.MsgConnect)null, barcodePath, ""))
+            {
+                TwoDBarcodeFormatIni barcodes = new TwoDBarcodeFormatIni();
+                barcodes.Create(file);
+                Assert.Equal(new[] { "A", "B" }, barcodes.BarcodeFormats.Single().Tags[0][0]);
+                Assert.True(file.SaveModified());
+            }
+            Assert.Contains("RowSeparator=@", File.ReadAllText(barcodePath));
+        }
+
+        [Fact]
         public void ProductsIniWithChangedTextFailsItsCrc()
         {
             writeProducts(dir, "9.1.0.0");
