@@ -251,6 +251,41 @@ namespace Pelretro.Tests.ScanToolsConfigTests
             Assert.Equal("Order", loaded.GetBeleg("ORD").Caption);
         }
 
+        [Serializable]
+        public class Note : SerializeableMember
+        {
+            public string Text;
+            public int Serialized;
+            [NonSerialized] public bool Restored;
+            public void BeforeSerialization() => Serialized++;
+            public void AfterSerialization() => Restored = true;
+        }
+
+        [Fact]
+        public void S3_SerializeXmlAndSerializeableListRoundTrip()
+        {
+            using (ConfigFileTree tree = new ConfigFileTree(dir, string.Empty, false, null, false, false))
+            using (SerializeXml<SystemXml, object> xml = new SerializeXml<SystemXml, object>(null, null, tree, "System.xml"))
+                Assert.True(xml.Save(new SystemXml()));
+            using (ConfigFileTree tree = new ConfigFileTree(dir, string.Empty, false, null, false, false))
+            using (SerializeXml<SystemXml, object> xml = new SerializeXml<SystemXml, object>(null, null, tree, "System.xml"))
+            {
+                SystemXml loaded = xml.Load();
+                Assert.Equal(new SystemXml().GetAllFiles(@"C:\Pelretro", Pelretro.ScanTools.Resources.ConfigFileType.All).Count,
+                    loaded.GetAllFiles(@"C:\Pelretro", Pelretro.ScanTools.Resources.ConfigFileType.All).Count);
+                Assert.True(xml.ContentEquals(loaded));
+            }
+
+            string path = Path.Combine(dir, "notes.bin");
+            SerializeableList<Note> notes = new SerializeableList<Note> { new Note { Text = "a" }, new Note { Text = "b" } };
+            notes.Save(path);
+            SerializeableList<Note> back = new SerializeableList<Note>();
+            back.Load(path);
+            Assert.Equal(new[] { "a", "b" }, back.Select(n => n.Text));
+            Assert.All(back, n => Assert.True(n.Restored && n.Serialized == 1));
+            Assert.False(File.Exists(path));
+        }
+
         [Fact]
         public void S4_SystemXmlListsSystemFilesWithLocalNames()
         {
