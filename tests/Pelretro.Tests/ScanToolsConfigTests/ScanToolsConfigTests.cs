@@ -213,10 +213,11 @@ namespace Pelretro.Tests.ScanToolsConfigTests
                     new ParamDef("S", "C", Color.Black.ToArgb(), false, ParamDef.ParamTypes.Color, null),
                     new ParamDef("S", "L", new List<string>(), false, ParamDef.ParamTypes.StringList, null),
                     new ParamDef("S", "G", Guid.Empty, false, ParamDef.ParamTypes.Guid, null),
+                    new ParamDef("S", "P", string.Empty, false, ParamDef.ParamTypes.PrinterSettings, null),
                 };
                 Guid guid = Guid.NewGuid();
                 IniConfig ini = new IniConfig();
-                ini.LoadConfigFromString("[S]\nF=2.5\nD=3.75\nB=1\nC=$0000FF\nL=a,b\nG=" + guid + "\n");
+                ini.LoadConfigFromString("[S]\nF=2.5\nD=3.75\nB=1\nC=$0000FF\nL=a,b\nG=" + guid + "\nP=\n");
                 list.FillListWithIni(ini);
 
                 Assert.Equal(2.5f, (float)list.GetParameter("S", "F").ParamValue);
@@ -225,11 +226,20 @@ namespace Pelretro.Tests.ScanToolsConfigTests
                 Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), ((Color)list.GetParameter("S", "C").ParamValue).ToArgb());
                 Assert.Equal(new[] { "a", "b" }, (List<string>)list.GetParameter("S", "L").ParamValue);
                 Assert.Equal(guid, (Guid)list.GetParameter("S", "G").ParamValue);
+                Assert.Null(list.GetParameter("S", "P").ParamValue);
 
                 IniConfig back = list.ToIniConfig();
                 Assert.Equal("2.5", back.GetStringParamValue("S", "F"));
                 Assert.Equal("1", back.GetStringParamValue("S", "B"));
                 Assert.Equal("a,b", back.GetStringParamValue("S", "L"));
+
+                // printer settings come only from printing types (Mono's PrinterSettings itself can't be binary-serialized)
+                using (MemoryStream other = new MemoryStream())
+                {
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(other, new System.Collections.ArrayList { "x" });
+                    ini.LoadConfigFromString("[S]\nP=" + Convert.ToBase64String(other.ToArray()) + "\n");
+                }
+                Assert.Contains("not allowed", Assert.Throws<System.Runtime.Serialization.SerializationException>(() => list.FillListWithIni(ini)).Message);
             }
             finally { Thread.CurrentThread.CurrentCulture = before; }
         }
