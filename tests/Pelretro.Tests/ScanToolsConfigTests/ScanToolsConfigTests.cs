@@ -43,25 +43,58 @@ namespace Pelretro.Tests.ScanToolsConfigTests
         }
 
         /// <summary>
-        /// Runs body in a new AppDomain whose entry assembly is an empty Pelretro.CfgTest.exe (version 9.1.0.0)
-        /// written into folder, so BaseConfig puts CfgTest.conf, settings/ and the system folder there.
+        /// Writes into folder an exe Pelretro.CfgTest (version 9.1.0.0) whose Main hands its arguments to <see cref="CfgTestMain"/>:
+        /// as entry assembly it makes BaseConfig put CfgTest.conf, settings/ and the system folder there.
         /// </summary>
-        private static void inApplicationFolder(string folder, CrossAppDomainDelegate body)
+        private static string writeProgram(string folder)
         {
             AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(
                 new AssemblyName("Pelretro.CfgTest") { Version = new Version(9, 1, 0, 0) }, AssemblyBuilderAccess.Save, folder);
             TypeBuilder program = assembly.DefineDynamicModule("Pelretro.CfgTest", "Pelretro.CfgTest.exe").DefineType("Program");
-            MethodBuilder main = program.DefineMethod("Main", MethodAttributes.Static | MethodAttributes.Public, typeof(void), Type.EmptyTypes);
-            main.GetILGenerator().Emit(OpCodes.Ret);
+            MethodBuilder main = program.DefineMethod("Main", MethodAttributes.Static | MethodAttributes.Public, typeof(void), new[] { typeof(string[]) });
+            ILGenerator il = main.GetILGenerator();
+            il.Emit(OpCodes.Ldarg_0);
+            il.Emit(OpCodes.Call, typeof(ScanToolsConfigTests).GetMethod(nameof(CfgTestMain)));
+            il.Emit(OpCodes.Ret);
             program.CreateType();
             assembly.SetEntryPoint(main);
             assembly.Save("Pelretro.CfgTest.exe");
+            return Path.Combine(folder, "Pelretro.CfgTest.exe");
+        }
 
-            AppDomain domain = AppDomain.CreateDomain("CfgTest", null, AppDomain.CurrentDomain.SetupInformation);
+        /// <summary>
+        /// The exe's Main. "restart": note what RestartThisProcess gives; "/WaitProcessTermination": wait, then note the
+        /// arguments. Without arguments (run inside an AppDomain) nothing.
+        /// </summary>
+        public static void CfgTestMain(string[] args)
+        {
+            string folder = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+            if (args.Contains("restart"))
+                File.WriteAllText(Path.Combine(folder, "restarted"), CommandLine.RestartThisProcess().ToString());
+            else if (args.Length > 0)
+            {
+                CommandLine.HandleCommandLineWait();
+                File.WriteAllText(Path.Combine(folder, "waited"), string.Join(" ", args));
+            }
+        }
+
+        /// <summary>
+        /// Runs body in a new AppDomain whose entry assembly is the exe written into folder; the domain's
+        /// assemblies are shadow-copied below folder, so files put beside Pelretro.ScanTools.dll land there too.
+        /// </summary>
+        private static void inApplicationFolder(string folder, CrossAppDomainDelegate body)
+        {
+            string exe = writeProgram(folder);
+            AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
+            setup.ShadowCopyFiles = "true";
+            setup.ShadowCopyDirectories = setup.ApplicationBase;
+            setup.CachePath = folder;
+            setup.ApplicationName = "CfgTest";
+            AppDomain domain = AppDomain.CreateDomain("CfgTest", null, setup);
             try
             {
                 domain.SetData("folder", folder);
-                domain.ExecuteAssembly(Path.Combine(folder, "Pelretro.CfgTest.exe"));
+                domain.ExecuteAssembly(exe);
                 domain.DoCallBack(body);
             }
             finally { AppDomain.Unload(domain); }
@@ -165,6 +198,47 @@ namespace Pelretro.Tests.ScanToolsConfigTests
                 Assert.True(file.SaveModified());
             }
             Assert.Contains("RowSeparator=@", File.ReadAllText(barcodePath));
+        }
+
+        [Fact]
+        public void S6_BestCultureTakesTheLanguageOfTheSettingsIni()
+        {
+            inApplicationFolder(Directory.CreateDirectory(Path.Combine(dir, "app")).FullName, () =>
+            {
+                string scanTools = Path.GetDirectoryName(typeof(BestCulture).Assembly.Location);
+                Assert.StartsWith((string)AppDomain.CurrentDomain.GetData("folder"), scanTools);
+                using (ConfigFileTree tree = new ConfigFileTree(Path.Combine(scanTools, "settings", "CfgTest"), string.Empty, false, null, false, false))
+                using (ApplicationSettingsIni settings = new ApplicationSettingsIni(tree, "{CfgTest.System}.ini"))
+                {
+                    settings.Application.Language = Pelretro.Translation.Language.French;
+                    settings.Save();
+                }
+                CultureInfo before = Thread.CurrentThread.CurrentUICulture;
+                try
+                {
+                    new BestCulture();
+                    Assert.Equal("fr", Thread.CurrentThread.CurrentUICulture.Name);
+                }
+                finally { Thread.CurrentThread.CurrentUICulture = before; }
+            });
+        }
+
+        /// <remarks>
+        /// Mono names another managed process after its runtime binary (mono-sgen), not after its exe, so the restarted
+        /// copy finds only itself by name and its wait ends at once; on Windows it waits for the first copy to end.
+        /// </remarks>
+        [Fact]
+        public void S6_RestartStartsACopyThatPassesTheWait()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(dir, "app")).FullName;
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + writeProgram(folder) + "\" restart") { UseShellExecute = false };
+            start.EnvironmentVariables["MONO_PATH"] = AppDomain.CurrentDomain.BaseDirectory;
+            using (System.Diagnostics.Process first = System.Diagnostics.Process.Start(start))
+                Assert.True(first.WaitForExit(20000));
+            string waited = Path.Combine(folder, "waited");
+            for (int i = 0; i < 100 && !File.Exists(waited); i++) Thread.Sleep(100);
+            Assert.Equal("True", File.ReadAllText(Path.Combine(folder, "restarted")));
+            Assert.Equal("/WaitProcessTermination", File.ReadAllText(waited));
         }
 
         [Fact]
