@@ -43,25 +43,58 @@ namespace Pelretro.Tests.ScanToolsConfigTests
         }
 
         /// <summary>
-        /// Runs body in a new AppDomain whose entry assembly is an empty Pelretro.CfgTest.exe (version 9.1.0.0)
-        /// written into folder, so BaseConfig puts CfgTest.conf, settings/ and the system folder there.
+        /// Writes into folder an exe Pelretro.CfgTest (version 9.1.0.0) whose Main hands its arguments to <see cref="CfgTestMain"/>:
+        /// as entry assembly it makes BaseConfig put CfgTest.conf, settings/ and the system folder there.
         /// </summary>
-        private static void inApplicationFolder(string folder, CrossAppDomainDelegate body)
+        private static string writeProgram(string folder)
         {
             AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(
                 new AssemblyName("Pelretro.CfgTest") { Version = new Version(9, 1, 0, 0) }, AssemblyBuilderAccess.Save, folder);
             TypeBuilder program = assembly.DefineDynamicModule("Pelretro.CfgTest", "Pelretro.CfgTest.exe").DefineType("Program");
-            MethodBuilder main = program.DefineMethod("Main", MethodAttributes.Static | MethodAttributes.Public, typeof(void), Type.EmptyTypes);
-            main.GetILGenerator().Emit(OpCodes.Ret);
+            MethodBuilder main = program.DefineMethod("Main", MethodAttributes.Static | MethodAttributes.Public, typeof(void), new[] { typeof(string[]) });
+            ILGenerator il = main.GetILGenerator();
+            il.Emit(OpCodes.Ldarg_0);
+            il.Emit(OpCodes.Call, typeof(ScanToolsConfigTests).GetMethod(nameof(CfgTestMain)));
+            il.Emit(OpCodes.Ret);
             program.CreateType();
             assembly.SetEntryPoint(main);
             assembly.Save("Pelretro.CfgTest.exe");
+            return Path.Combine(folder, "Pelretro.CfgTest.exe");
+        }
 
-            AppDomain domain = AppDomain.CreateDomain("CfgTest", null, AppDomain.CurrentDomain.SetupInformation);
+        /// <summary>
+        /// The exe's Main. "restart": note what RestartThisProcess gives; "/WaitProcessTermination": wait, then note the
+        /// arguments. Without arguments (run inside an AppDomain) nothing.
+        /// </summary>
+        public static void CfgTestMain(string[] args)
+        {
+            string folder = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+            if (args.Contains("restart"))
+                File.WriteAllText(Path.Combine(folder, "restarted"), CommandLine.RestartThisProcess().ToString());
+            else if (args.Length > 0)
+            {
+                CommandLine.HandleCommandLineWait();
+                File.WriteAllText(Path.Combine(folder, "waited"), string.Join(" ", args));
+            }
+        }
+
+        /// <summary>
+        /// Runs body in a new AppDomain whose entry assembly is the exe written into folder; the domain's
+        /// assemblies are shadow-copied below folder, so files put beside Pelretro.ScanTools.dll land there too.
+        /// </summary>
+        private static void inApplicationFolder(string folder, CrossAppDomainDelegate body)
+        {
+            string exe = writeProgram(folder);
+            AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
+            setup.ShadowCopyFiles = "true";
+            setup.ShadowCopyDirectories = setup.ApplicationBase;
+            setup.CachePath = folder;
+            setup.ApplicationName = "CfgTest";
+            AppDomain domain = AppDomain.CreateDomain("CfgTest", null, setup);
             try
             {
                 domain.SetData("folder", folder);
-                domain.ExecuteAssembly(Path.Combine(folder, "Pelretro.CfgTest.exe"));
+                domain.ExecuteAssembly(exe);
                 domain.DoCallBack(body);
             }
             finally { AppDomain.Unload(domain); }
@@ -105,6 +138,107 @@ namespace Pelretro.Tests.ScanToolsConfigTests
                 using (DefaultsIni defaults = new DefaultsIni(reread, "Local.Defaults.ini"))
                     Assert.Equal(14, defaults.Font.Dialog.Size);
             }
+        }
+
+        [Fact]
+        public void S1_TypedIniClassesLoadMergeDefaultsAndSave()
+        {
+            // file, its text, open, a value, that value as loaded, a change (null: saved as merged), the value after reload, a default the save adds
+            var cases = new (string file, string text, Func<ConfigFileTree, ParamListIni> open, Func<ParamListIni, object> read, object loaded, Action<ParamListIni> change, object reread, string added)[]
+            {
+                ("Defaults.ini", "[Font]\nDialog.Size=12\n", t => new DefaultsIni(t, "Defaults.ini"), i => ((DefaultsIni)i).Font.Dialog.Size, 12,
+                    i => ((DefaultsIni)i).Font.Dialog.Size = 14, 14, "Version=9.0.1.1"),
+                ("Products.ini", "[Version]\nVersion=9.2.0.0\n", t => new ProductsIni(t, "Products.ini"), i => ((ProductsIni)i).System_Version, "9.2.0.0",
+                    null, "9.2.0.0", "VersionDate=2014-04-01T00:00:00"),
+                ("Belege.ini", "[Forms]\nCount=1\n[Form_1]\nName=ORD\n", t => new BelegeIni(t, "Belege.ini"), i => ((BelegeIni)i)["ORD"].Pages, 2,
+                    null, 2, "ExportFlag=-1"),
+                ("{CfgTest.System}.ini", "[Application]\nLanguage=de\n", t => new ApplicationSettingsIni(t, "{CfgTest.System}.ini"), i => ((ApplicationSettingsIni)i).Application.Language.Sign, "de",
+                    i => ((ApplicationSettingsIni)i).Application.Language = Pelretro.Translation.Language.French, "fr", "GUID="),
+                ("KVTGUser.ini", "[KVTGUser]\nCount=1\n1.Username=anna\n", t => new KVTGUserIni(t, "KVTGUser.ini"), i => ((KVTGUserIni)i).KVTGUsers[1].Username, "anna",
+                    i => ((KVTGUserIni)i).KVTGUsers[1].Username = "bert", "bert", "1.CheckCertificate.BestBefore=0"),
+                ("Report.ini", "[Fields]\nCount=1\n1.Sign=NAME\n", t => new ReportIni(t, "Report.ini"), i => ((ReportIni)i).Report[1].Sign, "NAME",
+                    null, "NAME", "1.Length=12"),
+                ("Scan.dat", "[Info]\nForm=ORD\n", t => new DATFileIni(t, "Scan.dat"), i => ((DATFileIni)i).Info.Form, "ORD",
+                    i => ((DATFileIni)i).Info.Form = "REP", "REP", "INT_SENDER="),
+            };
+            foreach (var c in cases)
+            {
+                string folder = Path.GetDirectoryName(write(Path.Combine(Path.GetFileNameWithoutExtension(c.file), c.file), c.text));
+                using (ConfigFileTree tree = new ConfigFileTree(folder, string.Empty, false, null, false, false))
+                using (ParamListIni ini = c.open(tree))
+                {
+                    Assert.False(ini.IsNew, c.file);
+                    Assert.Equal(c.loaded, c.read(ini));
+                    c.change?.Invoke(ini);
+                    ini.Save();
+                    Assert.Empty(ini.GetConfigFileOperationErrors());
+                }
+                Assert.Contains(c.added, File.ReadAllText(Path.Combine(folder, c.file)));
+                using (ConfigFileTree tree = new ConfigFileTree(folder, string.Empty, false, null, false, false))
+                using (ParamListIni ini = c.open(tree))
+                    Assert.Equal(c.reread, c.read(ini));
+            }
+
+            // an OCR file merges its field keys into the text it is given
+            string ocr = "[Name]\nPage=1\nCharLength=3-5\n[Name.Correction]\nCount=1\n1.CorrectFrom=0\n1.CorrectTo=O\n";
+            bool modified = false;
+            OCRFileIni ocrFile = new OCRFileIni(ref ocr, "Name.ocr", null, ref modified);
+            Assert.True(modified);
+            Assert.Contains("MaxAngle=-1", ocr);
+            Assert.Equal(1, ocrFile.OCRFileSectionList.Single().Page);
+            Assert.Equal('O', ocrFile.OCRFileSectionList.Single().Correction.CorrectionList.Single().To);
+
+            // a 2D barcode format file gets the keys every layout has, and is saved
+            string barcodePath = write(TwoDBarcodeFormatIni.IniName, "[GS1]\nRows=1\n1.Tags=A^B|C\n");
+            using (ConfigFile file = new ConfigFile((Pelretro.Messaging.MsgConnect)null, barcodePath, ""))
+            {
+                TwoDBarcodeFormatIni barcodes = new TwoDBarcodeFormatIni();
+                barcodes.Create(file);
+                Assert.Equal(new[] { "A", "B" }, barcodes.BarcodeFormats.Single().Tags[0][0]);
+                Assert.True(file.SaveModified());
+            }
+            Assert.Contains("RowSeparator=@", File.ReadAllText(barcodePath));
+        }
+
+        [Fact]
+        public void S6_BestCultureTakesTheLanguageOfTheSettingsIni()
+        {
+            inApplicationFolder(Directory.CreateDirectory(Path.Combine(dir, "app")).FullName, () =>
+            {
+                string scanTools = Path.GetDirectoryName(typeof(BestCulture).Assembly.Location);
+                Assert.StartsWith((string)AppDomain.CurrentDomain.GetData("folder"), scanTools);
+                using (ConfigFileTree tree = new ConfigFileTree(Path.Combine(scanTools, "settings", "CfgTest"), string.Empty, false, null, false, false))
+                using (ApplicationSettingsIni settings = new ApplicationSettingsIni(tree, "{CfgTest.System}.ini"))
+                {
+                    settings.Application.Language = Pelretro.Translation.Language.French;
+                    settings.Save();
+                }
+                CultureInfo before = Thread.CurrentThread.CurrentUICulture;
+                try
+                {
+                    new BestCulture();
+                    Assert.Equal("fr", Thread.CurrentThread.CurrentUICulture.Name);
+                }
+                finally { Thread.CurrentThread.CurrentUICulture = before; }
+            });
+        }
+
+        /// <remarks>
+        /// Mono names another managed process after its runtime binary (mono-sgen), not after its exe, so the restarted
+        /// copy finds only itself by name and its wait ends at once; on Windows it waits for the first copy to end.
+        /// </remarks>
+        [Fact]
+        public void S6_RestartStartsACopyThatPassesTheWait()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(dir, "app")).FullName;
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + writeProgram(folder) + "\" restart") { UseShellExecute = false };
+            start.EnvironmentVariables["MONO_PATH"] = AppDomain.CurrentDomain.BaseDirectory;
+            using (System.Diagnostics.Process first = System.Diagnostics.Process.Start(start))
+                Assert.True(first.WaitForExit(20000));
+            string waited = Path.Combine(folder, "waited");
+            for (int i = 0; i < 100 && !File.Exists(waited); i++) Thread.Sleep(100);
+            Assert.Equal("True", File.ReadAllText(Path.Combine(folder, "restarted")));
+            Assert.Equal("/WaitProcessTermination", File.ReadAllText(waited));
         }
 
         [Fact]
@@ -153,10 +287,11 @@ namespace Pelretro.Tests.ScanToolsConfigTests
                     new ParamDef("S", "C", Color.Black.ToArgb(), false, ParamDef.ParamTypes.Color, null),
                     new ParamDef("S", "L", new List<string>(), false, ParamDef.ParamTypes.StringList, null),
                     new ParamDef("S", "G", Guid.Empty, false, ParamDef.ParamTypes.Guid, null),
+                    new ParamDef("S", "P", string.Empty, false, ParamDef.ParamTypes.PrinterSettings, null),
                 };
                 Guid guid = Guid.NewGuid();
                 IniConfig ini = new IniConfig();
-                ini.LoadConfigFromString("[S]\nF=2.5\nD=3.75\nB=1\nC=$0000FF\nL=a,b\nG=" + guid + "\n");
+                ini.LoadConfigFromString("[S]\nF=2.5\nD=3.75\nB=1\nC=$0000FF\nL=a,b\nG=" + guid + "\nP=\n");
                 list.FillListWithIni(ini);
 
                 Assert.Equal(2.5f, (float)list.GetParameter("S", "F").ParamValue);
@@ -165,11 +300,20 @@ namespace Pelretro.Tests.ScanToolsConfigTests
                 Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), ((Color)list.GetParameter("S", "C").ParamValue).ToArgb());
                 Assert.Equal(new[] { "a", "b" }, (List<string>)list.GetParameter("S", "L").ParamValue);
                 Assert.Equal(guid, (Guid)list.GetParameter("S", "G").ParamValue);
+                Assert.Null(list.GetParameter("S", "P").ParamValue);
 
                 IniConfig back = list.ToIniConfig();
                 Assert.Equal("2.5", back.GetStringParamValue("S", "F"));
                 Assert.Equal("1", back.GetStringParamValue("S", "B"));
                 Assert.Equal("a,b", back.GetStringParamValue("S", "L"));
+
+                // printer settings come only from printing types (Mono's PrinterSettings itself can't be binary-serialized)
+                using (MemoryStream other = new MemoryStream())
+                {
+                    new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(other, new System.Collections.ArrayList { "x" });
+                    ini.LoadConfigFromString("[S]\nP=" + Convert.ToBase64String(other.ToArray()) + "\n");
+                }
+                Assert.Contains("not allowed", Assert.Throws<System.Runtime.Serialization.SerializationException>(() => list.FillListWithIni(ini)).Message);
             }
             finally { Thread.CurrentThread.CurrentCulture = before; }
         }
@@ -189,6 +333,41 @@ namespace Pelretro.Tests.ScanToolsConfigTests
             BelegeXml loaded = new BelegeXml();
             Assert.True(loaded.Load(xml));
             Assert.Equal("Order", loaded.GetBeleg("ORD").Caption);
+        }
+
+        [Serializable]
+        public class Note : SerializeableMember
+        {
+            public string Text;
+            public int Serialized;
+            [NonSerialized] public bool Restored;
+            public void BeforeSerialization() => Serialized++;
+            public void AfterSerialization() => Restored = true;
+        }
+
+        [Fact]
+        public void S3_SerializeXmlAndSerializeableListRoundTrip()
+        {
+            using (ConfigFileTree tree = new ConfigFileTree(dir, string.Empty, false, null, false, false))
+            using (SerializeXml<SystemXml, object> xml = new SerializeXml<SystemXml, object>(null, null, tree, "System.xml"))
+                Assert.True(xml.Save(new SystemXml()));
+            using (ConfigFileTree tree = new ConfigFileTree(dir, string.Empty, false, null, false, false))
+            using (SerializeXml<SystemXml, object> xml = new SerializeXml<SystemXml, object>(null, null, tree, "System.xml"))
+            {
+                SystemXml loaded = xml.Load();
+                Assert.Equal(new SystemXml().GetAllFiles(@"C:\Pelretro", Pelretro.ScanTools.Resources.ConfigFileType.All).Count,
+                    loaded.GetAllFiles(@"C:\Pelretro", Pelretro.ScanTools.Resources.ConfigFileType.All).Count);
+                Assert.True(xml.ContentEquals(loaded));
+            }
+
+            string path = Path.Combine(dir, "notes.bin");
+            SerializeableList<Note> notes = new SerializeableList<Note> { new Note { Text = "a" }, new Note { Text = "b" } };
+            notes.Save(path);
+            SerializeableList<Note> back = new SerializeableList<Note>();
+            back.Load(path);
+            Assert.Equal(new[] { "a", "b" }, back.Select(n => n.Text));
+            Assert.All(back, n => Assert.True(n.Restored && n.Serialized == 1));
+            Assert.False(File.Exists(path));
         }
 
         [Fact]
