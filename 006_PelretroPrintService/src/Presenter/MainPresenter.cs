@@ -423,9 +423,10 @@ namespace Pelretro.PrintService.Presenter
 
         private void CommunicationManager_ConnectionRefused(object sender, EventArgs e)
         {
+            // stopping reports the end of the connection; the refusal is what stays shown
+            communicationManager.StopCommunication();
             changeStatus(ProgramStates.ConnectionError, TCORE.connectionRefusedByServer);
             trayView.ShowErrorMessage(applicationName, TCORE.connectionRefusedByServer);
-            communicationManager.StopCommunication();
         }
 
         private void CommunicationManager_ConnectionAccepted(object sender, EventArgs e)

@@ -14,6 +14,7 @@ namespace Pelretro.PrintService.View
         {
             this.dgvPrinters = new DataGridView
             {
+                Name = "dgvPrinters",
                 Dock = DockStyle.Fill,
                 AutoGenerateColumns = false,
                 AllowUserToAddRows = false,

@@ -20,14 +20,14 @@ namespace Pelretro.PrintService.View.Panels
 
         public ProxyPanel()
         {
-            this.rbNone = new RadioButton { Text = "No proxy", Location = new Point(0, 0), Width = 260 };
-            this.rbSystem = new RadioButton { Text = "System proxy", Location = new Point(0, 24), Width = 260 };
-            this.rbManual = new RadioButton { Text = "Manual proxy", Location = new Point(0, 48), Width = 260 };
-            this.tbAdress = new TextBox { Location = new Point(90, 74), Width = 170 };
-            this.tbPort = new TextBox { Location = new Point(90, 100), Width = 70 };
-            this.cbUseCredentials = new CheckBox { Text = "Use credentials", Location = new Point(18, 126), Width = 240 };
-            this.tbUsername = new TextBox { Location = new Point(90, 152), Width = 170 };
-            this.tbPassword = new TextBox { Location = new Point(90, 178), Width = 170, UseSystemPasswordChar = true };
+            this.rbNone = new RadioButton { Name = "rbNone", Text = "No proxy", Location = new Point(0, 0), Width = 260 };
+            this.rbSystem = new RadioButton { Name = "rbSystem", Text = "System proxy", Location = new Point(0, 24), Width = 260 };
+            this.rbManual = new RadioButton { Name = "rbManual", Text = "Manual proxy", Location = new Point(0, 48), Width = 260 };
+            this.tbAdress = new TextBox { Name = "tbAdress", Location = new Point(90, 74), Width = 170 };
+            this.tbPort = new TextBox { Name = "tbPort", Location = new Point(90, 100), Width = 70 };
+            this.cbUseCredentials = new CheckBox { Name = "cbUseCredentials", Text = "Use credentials", Location = new Point(18, 126), Width = 240 };
+            this.tbUsername = new TextBox { Name = "tbUsername", Location = new Point(90, 152), Width = 170 };
+            this.tbPassword = new TextBox { Name = "tbPassword", Location = new Point(90, 178), Width = 170, UseSystemPasswordChar = true };
             this.Controls.AddRange(new Control[]
             {
                 rbNone, rbSystem, rbManual,
