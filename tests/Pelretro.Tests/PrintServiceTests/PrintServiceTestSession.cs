@@ -69,17 +69,18 @@ namespace Pelretro.Tests.PrintServiceTests
             });
             uiThread.SetApartmentState(ApartmentState.STA);
             uiThread.Start();
-            Until(() => Tray != null && Tray.IsHandleCreated);
+            Until(() => Presenter != null && Tray != null && Tray.MainPresenter == Presenter);
         }
 
-        public TrayApp Tray => Application.OpenForms.OfType<TrayApp>().FirstOrDefault();
+        // earlier sessions' forms may still be listed
+        public TrayApp Tray => Application.OpenForms.OfType<TrayApp>().LastOrDefault(form => !form.IsDisposed && form.IsHandleCreated);
 
         public void OnUi(Action action) => Tray.Invoke(action);
 
         public static T WaitForForm<T>() where T : Form
         {
             T form = null;
-            Until(() => (form = Application.OpenForms.OfType<T>().FirstOrDefault()) != null && form.IsHandleCreated && form.Visible);
+            Until(() => (form = Application.OpenForms.OfType<T>().LastOrDefault(open => !open.IsDisposed && open.IsHandleCreated && open.Visible)) != null);
             return form;
         }
 
