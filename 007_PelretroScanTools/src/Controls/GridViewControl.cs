@@ -539,7 +539,6 @@ namespace Pelretro.ScanTools.Controls
             foreach (DataGridViewColumn column in DataGridViewControl.Columns)
             {
                 column.MinimumWidth = 20;
-                column.Visible = !invisibleFields.Split(';').Any(field => string.Equals(field.Trim(), column.Name, StringComparison.OrdinalIgnoreCase));
                 // The name is upper-cased before matching. For "$$QTY_CELLFORMAT$$" the
                 // 13-character suffix "_CELLFORMAT$$" and the leading "$$" are removed, which
                 // leaves "QTY" for the lookup of the data column.
@@ -855,7 +854,7 @@ namespace Pelretro.ScanTools.Controls
         }
 
         /// <summary>
-        /// In EDIT mode, rebuilds every cell of each data column that has a companion format column
+        /// Hides the InvisibleFields columns. In EDIT mode, rebuilds every cell of each data column that has a companion format column
         /// from that row's properties, hiding the format column first, then rechecks the editable
         /// column. SetDefault is true when the grid becomes visible and false after a sort. It
         /// decides whether empty or invalid combo values get DefaultValue or an empty string.
@@ -864,6 +863,8 @@ namespace Pelretro.ScanTools.Controls
         {
             for (int i = 0; i < DataGridViewControl.Columns.Count; i++)
             {
+                if (invisibleFields.Split(';').Any(field => string.Equals(field.Trim(), DataGridViewControl.Columns[i].Name, StringComparison.OrdinalIgnoreCase)))
+                    DataGridViewControl.Columns[i].Visible = false;
                 // Builds the companion name "$$" + upper-cased name + "_CELLFORMAT$$", the name
                 // GetColumnNameForProperties produces. For a format column itself the built name
                 // matches no column, so format columns are skipped here.

@@ -45,7 +45,7 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
         }
 
         [Fact]
-        public void InputBoxRefusesAWrongValueInATypedCellWithTheInvalidValueMessage()
+        public void InputBoxHidesAndSortsAndRefusesAWrongTypedValueWithTheInvalidValueMessage()
         {
             string folder = Path.Combine(Path.GetTempPath(), "pelretro-inputbox-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -71,12 +71,14 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
             })
             {
                 string invalidMessage = null, firstRowName = null;
+                bool secretVisible = true;
                 var timer = new System.Windows.Forms.Timer { Interval = 300 };
                 timer.Tick += (sender, e) =>
                 {
                     timer.Stop();
                     DataGridView grid = Find<GridViewControl>(inputBox).DataGridViewControl;
                     firstRowName = grid.Rows[0].Cells["Name"].Value.ToString();
+                    secretVisible = grid.Columns["Secret"].Visible;
                     // the wrong value blocks OK with the InvalidValue message
                     var closer = new Thread(() =>
                     {
@@ -96,6 +98,7 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
 
                 Assert.Equal(TCORE.InvalidValue, invalidMessage);
                 Assert.Equal("Apple", firstRowName);
+                Assert.False(secretVisible);
                 Assert.Equal(DialogResult.Cancel, inputBox.DialogResult);
             }
         }
