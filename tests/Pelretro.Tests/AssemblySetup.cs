@@ -3,6 +3,8 @@ using System.Windows.Forms;
 
 // Forms and fontconfig under Mono do not stand parallel test runs.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+// Mono's Application.Exit ends every later message loop of the process: the test that exits the program runs last.
+[assembly: Xunit.TestCollectionOrderer("Pelretro.Tests.ProgramExitLast", "Pelretro.Tests")]
 
 namespace System.Runtime.CompilerServices
 {
@@ -12,6 +14,14 @@ namespace System.Runtime.CompilerServices
 
 namespace Pelretro.Tests
 {
+    public class ProgramExitLast : Xunit.ITestCollectionOrderer
+    {
+        public const string Name = "ProgramExit";
+
+        public System.Collections.Generic.IEnumerable<Xunit.Abstractions.ITestCollection> OrderTestCollections(System.Collections.Generic.IEnumerable<Xunit.Abstractions.ITestCollection> testCollections) =>
+            System.Linq.Enumerable.OrderBy(testCollections, collection => collection.DisplayName == Name);
+    }
+
     static class AssemblySetup
     {
         // Mono's WindowsFormsSynchronizationContext posts every continuation to one control, made on

@@ -11,6 +11,7 @@ using static Pelretro.Tests.PrintServiceTests.PrintServiceTestSession;
 
 namespace Pelretro.Tests.PrintServiceTests
 {
+    [Collection(ProgramExitLast.Name)]
     public class TrayJobsTests
     {
         // Mono's Application.Exit ends every later message loop of the process: the jobs run as
