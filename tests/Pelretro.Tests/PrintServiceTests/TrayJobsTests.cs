@@ -24,10 +24,18 @@ namespace Pelretro.Tests.PrintServiceTests
             using (var second = new PrintServiceTestSession("--anonymous"))
             {
                 Environment_UseDataOf(session);
-                session.SaveConfig();
+                var config = session.SaveConfig();
+                config.CredentialsList.Add(new Credentials { Name = "other", ServerIP = "127.0.0.1", Port = session.Port, AnonymAccess = true });
+                config.SaveConfig();
                 session.StartProgram();
                 Until(() => session.ServerLog.Contains("printer list of") && trayText(session).StartsWith(TCORE.connected));
                 PrinterConfigurationSavesTheChosenPrintersAndResendsTheList(session);
+                DisconnectAndConnectFromTheMenu(session);
+                ProxySettingsAreSavedAndReconnect(session);
+                LoginProfilesAreCanceledChosenAndRemoved(session);
+                EditingTheActiveProfilesPortReconnects(session, second);
+                AboutViewShowsTheVersionAndOpensTheEula(session);
+                StateViewShowsTheSessionLogAndItsErrorsLive(session, second);
             }
         }
 
@@ -91,6 +99,129 @@ namespace Pelretro.Tests.PrintServiceTests
             }
         }
 
+        private static int Registrations(PrintServiceTestSession server) => server.ServerLog.Split('\n').Count(line => line.Contains("register of") && !line.Contains("unregister"));
+
+        private static ConfigManager Saved()
+        {
+            // (the presenter may be writing it just now)
+            ConfigManager saved = null;
+            Until(() => (saved = new ConfigManager()).LoadConfig());
+            return saved;
+        }
+
+        private static void DisconnectAndConnectFromTheMenu(PrintServiceTestSession session)
+        {
+            int registrations = Registrations(session);
+            session.OnUi(() => session.Presenter.HandleTrayViewDisconnectClicked());
+            // (the unregister message is sent while the client is being stopped, and is often dropped)
+            Until(() => trayText(session).StartsWith(TCORE.disconnected));
+            session.OnUi(() => session.Presenter.HandleTrayViewConnectClicked());
+            Until(() => Registrations(session) == registrations + 1 && trayText(session).StartsWith(TCORE.connected));
+        }
+
+        private static void ProxySettingsAreSavedAndReconnect(PrintServiceTestSession session)
+        {
+            int registrations = Registrations(session);
+            session.OnUi(() => session.Presenter.HandleProxyViewRequested());
+            var view = WaitForForm<ProxyView>();
+            view.Invoke(new System.Action(() =>
+            {
+                Find<RadioButton>(view, "rbManual").Checked = true;
+                Find<CheckBox>(view, "cbUseCredentials").Checked = true;
+                Find<TextBox>(view, "tbAdress").Text = "127.0.0.1";
+                Find<TextBox>(view, "tbPort").Text = "9";
+                Find<TextBox>(view, "tbUsername").Text = "proxyuser";
+                Find<TextBox>(view, "tbPassword").Text = "proxypass";
+                view.ValidateChildren();
+            }));
+            Click(view, "bnOk");
+            // OK reconnects with the proxy (Mono bypasses a proxy for the loopback stand-in)
+            Until(() => Registrations(session) == registrations + 1);
+            var proxy = Saved().ProxySettings;
+            Assert.True(proxy.IsManual && proxy.UseCredentials);
+            Assert.Equal(new object[] { "127.0.0.1", 9, "proxyuser", "proxypass" }, new object[] { proxy.ProxyAdress, proxy.ProxyPort, proxy.ProxyUsername, proxy.ProxyPassword });
+        }
+
+        // the presenter forgets a screen once it has handled its result
+        private static void UntilHandled(PrintServiceTestSession session, string viewField) => Until(() => typeof(MainPresenter).GetField(viewField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(session.Presenter) == null);
+
+        private static CredentialsView OpenLoginProfiles(PrintServiceTestSession session)
+        {
+            UntilHandled(session, "credentialsView");
+            session.OnUi(() => session.Presenter.HandleCredentialsViewRequested());
+            return WaitForForm<CredentialsView>();
+        }
+
+        private static void EnterProfile(CredentialsView view, string name, int port) => view.Invoke(new System.Action(() =>
+        {
+            Find<TextBox>(view, "tbProfilename").Text = name;
+            Find<TextBox>(view, "tbHost").Text = "127.0.0.1";
+            Find<TextBox>(view, "tbPort").Text = port.ToString();
+            view.ValidateChildren();
+        }));
+
+        private static void LoginProfilesAreCanceledChosenAndRemoved(PrintServiceTestSession session)
+        {
+            var view = OpenLoginProfiles(session);
+            Click(view, "bnAdd");
+            EnterProfile(view, "canceled", session.Port);
+            Click(view, "bnDiscard");
+            UntilHandled(session, "credentialsView");
+            Assert.Equal(new[] { "test", "other" }, Saved().CredentialsList.Select(credentials => credentials.Name));
+
+            // the tray menu's profile entry switches the active profile and reconnects
+            int registrations = Registrations(session);
+            session.OnUi(() => session.Presenter.HandleProfileClicked("other"));
+            Until(() => Registrations(session) == registrations + 1);
+            Assert.Equal("other", Saved().GetActiveCredentials().Name);
+            session.OnUi(() => session.Presenter.HandleProfileClicked("test"));
+
+            view = OpenLoginProfiles(session);
+            view.Invoke(new System.Action(() => { Find<DataGridView>(view, "dgvMain").ClearSelection(); Find<DataGridView>(view, "dgvMain").Rows[1].Selected = true; }));
+            Click(view, "bnRemove");
+            Click(view, "bnAccept");
+            Until(() => Saved().CredentialsList.Count == 1);
+            Assert.Equal("test", Saved().GetActiveCredentials().Name);
+        }
+
+        private static void EditingTheActiveProfilesPortReconnects(PrintServiceTestSession session, PrintServiceTestSession second)
+        {
+            var view = OpenLoginProfiles(session);
+            EnterProfile(view, "test", second.Port);
+            Click(view, "bnAccept");
+            Until(() => second.ServerLog.Contains("register of") && trayText(session).StartsWith(TCORE.connected));
+            Assert.Equal(second.Port, Saved().GetActiveCredentials().Port);
+        }
+
+        private static void AboutViewShowsTheVersionAndOpensTheEula(PrintServiceTestSession session)
+        {
+            session.OnUi(() => session.Presenter.HandleOverViewRequested());
+            var view = WaitForForm<OverView>();
+            string version = null;
+            view.Invoke(new System.Action(() => version = Find<Label>(view, "lOverTextDetails").Text));
+            Assert.Equal("Version " + session.Presenter.GetVersion(), version);
+            // the EULA dialog is modal: the click must not wait for it
+            view.BeginInvoke(new System.Action(() => typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(Find<LinkLabel>(view, "llEula"), new object[] { new LinkLabelLinkClickedEventArgs(null) })));
+            var eula = WaitForForm<EULA>();
+            eula.Invoke(new System.Action(() => eula.Close()));
+            Click(view, "bnClose");
+        }
+
+        private static void StateViewShowsTheSessionLogAndItsErrorsLive(PrintServiceTestSession session, PrintServiceTestSession connected)
+        {
+            session.OnUi(() => session.Presenter.HandleStateViewRequested());
+            var view = WaitForForm<StateView>();
+            string all = null, errors = null;
+            view.Invoke(new System.Action(() => all = Find<RichTextBox>(view, "rtbLogAll").Text));
+            Assert.Contains("start application with options", all);
+            connected.StopServer();
+            Until(() => { view.Invoke(new System.Action(() => errors = Find<RichTextBox>(view, "rtbLogError").Text)); return errors.Contains("HttpClient"); });
+            Assert.DoesNotContain("Connect to", errors);
+            Click(view, "bnClose");
+            UntilHandled(session, "stateView");
+        }
+
         private static void Environment_UseDataOf(PrintServiceTestSession session) => System.Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", session.DataDirectory);
 
         private static string trayText(PrintServiceTestSession session)
@@ -101,3 +232,4 @@ namespace Pelretro.Tests.PrintServiceTests
         }
     }
 }
+
