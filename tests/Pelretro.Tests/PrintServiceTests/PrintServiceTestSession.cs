@@ -68,6 +68,7 @@ namespace Pelretro.Tests.PrintServiceTests
                 Presenter.Run();
             });
             uiThread.SetApartmentState(ApartmentState.STA);
+            uiThread.IsBackground = true; // a program left running must not keep the test host alive
             uiThread.Start();
             Until(() => Presenter != null && Tray != null && Tray.MainPresenter == Presenter);
         }

@@ -48,6 +48,7 @@ namespace Pelretro.Tests.PrintServiceTests
                 Assert.False(config.ConfigExists());
                 var wizardThread = new System.Threading.Thread(() => { var wizard = new FirstRunPresenter(); wizard.Initialize(config); wizard.Run(); });
                 wizardThread.SetApartmentState(System.Threading.ApartmentState.STA);
+                wizardThread.IsBackground = true;
                 wizardThread.Start();
                 var view = WaitForForm<FirstTimeRunView>();
                 Click(view, "bnAccept");
