@@ -108,7 +108,7 @@ namespace Pelretro.Example
                     Console.WriteLine("released, {0} left", ApplicationMemoryManager.Instance.FreeBlocks(ImageMemoryBlock.BlockTypes.ColorA6));
                     break;
                 case "translation": // 008
-                    Console.WriteLine(TWIZARD.AppMain ?? "(TWIZARD ships no texts)");
+                    Console.WriteLine(Pelretro.ScanTools.Localization.GetString("captionSupport"));
                     break;
                 default:
                     Console.WriteLine("usage: Pelretro.Example " + Jobs);
