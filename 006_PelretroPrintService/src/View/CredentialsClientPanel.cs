@@ -71,7 +71,8 @@ namespace Pelretro.PrintService.View
 
         /// <summary>
         /// Error markers are cleared first so that icons left from the previous object do not
-        /// remain, then all bindings are removed so a new object can be bound.
+        /// remain, then all bindings are removed (and stopped from writing to their old object) so a
+        /// new object can be bound.
         /// </summary>
         public void ResetBinding()
         {
@@ -81,6 +82,10 @@ namespace Pelretro.PrintService.View
             this.errorProvider1.SetError(lHost, "");
             this.errorProvider1.SetError(lPort, "");
 
+            // Mono's Binding still writes the control's value into its old object on Validating
+            // after it is removed, so a removed binding is first told never to update its object.
+            foreach (Control control in new Control[] { tbHost, tbPort, tbUsername, tbPassword, tbProfilename, tbClient })
+                foreach (Binding binding in control.DataBindings) binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
             tbHost.DataBindings.Clear();
             tbPort.DataBindings.Clear();
             tbUsername.DataBindings.Clear();

@@ -72,8 +72,8 @@ namespace Pelretro.PrintService.View
 
         /// <summary>
         /// Clears the error messages first so a newly bound profile does not show the previous
-        /// one's errors, then removes every binding so SetBindingObject can be called with another
-        /// object.
+        /// one's errors, then removes every binding (stopping it from writing to its old object) so
+        /// SetBindingObject can be called with another object.
         /// </summary>
         public void ResetBinding()
         {
@@ -82,6 +82,10 @@ namespace Pelretro.PrintService.View
             this.errorProvider1.SetError(this.lProfilenameHeader, "");
             this.errorProvider1.SetError(this.lHost, "");
             this.errorProvider1.SetError(this.lPort, "");
+            // Mono's Binding still writes the control's value into its old object on Validating
+            // after it is removed, so a removed binding is first told never to update its object.
+            foreach (Control control in new Control[] { this.tbHost, this.tbPort, this.tbUsername, this.tbPassword, this.tbProfilename, this.cbAnonymAccess })
+                foreach (Binding binding in control.DataBindings) binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
             this.tbHost.DataBindings.Clear();
             this.tbPort.DataBindings.Clear();
             this.tbUsername.DataBindings.Clear();

@@ -35,6 +35,7 @@ namespace Pelretro.Tests.PrintServiceTests
                 ProxySettingsAreSavedAndReconnect(session);
                 LoginProfilesAreCanceledChosenAndRemoved(session);
                 EditingTheActiveProfilesPortReconnects(session, second);
+                AddedProfileKeepsItsOwnValues(session, second);
                 AboutViewShowsTheVersionAndOpensTheEula(session);
                 StateViewShowsTheSessionLogAndItsErrorsLive(session, second);
             }
@@ -193,6 +194,16 @@ namespace Pelretro.Tests.PrintServiceTests
             Click(view, "bnAccept");
             Until(() => second.ServerLog.Contains("register of") && trayText(session).StartsWith(TCORE.connected));
             Assert.Equal(second.Port, Saved().GetActiveCredentials().Port);
+        }
+
+        private static void AddedProfileKeepsItsOwnValues(PrintServiceTestSession session, PrintServiceTestSession second)
+        {
+            var view = OpenLoginProfiles(session);
+            Click(view, "bnAdd");
+            EnterProfile(view, "added", session.Port);
+            Click(view, "bnAccept");
+            Until(() => Saved().CredentialsList.Count == 2);
+            Assert.Equal(new[] { "test:" + second.Port, "added:" + session.Port }, Saved().CredentialsList.Select(credentials => credentials.Name + ":" + credentials.Port));
         }
 
         private static void AboutViewShowsTheVersionAndOpensTheEula(PrintServiceTestSession session)
