@@ -1,0 +1,39 @@
+// P1: a damaged configuration is reported by LoadConfig, so Program.Main offers to delete it.
+using System;
+using System.IO;
+using Pelretro.PrintService.BusinessModel.Configuration;
+using Xunit;
+
+namespace Pelretro.Tests.PrintServiceTests
+{
+    public class ConfigurationTests
+    {
+        [Fact]
+        public void DamagedConfigurationFailsToLoadAndIsDeleted()
+        {
+            string old = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            string folder = Path.Combine(Path.GetTempPath(), "ps-config-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+            try
+            {
+                var config = new ConfigManager();
+                config.CredentialsList.Add(new Credentials { Name = "test", IsActive = true, ServerIP = "127.0.0.1", Port = 8631, AnonymAccess = true });
+                Assert.True(config.SaveConfig());
+                Assert.True(new ConfigManager().LoadConfig());
+
+                foreach (string file in Directory.GetFiles(config.AppDataDirectory))
+                    File.WriteAllBytes(file, new byte[] { 1, 2, 3, 0xFF });
+                var damaged = new ConfigManager();
+                Assert.True(damaged.ConfigExists());
+                Assert.False(damaged.LoadConfig());
+                Assert.True(damaged.DeleteConfig());
+                Assert.False(damaged.ConfigExists());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", old);
+                try { Directory.Delete(folder, true); } catch { }
+            }
+        }
+    }
+}
