@@ -71,6 +71,9 @@ namespace Pelretro.Tests.PrintServiceTests
             uiThread.IsBackground = true; // a program left running must not keep the test host alive
             uiThread.Start();
             Until(() => Presenter != null && Tray != null && Tray.MainPresenter == Presenter);
+            // Mono shows the form that OnLoad hides; its repaints, sent from the dialogs' threads,
+            // draw Mono's one shared caret while a closing dialog frees it (a crash in XDrawLine)
+            OnUi(() => Tray.Hide());
         }
 
         // earlier sessions' forms may still be listed

@@ -45,7 +45,7 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
         }
 
         [Fact]
-        public void InputBoxHidesAndSortsAndRefusesAWrongTypedValueWithTheInvalidValueMessage()
+        public void InputBoxHidesSortsRefusesAWrongValueReturnsTheEnteredOneKeepsWidthsAndFindsTypedRows()
         {
             string folder = Path.Combine(Path.GetTempPath(), "pelretro-inputbox-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -57,49 +57,118 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
             table.Columns.Add("Secret");
             table.Columns.Add(dataSet.GetColumnNameForProperties("QTY"));
             string intCell = dataSet.GetCellPropertiesAsString(GridViewControl.CellType.TEXT, GridViewControl.CellDataType.INT, true, null, "");
-            table.Rows.Add("Pear", "abc", "x", intCell);
-            table.Rows.Add("Apple", "3", "y", intCell);
+            table.Rows.Add("Apple", "abc", "x", intCell);
+            table.Rows.Add("Pear", "3", "y", intCell);
+            table.Rows.Add("Banana", "4", "z", intCell);
 
+            DialogResult ShowInputBox(Action<TestInputBox, DataGridView> whileShown)
+            {
+                using (var inputBox = new TestInputBox
+                {
+                    ScanToolsCoreLib = new Pelretro.ScanTools.CoreLib(),
+                    DefaultsIni = new DefaultsIni(new Pelretro.Config.ConfigFileTree(folder, string.Empty, false, new System.Collections.Generic.List<string> { "*.ini" }, false, false), "Defaults.ini"),
+                    SettingsFolder = folder + "/",
+                    ApplicationName = "PelretroTest",
+                    InvisibleFields = "Secret;",
+                    SortField = "Name",
+                    SearchOrder = new System.Collections.Generic.List<int> { 0 },
+                })
+                {
+                    var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        timer.Stop();
+                        whileShown(inputBox, Find<GridViewControl>(inputBox).DataGridViewControl);
+                    };
+                    timer.Start();
+                    return inputBox.Show(null, "Items", "Enter the quantities", dataSet);
+                }
+            }
+
+            string invalidMessage = null, secondRowName = null;
+            bool secretVisible = true;
+            ShowInputBox((inputBox, grid) =>
+            {
+                secondRowName = grid.Rows[1].Cells["Name"].Value.ToString();
+                secretVisible = grid.Columns["Secret"].Visible;
+                // the wrong value brings the InvalidValue message
+                var closer = new Thread(() =>
+                {
+                    Form box = null;
+                    while ((box = Pelretro.Dialogs.MessageBox.GetOpenMessageBoxes().FirstOrDefault()) == null || !box.IsHandleCreated)
+                        Thread.Sleep(100);
+                    Thread.Sleep(300);
+                    box.Invoke(new MethodInvoker(() => { invalidMessage = ((Pelretro.Dialogs.Base)box).DialogCaption; box.DialogResult = DialogResult.OK; }));
+                });
+                closer.Start();
+                inputBox.ClickOK();
+                closer.Join(10000);
+                // (under Mono the dialog is closed by now: Mono's DialogResult setter raises the
+                // closing events itself, so Close() raises them again with no result to check)
+                if (inputBox.Visible) inputBox.ClickCancel();
+            });
+            Assert.Equal(TCORE.InvalidValue, invalidMessage);
+            Assert.Equal("Banana", secondRowName);
+            Assert.False(secretVisible);
+
+            int nameWidth = 0;
+            DialogResult result = ShowInputBox((inputBox, grid) =>
+            {
+                nameWidth = grid.Columns["Name"].Width += 40;
+                // a right value, in the first row, which the sort leaves in place (Mono writes an
+                // edit of a sorted view into the table row of the same index)
+                grid.CurrentCell = grid.Rows[0].Cells["QTY"];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "5";
+                grid.EndEdit();
+                // (a value still marked wrong would block OK with a message box: cancel instead)
+                if (grid.Rows[0].Cells["QTY"].ErrorText.Length == 0) inputBox.ClickOK(); else inputBox.ClickCancel();
+            });
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal("5", table.Rows[0]["QTY"]);
+
+            // shown again, it has the widened column, and typing selects the row that starts with it
+            int width = 0, found = -1;
+            ShowInputBox((inputBox, grid) =>
+            {
+                width = grid.Columns["Name"].Width;
+                typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new KeyPressEventArgs('b') });
+                found = grid.Rows.Cast<DataGridViewRow>().First(row => row.Selected).Index;
+                inputBox.ClickCancel();
+            });
+            Assert.Equal(nameWidth, width);
+            Assert.Equal(1, found);
+        }
+
+        [Theory]
+        [InlineData(GridViewControl.GridViewMode.INFO, DialogResult.OK)]
+        [InlineData(GridViewControl.GridViewMode.SELECT, DialogResult.Cancel)]
+        public void ADoubleClickedRowClosesAnInfoInputBoxWithOKAndLeavesASelectOneOpen(GridViewControl.GridViewMode mode, DialogResult expected)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "pelretro-inputbox-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var dataSet = new GridViewControl.GridViewDataSet();
+            dataSet.Tables.Add("Items").Columns.Add("Name");
+            dataSet.Tables[0].Rows.Add("Apple");
             using (var inputBox = new TestInputBox
             {
                 ScanToolsCoreLib = new Pelretro.ScanTools.CoreLib(),
                 DefaultsIni = new DefaultsIni(new Pelretro.Config.ConfigFileTree(folder, string.Empty, false, new System.Collections.Generic.List<string> { "*.ini" }, false, false), "Defaults.ini"),
-                SettingsFolder = folder,
+                SettingsFolder = folder + "/",
                 ApplicationName = "PelretroTest",
-                InvisibleFields = "Secret;",
-                SortField = "Name",
+                Mode = mode,
             })
             {
-                string invalidMessage = null, firstRowName = null;
-                bool secretVisible = true;
                 var timer = new System.Windows.Forms.Timer { Interval = 300 };
                 timer.Tick += (sender, e) =>
                 {
                     timer.Stop();
-                    DataGridView grid = Find<GridViewControl>(inputBox).DataGridViewControl;
-                    firstRowName = grid.Rows[0].Cells["Name"].Value.ToString();
-                    secretVisible = grid.Columns["Secret"].Visible;
-                    // the wrong value blocks OK with the InvalidValue message
-                    var closer = new Thread(() =>
-                    {
-                        Form box = null;
-                        while ((box = Pelretro.Dialogs.MessageBox.GetOpenMessageBoxes().FirstOrDefault()) == null || !box.IsHandleCreated)
-                            Thread.Sleep(100);
-                        Thread.Sleep(300);
-                        box.Invoke(new MethodInvoker(() => { invalidMessage = ((Pelretro.Dialogs.Base)box).DialogCaption; box.DialogResult = DialogResult.OK; }));
-                    });
-                    closer.Start();
-                    inputBox.ClickOK();
-                    closer.Join(10000);
-                    inputBox.ClickCancel();
+                    typeof(DataGridView).GetMethod("OnCellMouseDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Find<GridViewControl>(inputBox).DataGridViewControl,
+                        new object[] { new DataGridViewCellMouseEventArgs(0, 0, 1, 1, new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0)) });
+                    if (inputBox.DialogResult == DialogResult.None) inputBox.ClickCancel();
                 };
                 timer.Start();
-                inputBox.Show(null, "Items", "Enter the quantities", dataSet);
-
-                Assert.Equal(TCORE.InvalidValue, invalidMessage);
-                Assert.Equal("Apple", firstRowName);
-                Assert.False(secretVisible);
-                Assert.Equal(DialogResult.Cancel, inputBox.DialogResult);
+                Assert.Equal(expected, inputBox.Show(null, "Items", "Pick one", dataSet));
             }
         }
 
