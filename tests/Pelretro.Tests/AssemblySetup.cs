@@ -26,7 +26,7 @@ namespace Pelretro.Tests
     {
         // Mono's WindowsFormsSynchronizationContext posts every continuation to one control, made on
         // the first thread that touches the type. In a program that is its UI thread; here the tests
-        // open forms on several threads, so one thread of its own makes that control and keeps pumping.
+        // open forms on several threads, so one thread of its own makes that control and runs a message loop.
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void StartContinuationThread()
         {
@@ -35,11 +35,7 @@ namespace Pelretro.Tests
             {
                 new WindowsFormsSynchronizationContext();
                 ready.Set();
-                while (true)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
+                Application.Run();
             }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
