@@ -20,17 +20,17 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
             public void ClickCancel() => InvokeOnClick(actionCancel, EventArgs.Empty);
         }
 
-        private class TestDragDropListBox : DragDropListBox
+        // a left-button drag from one item to the bottom of another, as the list box's mouse handlers see it
+        private static void Drag(ListBox listBox, int fromIndex, int toIndex)
         {
-            public void Drag(int fromIndex, int toIndex)
-            {
-                Point from = GetItemRectangle(fromIndex).Location + new Size(2, 2);
-                Point to = GetItemRectangle(toIndex).Location + new Size(2, GetItemRectangle(toIndex).Height - 2);
-                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
-                Cursor.Position = PointToScreen(to);
-                OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
-                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
-            }
+            Point from = listBox.GetItemRectangle(fromIndex).Location + new Size(2, 2);
+            Point to = listBox.GetItemRectangle(toIndex).Location + new Size(2, listBox.GetItemRectangle(toIndex).Height - 2);
+            void Mouse(string handler, int clicks, Point at) => typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(listBox, new object[] { new MouseEventArgs(MouseButtons.Left, clicks, at.X, at.Y, 0) });
+            Mouse("OnMouseDown", 1, from);
+            Cursor.Position = listBox.PointToScreen(to);
+            Mouse("OnMouseMove", 0, to);
+            Mouse("OnMouseUp", 1, to);
         }
 
         internal static T Find<T>(Control parent) where T : Control
@@ -173,23 +173,26 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
         }
 
         [Fact]
-        public void ControlsShowTheirImagesAndTheListBoxReportsADrop()
+        public void ControlsShowTheirImagesAndBothListBoxesReportADrop()
         {
             using (var form = new Form { ClientSize = new Size(900, 600) })
             {
                 var keyboard = new OnScreenKeyboard();
                 var header = new DialogHeader { Text = "Header" };
-                var listBox = new TestDragDropListBox { Location = new Point(0, 300), Size = new Size(200, 100) };
+                var listBox = new DragDropListBox { Location = new Point(0, 300), Size = new Size(200, 100) };
                 listBox.Items.AddRange(new object[] { "one", "two", "three" });
+                var rdpListBox = new DragDropListBoxRDP { Location = new Point(0, 420), Size = new Size(200, 100) };
+                rdpListBox.Items.AddRange(new object[] { "one", "two", "three" });
                 var grid = new DataGridView { Location = new Point(300, 300), Size = new Size(400, 200), AllowUserToAddRows = false };
                 grid.Columns.Add(new DataGridViewCheckBoxTextColumn("yes", "no") { Name = "Done" });
                 var imageButton = new ImageButton { Location = new Point(0, 250) };
-                form.Controls.AddRange(new Control[] { keyboard, header, listBox, grid, imageButton,
+                form.Controls.AddRange(new Control[] { keyboard, header, listBox, rdpListBox, grid, imageButton,
                     new ActionButton { Text = "Action", Location = new Point(200, 250), Checked = true },
                     new JobButton { Text = "Job", Location = new Point(400, 250) },
                     new ShadowedPanelHeader(true, true, true) { Text = "Panel", Location = new Point(600, 250) } });
-                ListBoxItemDropEventArgs drop = null;
+                ListBoxItemDropEventArgs drop = null, rdpDrop = null;
                 listBox.ListBoxItemDropEvent += (sender, e) => drop = e;
+                rdpListBox.ListBoxItemDropEvent += (sender, e) => rdpDrop = e;
                 form.Show();
                 Application.DoEvents();
 
@@ -199,7 +202,9 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
                 Assert.Equal(Pelretro.ScanTools.ImageResources.bgDialogHeader.Size, header.Size);
                 Assert.Equal(new Size(144, 24), imageButton.Size);
 
-                listBox.Drag(0, 2);
+                Drag(listBox, 0, 2);
+                Drag(rdpListBox, 0, 2);
+                Assert.Equal(2, rdpDrop.DropIndex);
                 Assert.Equal(2, drop.DropIndex);
                 listBox.Items.RemoveAt(drop.DragIndex);
                 listBox.Items.Insert(drop.DropIndex, drop.DragItem);
