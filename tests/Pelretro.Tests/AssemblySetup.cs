@@ -1,9 +1,10 @@
+using System;
 using System.Threading;
 using System.Windows.Forms;
 
 // Forms and fontconfig under Mono do not stand parallel test runs.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
-// Mono's Application.Exit ends every later message loop of the process: the test that exits the program runs last.
+// Mono's Application.Exit ends every later message loop of its domain: the test that exits the program runs last.
 [assembly: Xunit.TestCollectionOrderer("Pelretro.Tests.ProgramExitLast", "Pelretro.Tests")]
 
 namespace System.Runtime.CompilerServices
@@ -30,6 +31,7 @@ namespace Pelretro.Tests
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void StartContinuationThread()
         {
+            if (!AppDomain.CurrentDomain.IsDefaultAppDomain()) return;
             var ready = new ManualResetEventSlim();
             var thread = new Thread(() =>
             {

@@ -1,4 +1,5 @@
 // Issue 5's jobs, through the presenters and views as Program joins them, against the stand-in.
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -14,13 +15,21 @@ namespace Pelretro.Tests.PrintServiceTests
     [Collection(ProgramExitLast.Name)]
     public class TrayJobsTests
     {
-        // Mono's Application.Exit ends every later message loop of the process: the jobs run as
-        // steps of one program run, in the order a user takes them, and Exit comes last.
         [Fact]
-        public void TrayJobsInOneProgramRun()
+        public void FirstRunWizardTestsTheConnectionAndSavesTheConfigAndReportsRefusedCredentials()
         {
             FirstRunWizardTestsTheConnectionAndSavesTheConfig();
             RefusedCredentialsAreReportedByTheWizardsConnectionTest();
+        }
+
+        // The jobs run as steps of one program run, in the order a user takes them, and Exit comes
+        // last; in a domain of their own, as in a program of its own: Mono keeps the state of its
+        // forms (the open forms, the one caret, the thread that runs continuations) per domain.
+        [Fact]
+        public void TrayJobsInOneProgramRun() => AppDomain.CreateDomain("PrintService", null, AppDomain.CurrentDomain.SetupInformation).DoCallBack(InOneProgramRun);
+
+        private static void InOneProgramRun()
+        {
             using (var session = new PrintServiceTestSession("--anonymous"))
             using (var second = new PrintServiceTestSession("--anonymous"))
             {
