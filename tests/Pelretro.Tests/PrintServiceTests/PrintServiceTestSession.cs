@@ -70,14 +70,13 @@ namespace Pelretro.Tests.PrintServiceTests
             uiThread.SetApartmentState(ApartmentState.STA);
             uiThread.IsBackground = true; // a program left running must not keep the test host alive
             uiThread.Start();
-            Until(() => Presenter != null && Tray != null && Tray.MainPresenter == Presenter);
+            Until(() => Tray != null && Tray.IsHandleCreated);
             // Mono shows the form that OnLoad hides; its repaints, sent from the dialogs' threads,
             // draw Mono's one shared caret while a closing dialog frees it (a crash in XDrawLine)
             OnUi(() => Tray.Hide());
         }
 
-        // earlier sessions' forms may still be listed
-        public TrayApp Tray => Application.OpenForms.OfType<TrayApp>().LastOrDefault(form => !form.IsDisposed && form.IsHandleCreated);
+        public TrayApp Tray => Presenter == null ? null : (TrayApp)typeof(MainPresenter).GetField("trayView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Presenter);
 
         public void OnUi(Action action) => Tray.Invoke(action);
 

@@ -12,15 +12,19 @@ using static Pelretro.Tests.PrintServiceTests.PrintServiceTestSession;
 
 namespace Pelretro.Tests.PrintServiceTests
 {
-    [Collection(ProgramExitLast.Name)]
-    public class TrayJobsTests
+    public class FirstRunWizardTests
     {
         [Fact]
         public void FirstRunWizardTestsTheConnectionAndSavesTheConfigAndReportsRefusedCredentials()
         {
-            FirstRunWizardTestsTheConnectionAndSavesTheConfig();
-            RefusedCredentialsAreReportedByTheWizardsConnectionTest();
+            TrayJobsTests.FirstRunWizardTestsTheConnectionAndSavesTheConfig();
+            TrayJobsTests.RefusedCredentialsAreReportedByTheWizardsConnectionTest();
         }
+    }
+
+    [Collection(ProgramExitLast.Name)]
+    public class TrayJobsTests
+    {
 
         // The jobs run as steps of one program run, in the order a user takes them, and Exit comes
         // last; in a domain of their own, as in a program of its own: Mono keeps the state of its
@@ -50,7 +54,7 @@ namespace Pelretro.Tests.PrintServiceTests
             }
         }
 
-        private static void FirstRunWizardTestsTheConnectionAndSavesTheConfig()
+        internal static void FirstRunWizardTestsTheConnectionAndSavesTheConfig()
         {
             using (var session = new PrintServiceTestSession("--anonymous"))
             {
@@ -82,7 +86,7 @@ namespace Pelretro.Tests.PrintServiceTests
             }
         }
 
-        private static void RefusedCredentialsAreReportedByTheWizardsConnectionTest()
+        internal static void RefusedCredentialsAreReportedByTheWizardsConnectionTest()
         {
             using (var session = new PrintServiceTestSession())
             {
