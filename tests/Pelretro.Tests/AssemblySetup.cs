@@ -27,7 +27,7 @@ namespace Pelretro.Tests
     {
         // Mono's WindowsFormsSynchronizationContext posts every continuation to one control, made on
         // the first thread that touches the type. In a program that is its UI thread; here the tests
-        // open forms on several threads, so one thread of its own makes that control and runs a message loop.
+        // open forms on several threads, so one thread of its own makes that control and keeps pumping.
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void StartContinuationThread()
         {
@@ -37,7 +37,12 @@ namespace Pelretro.Tests
             {
                 new WindowsFormsSynchronizationContext();
                 ready.Set();
-                Application.Run();
+                // (a loop of DoEvents: an Application.Exit elsewhere would end Application.Run)
+                while (true)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
             }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
