@@ -31,7 +31,7 @@ namespace Pelretro.Tests
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void StartContinuationThread()
         {
-            if (!AppDomain.CurrentDomain.IsDefaultAppDomain()) return;
+            if (AppDomain.CurrentDomain.FriendlyName == PrintServiceTests.TrayJobsTests.ProgramDomain) return;
             var ready = new ManualResetEventSlim();
             var thread = new Thread(() =>
             {

@@ -29,8 +29,10 @@ namespace Pelretro.Tests.PrintServiceTests
         // The jobs run as steps of one program run, in the order a user takes them, and Exit comes
         // last; in a domain of their own, as in a program of its own: Mono keeps the state of its
         // forms (the open forms, the one caret, the thread that runs continuations) per domain.
+        internal const string ProgramDomain = "PrintService";
+
         [Fact]
-        public void TrayJobsInOneProgramRun() => AppDomain.CreateDomain("PrintService", null, AppDomain.CurrentDomain.SetupInformation).DoCallBack(InOneProgramRun);
+        public void TrayJobsInOneProgramRun() => AppDomain.CreateDomain(ProgramDomain, null, AppDomain.CurrentDomain.SetupInformation).DoCallBack(InOneProgramRun);
 
         private static void InOneProgramRun()
         {
