@@ -36,6 +36,19 @@ namespace Pelretro.Tests.PrintServiceTests
 
         private static void InOneProgramRun()
         {
+            try
+            {
+                JobsInOneProgramRun();
+            }
+            catch (Exception e)
+            {
+                // (under Mono xunit's assertion exceptions do not cross domains)
+                throw new Exception(e.ToString());
+            }
+        }
+
+        private static void JobsInOneProgramRun()
+        {
             using (var session = new PrintServiceTestSession("--anonymous"))
             using (var second = new PrintServiceTestSession("--anonymous"))
             {
@@ -111,9 +124,7 @@ namespace Pelretro.Tests.PrintServiceTests
                 }));
                 Click(view, "bnOk");
                 Until(() => session.ServerLog.Contains("printer list of") && session.ServerLog.TrimEnd().Split('\n').Any(line => line.Contains("printer list of") && line.TrimEnd().EndsWith(": PDF")));
-                var saved = new ConfigManager();
-                Assert.True(saved.LoadConfig());
-                Assert.Equal(new[] { "PDF" }, saved.ConfiguredPrinters);
+                Assert.Equal(new[] { "PDF" }, Saved().ConfiguredPrinters);
             }
         }
 
