@@ -70,10 +70,21 @@ namespace Pelretro.Tests.PrintServiceTests
             uiThread.SetApartmentState(ApartmentState.STA);
             uiThread.IsBackground = true; // a program left running must not keep the test host alive
             uiThread.Start();
-            Until(() => Tray != null && Tray.IsHandleCreated);
             // Mono shows the form that OnLoad hides; its repaints, sent from the dialogs' threads,
-            // draw Mono's one shared caret while a closing dialog frees it (a crash in XDrawLine)
-            OnUi(() => Tray.Hide());
+            // draw Mono's one shared caret while a closing dialog frees it (a crash in XDrawLine).
+            // (OnLoad recreates the handle: Invoke is refused until the new one exists)
+            Until(() =>
+            {
+                try
+                {
+                    OnUi(() => Tray.Hide());
+                    return true;
+                }
+                catch (Exception e) when (e is NullReferenceException || e is InvalidOperationException)
+                {
+                    return false;
+                }
+            });
         }
 
         public TrayApp Tray => Presenter == null ? null : (TrayApp)typeof(MainPresenter).GetField("trayView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Presenter);
@@ -83,7 +94,17 @@ namespace Pelretro.Tests.PrintServiceTests
         public static T WaitForForm<T>() where T : Form
         {
             T form = null;
-            Until(() => (form = Application.OpenForms.OfType<T>().LastOrDefault(open => !open.IsDisposed && open.IsHandleCreated && open.Visible)) != null);
+            Until(() =>
+            {
+                try
+                {
+                    return (form = Application.OpenForms.OfType<T>().LastOrDefault(open => !open.IsDisposed && open.IsHandleCreated && open.Visible)) != null;
+                }
+                catch (InvalidOperationException)
+                {
+                    return false; // (the UI threads changed the list meanwhile)
+                }
+            });
             return form;
         }
 

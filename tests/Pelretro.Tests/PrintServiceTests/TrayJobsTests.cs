@@ -15,37 +15,43 @@ namespace Pelretro.Tests.PrintServiceTests
     public class FirstRunWizardTests
     {
         [Fact]
-        public void FirstRunWizardTestsTheConnectionAndSavesTheConfigAndReportsRefusedCredentials()
+        public void FirstRunWizardTestsTheConnectionAndSavesTheConfigAndReportsRefusedCredentials() => TrayJobsTests.InProgramDomain(WizardSteps);
+
+        private static void WizardSteps() => TrayJobsTests.FailuresAsText(() =>
         {
             TrayJobsTests.FirstRunWizardTestsTheConnectionAndSavesTheConfig();
             TrayJobsTests.RefusedCredentialsAreReportedByTheWizardsConnectionTest();
-        }
+        });
     }
 
     [Collection(ProgramExitLast.Name)]
     public class TrayJobsTests
     {
-
-        // The jobs run as steps of one program run, in the order a user takes them, and Exit comes
-        // last; in a domain of their own, as in a program of its own: Mono keeps the state of its
-        // forms (the open forms, the one caret, the thread that runs continuations) per domain.
+        // The PrintService's tests run in a domain of their own, as in a program of its own: Mono
+        // keeps the state of its forms (the open forms, the one caret, the thread that runs
+        // continuations) per domain.
         internal const string ProgramDomain = "PrintService";
 
-        [Fact]
-        public void TrayJobsInOneProgramRun() => AppDomain.CreateDomain(ProgramDomain, null, AppDomain.CurrentDomain.SetupInformation).DoCallBack(InOneProgramRun);
+        internal static void InProgramDomain(CrossAppDomainDelegate steps) => AppDomain.CreateDomain(ProgramDomain, null, AppDomain.CurrentDomain.SetupInformation).DoCallBack(steps);
 
-        private static void InOneProgramRun()
+        // (under Mono xunit's assertion exceptions do not cross domains)
+        internal static void FailuresAsText(System.Action steps)
         {
             try
             {
-                JobsInOneProgramRun();
+                steps();
             }
             catch (Exception e)
             {
-                // (under Mono xunit's assertion exceptions do not cross domains)
                 throw new Exception(e.ToString());
             }
         }
+
+        // The jobs run as steps of one program run, in the order a user takes them, and Exit comes last.
+        [Fact]
+        public void TrayJobsInOneProgramRun() => InProgramDomain(InOneProgramRun);
+
+        private static void InOneProgramRun() => FailuresAsText(JobsInOneProgramRun);
 
         private static void JobsInOneProgramRun()
         {
