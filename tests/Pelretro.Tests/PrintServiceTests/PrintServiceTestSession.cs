@@ -111,7 +111,12 @@ namespace Pelretro.Tests.PrintServiceTests
         public static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true)[0];
 
         // as a mouse click: the button takes the focus first (a text box's caret goes before the form closes)
-        public static void Click(Form form, string buttonName) => form.Invoke(new Action(() => { Find<Button>(form, buttonName).Focus(); Find<Button>(form, buttonName).PerformClick(); }));
+        public static void Click(Form form, string buttonName) => form.Invoke(new Action(() =>
+        {
+            var button = Find<Button>(form, buttonName);
+            button.Focus();
+            button.PerformClick();
+        }));
 
         public static void Until(Func<bool> condition, int seconds = 30)
         {

@@ -20,17 +20,49 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
             public void ClickCancel() => InvokeOnClick(actionCancel, EventArgs.Empty);
         }
 
+        // calls a control's protected On<Event> handler, as its window messages would
+        private static void Raise(Control control, string handler, EventArgs e) =>
+            control.GetType().GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { e });
+
         // a left-button drag from one item to the bottom of another, as the list box's mouse handlers see it
         private static void Drag(ListBox listBox, int fromIndex, int toIndex)
         {
             Point from = listBox.GetItemRectangle(fromIndex).Location + new Size(2, 2);
             Point to = listBox.GetItemRectangle(toIndex).Location + new Size(2, listBox.GetItemRectangle(toIndex).Height - 2);
-            void Mouse(string handler, int clicks, Point at) => typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(listBox, new object[] { new MouseEventArgs(MouseButtons.Left, clicks, at.X, at.Y, 0) });
-            Mouse("OnMouseDown", 1, from);
+            Raise(listBox, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
             Cursor.Position = listBox.PointToScreen(to);
-            Mouse("OnMouseMove", 0, to);
-            Mouse("OnMouseUp", 1, to);
+            Raise(listBox, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
+            Raise(listBox, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
+        }
+
+        private static string NewSettingsFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "pelretro-inputbox-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        // shows an input box over the data set, with its settings in the folder, and runs whileShown once it is up
+        private static DialogResult ShowInputBox(GridViewControl.GridViewDataSet dataSet, string folder, Action<TestInputBox> setUp, Action<TestInputBox, DataGridView> whileShown)
+        {
+            using (var inputBox = new TestInputBox
+            {
+                ScanToolsCoreLib = new Pelretro.ScanTools.CoreLib(),
+                DefaultsIni = new DefaultsIni(new Pelretro.Config.ConfigFileTree(folder, string.Empty, false, new System.Collections.Generic.List<string> { "*.ini" }, false, false), "Defaults.ini"),
+                SettingsFolder = folder + "/",
+                ApplicationName = "PelretroTest",
+            })
+            {
+                setUp(inputBox);
+                var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    whileShown(inputBox, Find<GridViewControl>(inputBox).DataGridViewControl);
+                };
+                timer.Start();
+                return inputBox.Show(null, "Items", "Enter the quantities", dataSet);
+            }
         }
 
         internal static T Find<T>(Control parent) where T : Control
@@ -47,8 +79,7 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
         [Fact]
         public void InputBoxHidesSortsRefusesAWrongValueReturnsTheEnteredOneKeepsWidthsAndFindsTypedRows()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "pelretro-inputbox-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
+            string folder = NewSettingsFolder();
             var dataSet = new GridViewControl.GridViewDataSet();
             DataTable table = dataSet.Tables.Add("Items");
             table.Columns.Add("Name");
@@ -61,33 +92,16 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
             table.Rows.Add("Pear", "3", "y", intCell);
             table.Rows.Add("Banana", "4", "z", intCell);
 
-            DialogResult ShowInputBox(Action<TestInputBox, DataGridView> whileShown)
+            void SetUp(TestInputBox inputBox)
             {
-                using (var inputBox = new TestInputBox
-                {
-                    ScanToolsCoreLib = new Pelretro.ScanTools.CoreLib(),
-                    DefaultsIni = new DefaultsIni(new Pelretro.Config.ConfigFileTree(folder, string.Empty, false, new System.Collections.Generic.List<string> { "*.ini" }, false, false), "Defaults.ini"),
-                    SettingsFolder = folder + "/",
-                    ApplicationName = "PelretroTest",
-                    InvisibleFields = "Secret;",
-                    SortField = "Name",
-                    SearchOrder = new System.Collections.Generic.List<int> { 0 },
-                })
-                {
-                    var timer = new System.Windows.Forms.Timer { Interval = 300 };
-                    timer.Tick += (sender, e) =>
-                    {
-                        timer.Stop();
-                        whileShown(inputBox, Find<GridViewControl>(inputBox).DataGridViewControl);
-                    };
-                    timer.Start();
-                    return inputBox.Show(null, "Items", "Enter the quantities", dataSet);
-                }
+                inputBox.InvisibleFields = "Secret;";
+                inputBox.SortField = "Name";
+                inputBox.SearchOrder = new System.Collections.Generic.List<int> { 0 };
             }
 
             string invalidMessage = null, secondRowName = null;
             bool secretVisible = true;
-            ShowInputBox((inputBox, grid) =>
+            ShowInputBox(dataSet, folder, SetUp, (inputBox, grid) =>
             {
                 secondRowName = grid.Rows[1].Cells["Name"].Value.ToString();
                 secretVisible = grid.Columns["Secret"].Visible;
@@ -112,7 +126,7 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
             Assert.False(secretVisible);
 
             int nameWidth = 0;
-            DialogResult result = ShowInputBox((inputBox, grid) =>
+            DialogResult result = ShowInputBox(dataSet, folder, SetUp, (inputBox, grid) =>
             {
                 nameWidth = grid.Columns["Name"].Width += 40;
                 // a right value, in the first row, which the sort leaves in place (Mono writes an
@@ -129,10 +143,10 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
 
             // shown again, it has the widened column, and typing selects the row that starts with it
             int width = 0, found = -1;
-            ShowInputBox((inputBox, grid) =>
+            ShowInputBox(dataSet, folder, SetUp, (inputBox, grid) =>
             {
                 width = grid.Columns["Name"].Width;
-                typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new KeyPressEventArgs('b') });
+                Raise(grid, "OnKeyPress", new KeyPressEventArgs('b'));
                 found = grid.Rows.Cast<DataGridViewRow>().First(row => row.Selected).Index;
                 inputBox.ClickCancel();
             });
@@ -145,31 +159,14 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
         [InlineData(GridViewControl.GridViewMode.SELECT, DialogResult.Cancel)]
         public void ADoubleClickedRowClosesAnInfoInputBoxWithOKAndLeavesASelectOneOpen(GridViewControl.GridViewMode mode, DialogResult expected)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "pelretro-inputbox-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
             var dataSet = new GridViewControl.GridViewDataSet();
             dataSet.Tables.Add("Items").Columns.Add("Name");
             dataSet.Tables[0].Rows.Add("Apple");
-            using (var inputBox = new TestInputBox
+            Assert.Equal(expected, ShowInputBox(dataSet, NewSettingsFolder(), inputBox => inputBox.Mode = mode, (inputBox, grid) =>
             {
-                ScanToolsCoreLib = new Pelretro.ScanTools.CoreLib(),
-                DefaultsIni = new DefaultsIni(new Pelretro.Config.ConfigFileTree(folder, string.Empty, false, new System.Collections.Generic.List<string> { "*.ini" }, false, false), "Defaults.ini"),
-                SettingsFolder = folder + "/",
-                ApplicationName = "PelretroTest",
-                Mode = mode,
-            })
-            {
-                var timer = new System.Windows.Forms.Timer { Interval = 300 };
-                timer.Tick += (sender, e) =>
-                {
-                    timer.Stop();
-                    typeof(DataGridView).GetMethod("OnCellMouseDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Find<GridViewControl>(inputBox).DataGridViewControl,
-                        new object[] { new DataGridViewCellMouseEventArgs(0, 0, 1, 1, new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0)) });
-                    if (inputBox.DialogResult == DialogResult.None) inputBox.ClickCancel();
-                };
-                timer.Start();
-                Assert.Equal(expected, inputBox.Show(null, "Items", "Pick one", dataSet));
-            }
+                Raise(grid, "OnCellMouseDoubleClick", new DataGridViewCellMouseEventArgs(0, 0, 1, 1, new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0)));
+                if (inputBox.DialogResult == DialogResult.None) inputBox.ClickCancel();
+            }));
         }
 
         [Fact]
