@@ -52,8 +52,8 @@ namespace Pelretro.Controls
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel1.Controls.Add(this.l_mail, 3, 0);
-            this.tableLayoutPanel1.Controls.Add(this.l_faxnumber, 0, 1);
-            this.tableLayoutPanel1.Controls.Add(this.l_caption_internet, 1, 1);
+            this.tableLayoutPanel1.Controls.Add(this.l_faxnumber, 1, 1);
+            this.tableLayoutPanel1.Controls.Add(this.l_caption_internet, 2, 1);
             this.tableLayoutPanel1.Controls.Add(this.l_phonenumber, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.l_caption_email, 2, 0);
             this.tableLayoutPanel1.Controls.Add(this.l_caption_phonenumber, 0, 0);

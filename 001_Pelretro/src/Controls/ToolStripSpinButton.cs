@@ -67,6 +67,7 @@ namespace Pelretro.Controls
       // succeeds.
       flPanel = (FlowLayoutPanel)this.Control;
       flPanel.AutoSize = true;
+      flPanel.WrapContents = false;
 
       rbtn = new RadioButton();
       rbtn.Dock = DockStyle.Left;

@@ -50,7 +50,7 @@ namespace Pelretro.ViewController {
             path = ((RunProgramPanel)x).SelectedPath;
 
             programPath = path;
-            if (runProgramImmediately) {
+            if (runProgramImmediately && baseView.DialogResult == DialogResult.OK) {
                 if (File.Exists(path)) {
                     exitCode = runProgram(path, arguments);
                 }

@@ -25,6 +25,7 @@ namespace Pelretro.Tests.Core001Tests
                 strip.Items.Add(radio);
                 strip.Items.Add(spin);
                 form.Controls.AddRange(new Control[] { button, path, box, strip });
+                spin.Text = "Days";
                 form.Show();
 
                 using (Bitmap bitmap = new Bitmap(button.Width, button.Height))
@@ -65,6 +66,8 @@ namespace Pelretro.Tests.Core001Tests
                 Assert.Equal(1, spinChanges);
                 Assert.Equal(7, spin.Value);
                 Assert.Throws<ArgumentOutOfRangeException>(() => spin.Value = 10);
+                // the spinner stays in the strip's row, beside the radio button
+                Assert.Equal(spin.Control.Controls.OfType<RadioButton>().Single().Top, spin.Control.Controls.OfType<NumericUpDown>().Single().Top);
             }
         }
     }

@@ -59,16 +59,22 @@ namespace Pelretro.Tests.Core001Tests
             Assert.True(eulaSeen);
         }
 
-        [Fact]
-        public void RunProgram_RunsChosenProgram_ReturnsExitCode()
+        [Theory]
+        [InlineData("OK", 7)]
+        [InlineData("Cancel", 0)]
+        public void RunProgram_RunsChosenProgramOnOKOnly_ReturnsExitCode(string button, int exitCode)
         {
             string script = Path.Combine(DialogTestSupport.TempFolder("run"), "prog.sh");
             File.WriteAllText(script, "#!/bin/sh\nexit $1\n");
             Process.Start("chmod", "+x " + script).WaitForExit();
+            TableLayoutPanel support = null;
             var driver = new UiTestDriver().Then(f => f is Base, f =>
             {
+                support = UiTestDriver.All(f).OfType<TableLayoutPanel>().Single(t => t.Parent.Name == "p_supportinfo");
+                // each caption stands before its value
+                Assert.All(support.Controls.Cast<Control>(), c => Assert.Equal(c.Name.StartsWith("l_caption_"), support.GetPositionFromControl(c).Column % 2 == 0));
                 UiTestDriver.All(f).OfType<PathSelectionControl>().Single().Path = script;
-                UiTestDriver.Click(f, "OK");
+                UiTestDriver.Click(f, button);
             });
             driver.Start();
             RunProgramViewController controller;
@@ -78,8 +84,9 @@ namespace Pelretro.Tests.Core001Tests
                 view.ShowDialog();
             }
             Assert.Null(driver.Error);
+            Assert.NotNull(support);
             Assert.Equal(script, controller.ProgramPath);
-            Assert.Equal(7, controller.ExitCode);
+            Assert.Equal(exitCode, controller.ExitCode);
             Assert.Equal(3, controller.RunSelectedProgram("3"));
         }
 
