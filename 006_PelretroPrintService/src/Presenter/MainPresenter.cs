@@ -577,6 +577,8 @@ namespace Pelretro.PrintService.Presenter
         internal void OnExit()
         {
             ApplicationMemoryManager.Instance.Dispose();
+            // each screen runs on a thread of its own: it closes there before the message loops end
+            foreach (Form view in Application.OpenForms.OfType<BaseView>().ToArray()) view.Invoke(new Action(view.Close));
             Application.Exit();
         }
 
@@ -706,7 +708,8 @@ namespace Pelretro.PrintService.Presenter
 
             mapi.AddAttachment(temppath);
             mapi.AddRecipientTo("support@vendor.example");
-            mapi.SendMailPopup(TPRINTSERVICE.trayMenu_btReportABug_Email_Subject, TPRINTSERVICE.trayMenu_btReportABug_Email_Body);
+            // the texts are URL-encoded; the mail shows them as plain text
+            mapi.SendMailPopup(Uri.UnescapeDataString(TPRINTSERVICE.trayMenu_btReportABug_Email_Subject), Uri.UnescapeDataString(TPRINTSERVICE.trayMenu_btReportABug_Email_Body));
 
             BusinessModel.Util.DeleteFile(temppath);
         }

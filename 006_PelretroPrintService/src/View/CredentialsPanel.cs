@@ -67,6 +67,16 @@ namespace Pelretro.PrintService.View
             this.tbPassword.DataBindings.Add("Text", BindingObject, "Password");
             this.tbProfilename.DataBindings.Add("Text", BindingObject, "Name");
             this.cbAnonymAccess.DataBindings.Add("Checked", BindingObject, "AnonymAccess");
+            // Mono's Binding sets e.Cancel in its own Validating handler, to false as well: the
+            // validators are attached again after it, so that their refusal stands as on .NET
+            this.tbHost.Validating -= this.tbHost_Validating;
+            this.tbHost.Validating += this.tbHost_Validating;
+            this.tbPort.Validating -= this.tbPort_Validating;
+            this.tbPort.Validating += this.tbPort_Validating;
+            this.tbUsername.Validating -= this.tbUsername_Validating;
+            this.tbUsername.Validating += this.tbUsername_Validating;
+            this.tbProfilename.Validating -= this.tbProfilename_Validating;
+            this.tbProfilename.Validating += this.tbProfilename_Validating;
 
         }
 

@@ -1,4 +1,4 @@
-// Issue 6's jobs: print jobs on the CUPS queue PDF (cups-pdf writes them to $HOME/PDF), the decoding of
+// Issue 6's jobs: print jobs that end in their error, a PDF job on the CUPS queue PDF, the decoding of
 // a print job's data, and the bug report through MAPI (the stand-in writes to $PELRETRO_MAPI_OUT).
 using System;
 using System.Collections.Generic;
@@ -18,16 +18,13 @@ namespace Pelretro.Tests.PrintServiceTests
 {
     public class PrintingTests
     {
-        private static readonly string cupsPdfFolder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
-
         [Fact]
-        public void PrintJobsReachTheCupsQueueOrEndInTheirError()
+        public void PrintJobsForAnUnconfiguredPrinterOrWithBadDataEndInTheirError()
         {
             var results = new List<string>();
             var manager = new PrinterManager(new List<string> { "PDF" }, new ConfigManager(), null);
             manager.OnPrintSuccessful = printer => results.Add("ACK " + printer);
             manager.OnPrintError = (printer, message) => results.Add("NACK " + printer + " " + message);
-            int before = Directory.Exists(cupsPdfFolder) ? Directory.GetFiles(cupsPdfFolder, "*.pdf").Length : 0;
 
             byte[] image;
             using (var bitmap = new Bitmap(60, 40))
@@ -37,15 +34,12 @@ namespace Pelretro.Tests.PrintServiceTests
                 bitmap.Save(stream, ImageFormat.Png);
                 image = stream.ToArray();
             }
-            manager.AddJobToQueue("1", "PDF", image, 2, 300);
             manager.AddJobToQueue("2", "NotConfigured", image, 1, 300);
             manager.AddJobToQueue("3", "PDF", Encoding.ASCII.GetBytes("not an image"), 1, 300);
-            foreach (var job in new[] { "1", "2", "3" }) manager.StartProcessQueue(job);
+            foreach (var job in new[] { "2", "3" }) manager.StartProcessQueue(job);
 
-            Assert.Equal("ACK PDF", results[0]);
-            Assert.Equal("NACK NotConfigured " + TCORE.errPrintErrorPrinterNotConfigured, results[1]);
-            Assert.StartsWith("NACK PDF ", results[2]);
-            PrintServiceTestSession.Until(() => Directory.Exists(cupsPdfFolder) && Directory.GetFiles(cupsPdfFolder, "*.pdf").Length > before);
+            Assert.Equal("NACK NotConfigured " + TCORE.errPrintErrorPrinterNotConfigured, results[0]);
+            Assert.StartsWith("NACK PDF ", results[1]);
         }
 
         [Fact]
@@ -85,6 +79,7 @@ namespace Pelretro.Tests.PrintServiceTests
 
                 string mail = File.ReadAllText(Directory.GetFiles(mailFolder, "mail.txt", SearchOption.AllDirectories).Single());
                 Assert.Contains("To: support@vendor.example", mail);
+                Assert.DoesNotContain("%20", mail);
                 string zip = Directory.GetFiles(mailFolder, "*.zip", SearchOption.AllDirectories).Single();
                 Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), Path.GetFileName(zip))));
                 using (var archive = System.IO.Compression.ZipFile.OpenRead(zip))

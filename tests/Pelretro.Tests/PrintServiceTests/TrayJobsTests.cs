@@ -64,6 +64,7 @@ namespace Pelretro.Tests.PrintServiceTests
                 config.SaveConfig();
                 session.StartProgram();
                 Until(() => session.ServerLog.Contains("printer list of") && trayText(session).StartsWith(TCORE.connected));
+                AJobFromTheServerIsPrintedOnTheQueueAndAcknowledged(session);
                 PrinterConfigurationSavesTheChosenPrintersAndResendsTheList(session);
                 DisconnectAndConnectFromTheMenu(session);
                 ProxySettingsAreSavedAndReconnect(session);
@@ -136,6 +137,8 @@ namespace Pelretro.Tests.PrintServiceTests
 
         private static int Registrations(PrintServiceTestSession server) => server.ServerLog.Split('\n').Count(line => line.Contains("register of") && !line.Contains("unregister"));
 
+        private static int Unregistrations(PrintServiceTestSession server) => server.ServerLog.Split('\n').Count(line => line.Contains("unregister of"));
+
         private static ConfigManager Saved()
         {
             // (the presenter may be writing it just now)
@@ -144,11 +147,25 @@ namespace Pelretro.Tests.PrintServiceTests
             return saved;
         }
 
+        // a job dropped into the stand-in's inbox: cups-pdf writes it into $HOME/PDF, the server gets the ACK
+        private static void AJobFromTheServerIsPrintedOnTheQueueAndAcknowledged(PrintServiceTestSession session)
+        {
+            string pdfFolder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            int before = Directory.Exists(pdfFolder) ? Directory.GetFiles(pdfFolder, "*.pdf").Length : 0;
+            string picture = Path.Combine(session.DataDirectory, "job.png"), job = Path.Combine(session.DataDirectory, "inbox", "j1");
+            using (var bitmap = new System.Drawing.Bitmap(60, 40)) bitmap.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+            File.WriteAllText(job + ".tmp", "file=" + picture + "\nprinter=PDF\n");
+            File.Move(job + ".tmp", job + ".job");
+            Until(() => session.ServerLog.Contains("PRINT RESULT from"));
+            Assert.Matches("PRINT RESULT from [^:]*: ACK Print successful on printer PDF", session.ServerLog);
+            Until(() => Directory.Exists(pdfFolder) && Directory.GetFiles(pdfFolder, "*.pdf").Length > before);
+        }
+
         private static void DisconnectAndConnectFromTheMenu(PrintServiceTestSession session)
         {
-            int registrations = Registrations(session);
+            int registrations = Registrations(session), unregistrations = Unregistrations(session);
             session.OnUi(() => session.Presenter.HandleTrayViewDisconnectClicked());
-            // (the unregister message is sent while the client is being stopped, and is often dropped)
+            Assert.Equal(unregistrations + 1, Unregistrations(session));
             Until(() => trayText(session).StartsWith(TCORE.disconnected));
             session.OnUi(() => session.Presenter.HandleTrayViewConnectClicked());
             Until(() => Registrations(session) == registrations + 1 && trayText(session).StartsWith(TCORE.connected));
@@ -232,6 +249,10 @@ namespace Pelretro.Tests.PrintServiceTests
         {
             var view = OpenLoginProfiles(session);
             Click(view, "bnAdd");
+            // left empty, the new profile is refused: the screen stays open
+            Click(view, "bnAccept");
+            System.Threading.Thread.Sleep(1000);
+            Assert.True(view.Visible);
             EnterProfile(view, "added", session.Port);
             Click(view, "bnAccept");
             Until(() => Saved().CredentialsList.Count == 2);

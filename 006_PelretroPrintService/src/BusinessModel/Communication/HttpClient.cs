@@ -408,6 +408,8 @@ namespace Pelretro.PrintService.BusinessModel.Communication
                 {
                     try
                     {
+                        // messages already handed over (a disconnect's Unregister) go out before the stop
+                        Task.WaitAll(_tasks.ToArray(), 10000);
                         _stop = true;
                         IsConnected = false;
 
