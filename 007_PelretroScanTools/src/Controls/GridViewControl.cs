@@ -575,6 +575,12 @@ namespace Pelretro.ScanTools.Controls
                     DataGridViewControl.Columns[i].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
                 }
             }
+
+            // Mono selects the first row (or cell) when the source is bound and keeps it when Mode
+            // switches to cell selection. Left outside the editable column, its clearing at handle
+            // creation lets CellStateChanged put the current cell back on EditableColumnIndex
+            // while Mono removes the bound columns to regenerate them.
+            DataGridViewControl.ClearSelection();
         }
 
         private void SaveSettings()

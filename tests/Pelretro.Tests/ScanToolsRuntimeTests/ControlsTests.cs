@@ -83,28 +83,28 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
             var dataSet = new GridViewControl.GridViewDataSet();
             DataTable table = dataSet.Tables.Add("Items");
             table.Columns.Add("Name");
+            table.Columns.Add("Code");
             // upper case: Mono looks grid columns up by name case-sensitively
             table.Columns.Add("QTY");
-            table.Columns.Add("Secret");
             table.Columns.Add(dataSet.GetColumnNameForProperties("QTY"));
             string intCell = dataSet.GetCellPropertiesAsString(GridViewControl.CellType.TEXT, GridViewControl.CellDataType.INT, true, null, "");
-            table.Rows.Add("Apple", "abc", "x", intCell);
-            table.Rows.Add("Pear", "3", "y", intCell);
-            table.Rows.Add("Banana", "4", "z", intCell);
+            table.Rows.Add("Apple", "x", "abc", intCell);
+            table.Rows.Add("Pear", "y", "3", intCell);
+            table.Rows.Add("Banana", "z", "4", intCell);
 
             void SetUp(TestInputBox inputBox)
             {
-                inputBox.InvisibleFields = "Secret;";
+                inputBox.InvisibleFields = "Code;";
                 inputBox.SortField = "Name";
                 inputBox.SearchOrder = new System.Collections.Generic.List<int> { 0 };
             }
 
             string invalidMessage = null, secondRowName = null;
-            bool secretVisible = true;
+            bool codeVisible = true;
             ShowInputBox(dataSet, folder, SetUp, (inputBox, grid) =>
             {
                 secondRowName = grid.Rows[1].Cells["Name"].Value.ToString();
-                secretVisible = grid.Columns["Secret"].Visible;
+                codeVisible = grid.Columns["Code"].Visible;
                 // the wrong value brings the InvalidValue message
                 var closer = new Thread(() =>
                 {
@@ -123,7 +123,7 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
             });
             Assert.Equal(TCORE.InvalidValue, invalidMessage);
             Assert.Equal("Banana", secondRowName);
-            Assert.False(secretVisible);
+            Assert.False(codeVisible);
 
             int nameWidth = 0;
             DialogResult result = ShowInputBox(dataSet, folder, SetUp, (inputBox, grid) =>
