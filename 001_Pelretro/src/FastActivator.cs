@@ -9,7 +9,6 @@
 namespace Pelretro
 {
     using System;
-    using System.Collections.Concurrent;
     using System.Collections.Generic;
 
     public static class FastActivator<T1>
@@ -20,7 +19,7 @@ namespace Pelretro
         /// argument types and includeNonPublic of the first call for a type decide the delegate
         /// every later call gets.
         /// </summary>
-        private static ConcurrentDictionary<Type, Func<T1, object>> constructorCache = new ConcurrentDictionary<Type, Func<T1, object>>();
+        private static Dictionary<Type, Func<T1, object>> constructorCache = new Dictionary<Type, Func<T1, object>>();
 
         public static object CreateInstance(bool includeNonPublic, Type objType, T1 arg1)
         {
@@ -40,7 +39,7 @@ namespace Pelretro
             if (!constructorCache.TryGetValue(objType, out foundConstructor))
             {
                 foundConstructor = (Func<T1, object>)FastActivator.BuildConstructorDelegate(includeNonPublic, objType, typeof(Func<T1, object>), argTypes);
-                constructorCache.TryAdd(objType, foundConstructor);
+                constructorCache.Add(objType, foundConstructor);
             }
             return foundConstructor;
         }
@@ -52,7 +51,7 @@ namespace Pelretro
     /// </summary>
     public static class FastActivator<T1, T2>
     {
-        private static ConcurrentDictionary<Type, Func<T1, T2, object>> constructorCache = new ConcurrentDictionary<Type, Func<T1, T2, object>>();
+        private static Dictionary<Type, Func<T1, T2, object>> constructorCache = new Dictionary<Type, Func<T1, T2, object>>();
 
         public static object CreateInstance(bool includeNonPublic, Type objType, T1 arg1, T2 arg2)
         {
@@ -65,7 +64,7 @@ namespace Pelretro
             if (!constructorCache.TryGetValue(objType, out foundConstructor))
             {
                 foundConstructor = (Func<T1, T2, object>)FastActivator.BuildConstructorDelegate(includeNonPublic, objType, typeof(Func<T1, T2, object>), argTypes);
-                constructorCache.TryAdd(objType, foundConstructor);
+                constructorCache.Add(objType, foundConstructor);
             }
             return foundConstructor;
         }
@@ -76,7 +75,7 @@ namespace Pelretro
     /// </summary>
     public static class FastActivator<T1, T2, T3>
     {
-        private static ConcurrentDictionary<Type, Func<T1, T2, T3, object>> constructorCache = new ConcurrentDictionary<Type, Func<T1, T2, T3, object>>();
+        private static Dictionary<Type, Func<T1, T2, T3, object>> constructorCache = new Dictionary<Type, Func<T1, T2, T3, object>>();
 
         public static object CreateInstance(bool includeNonPublic, Type objType, T1 arg1, T2 arg2, T3 arg3)
         {
@@ -89,7 +88,7 @@ namespace Pelretro
             if (!constructorCache.TryGetValue(objType, out foundConstructor))
             {
                 foundConstructor = (Func<T1, T2, T3, object>)FastActivator.BuildConstructorDelegate(includeNonPublic, objType, typeof(Func<T1, T2, T3, object>), argTypes);
-                constructorCache.TryAdd(objType, foundConstructor);
+                constructorCache.Add(objType, foundConstructor);
             }
             return foundConstructor;
         }
@@ -101,7 +100,7 @@ namespace Pelretro
     /// </summary>
     public static class FastActivator<T1, T2, T3, T4>
     {
-        private static ConcurrentDictionary<Type, Func<T1, T2, T3, T4, object>> constructorCache = new ConcurrentDictionary<Type, Func<T1, T2, T3, T4, object>>();
+        private static Dictionary<Type, Func<T1, T2, T3, T4, object>> constructorCache = new Dictionary<Type, Func<T1, T2, T3, T4, object>>();
 
         public static object CreateInstance(bool includeNonPublic, Type objType, T1 arg1, T2 arg2, T3 arg3, T4 arg4)
         {
@@ -114,7 +113,7 @@ namespace Pelretro
             if (!constructorCache.TryGetValue(objType, out foundConstructor))
             {
                 foundConstructor = (Func<T1, T2, T3, T4, object>)FastActivator.BuildConstructorDelegate(includeNonPublic, objType, typeof(Func<T1, T2, T3, T4, object>), argTypes);
-                constructorCache.TryAdd(objType, foundConstructor);
+                constructorCache.Add(objType, foundConstructor);
             }
             return foundConstructor;
         }

@@ -641,11 +641,11 @@ namespace Pelretro.Messaging
                 List<string> folders = new List<string>();
                 if (!string.IsNullOrEmpty(localProtocolSupport))
                 {
-                    folders.Add(Path.GetDirectoryName(localProtocolSupport));
+                    folders.Add(localProtocolSupport);
                 }
                 if (!string.IsNullOrEmpty(localProtocolDebug))
                 {
-                    folders.Add(Path.GetDirectoryName(localProtocolDebug));
+                    folders.Add(localProtocolDebug);
                 }
                 for (int i = 0; i < folders.Count; i++)
                 {

@@ -17,16 +17,14 @@ namespace Pelretro.PrintService.BusinessModel
         private readonly List<MapiRecipDesc> recipients = new List<MapiRecipDesc>();
         private readonly List<string> attachments = new List<string>();
 
-        public bool AddRecipientTo(string email)
+        public void AddRecipientTo(string email)
         {
             recipients.Add(new MapiRecipDesc { recipClass = MAPI_TO, name = email, address = "SMTP:" + email });
-            return true;
         }
 
-        public bool AddAttachment(string strAttachmentFileName)
+        public void AddAttachment(string strAttachmentFileName)
         {
             attachments.Add(strAttachmentFileName);
-            return true;
         }
 
         /// <summary>

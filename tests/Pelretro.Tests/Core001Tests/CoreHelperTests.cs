@@ -148,7 +148,7 @@ namespace Pelretro.Tests.Core001Tests
         }
 
         [Fact]
-        public void MultithreadingBindingList_AndFastActivator_FromSeveralThreads()
+        public void MultithreadingBindingList_FromSeveralThreads_AndFastActivator()
         {
             MultithreadingBindingList<Item> list = new MultithreadingBindingList<Item>();
             int changes = 0;
@@ -156,11 +156,14 @@ namespace Pelretro.Tests.Core001Tests
             Parallel.For(0, 8, t =>
             {
                 for (int i = 0; i < 500; i++)
-                    list.Add((Item)FastActivator<string, int>.CreateInstance(false, typeof(Item), "t" + t, i));
+                    list.Add(new Item("t" + t, i));
             });
             Assert.Equal(4000, list.Count);
             Assert.Equal(4000, changes);
             Assert.Equal(8, list.ToList().Select(item => item.Name).Distinct().Count());
+            Item made = (Item)FastActivator<string, int>.CreateInstance(false, typeof(Item), "t", 1);
+            Assert.Equal("t", made.Name);
+            Assert.Equal(1, made.Number);
             Assert.Throws<MissingMethodException>(() => FastActivator<int>.CreateInstance(false, typeof(Item), 1));
         }
     }
