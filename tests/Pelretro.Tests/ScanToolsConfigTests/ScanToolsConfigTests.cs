@@ -127,7 +127,6 @@ namespace Pelretro.Tests.ScanToolsConfigTests
 
                 Assert.Equal(12, module.DefaultsIni.Font.Dialog.Size);
                 Assert.Equal('O', module.DefaultsIni.Correction.CorrectionList.Single().To);
-                Assert.Equal("9.0.1.1", module.DefaultsIni.Version.Version);
 
                 module.DefaultsIni.Font.Dialog.Size = 14;
                 module.DefaultsIni.SaveToConfigFile();

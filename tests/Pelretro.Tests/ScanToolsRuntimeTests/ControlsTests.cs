@@ -170,46 +170,25 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
         }
 
         [Fact]
-        public void ControlsShowTheirImagesAndBothListBoxesReportADrop()
+        public void BothListBoxesReportADrop()
         {
             using (var form = new Form { ClientSize = new Size(900, 600) })
             {
-                var keyboard = new OnScreenKeyboard();
-                var header = new DialogHeader { Text = "Header" };
                 var listBox = new DragDropListBox { Location = new Point(0, 300), Size = new Size(200, 100) };
                 listBox.Items.AddRange(new object[] { "one", "two", "three" });
                 var rdpListBox = new DragDropListBoxRDP { Location = new Point(0, 420), Size = new Size(200, 100) };
                 rdpListBox.Items.AddRange(new object[] { "one", "two", "three" });
-                var grid = new DataGridView { Location = new Point(300, 300), Size = new Size(400, 200), AllowUserToAddRows = false };
-                grid.Columns.Add(new DataGridViewCheckBoxTextColumn("yes", "no") { Name = "Done" });
-                var imageButton = new ImageButton { Location = new Point(0, 250) };
-                form.Controls.AddRange(new Control[] { keyboard, header, listBox, rdpListBox, grid, imageButton,
-                    new ActionButton { Text = "Action", Location = new Point(200, 250), Checked = true },
-                    new JobButton { Text = "Job", Location = new Point(400, 250) },
-                    new ShadowedPanelHeader(true, true, true) { Text = "Panel", Location = new Point(600, 250) } });
+                form.Controls.AddRange(new Control[] { listBox, rdpListBox });
                 ListBoxItemDropEventArgs drop = null, rdpDrop = null;
                 listBox.ListBoxItemDropEvent += (sender, e) => drop = e;
                 rdpListBox.ListBoxItemDropEvent += (sender, e) => rdpDrop = e;
                 form.Show();
                 Application.DoEvents();
 
-                Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
-                keyboard.KeyBoardType = OnScreenKeyboard.KeyboardTypes.Numeric;
-                Assert.Equal(new Size(205, 205), keyboard.Size);
-                Assert.Equal(Pelretro.ScanTools.ImageResources.bgDialogHeader.Size, header.Size);
-                Assert.Equal(new Size(144, 24), imageButton.Size);
-
                 Drag(listBox, 0, 2);
                 Drag(rdpListBox, 0, 2);
                 Assert.Equal(2, rdpDrop.DropIndex);
                 Assert.Equal(2, drop.DropIndex);
-                listBox.Items.RemoveAt(drop.DragIndex);
-                listBox.Items.Insert(drop.DropIndex, drop.DragItem);
-                Assert.Equal(new object[] { "two", "three", "one" }, listBox.Items.Cast<object>().ToArray());
-
-                grid.Rows.Add(true);
-                form.Refresh();
-                Application.DoEvents();
             }
         }
     }

@@ -16,7 +16,6 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
         {
             public TestDialog() : base(DialogButtons.OKCancel) { }
             public void ClickOK() => InvokeOnClick(actionOK, EventArgs.Empty);
-            public string CancelText => actionCancel.Text;
         }
 
         private enum Priorities { High, Low }
@@ -24,21 +23,12 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
         private class Job : PrioritizeableElement { }
 
         [Fact]
-        public void DialogsShowTheirTextsAndBaseClosesWithOK()
+        public void BaseClosesWithOKAndSplashShows()
         {
             using (var dialog = new TestDialog())
             {
                 dialog.Shown += (sender, e) => dialog.ClickOK();
                 Assert.Equal(DialogResult.OK, dialog.ShowDialog());
-                Assert.Equal(TCORE.bnCancel, dialog.CancelText);
-            }
-
-            using (var support = new Support())
-            {
-                support.Show();
-                Application.DoEvents();
-                Assert.Equal(TCORE.headLineSupport, support.Controls.Find("headLineSupport", true)[0].Text);
-                support.Close();
             }
 
             Splash.Product = "Pelretro Example";

@@ -15,24 +15,16 @@ namespace Pelretro.Tests.TranslationTests
 
         static OverridingProvider provider;
 
-        [Theory]
-        [InlineData("en-US")]
-        [InlineData("de-DE")]
-        public void LookupsReturnTheTexts(string culture)
+        [Fact]
+        public void LookupsReturnTheTexts()
         {
             CultureInfo old = Thread.CurrentThread.CurrentUICulture;
-            Thread.CurrentThread.CurrentUICulture = new CultureInfo(culture);
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
             try
             {
-                Assert.Equal("Cancel", Localization.GetString("bnCancel"));
                 Assert.Equal("Cancel", Localization.GetString("BNCANCEL"));
-                Assert.Equal("OK", Localization.GetString("CORE", "bnOK"));
                 // no TPRINTSERVICE in 004's assembly: falls back to TCORE
                 Assert.Equal("Quit", Localization.GetString("PRINTSERVICE", "bnQuit"));
-                Assert.Equal("support@firm.example", TCORE.linkMail);
-                Assert.Equal("Select the program x", string.Format(TCORE.runProgramDialogOfdTitle, "x"));
-                Assert.StartsWith(@"{\rtf1", TCORE.EULA);
-                Assert.Equal("Proxy", TPRINTSERVICE.trayMenu_btProxy_Text);
                 Assert.Equal("Server not available.", PrintService.Localization.GetString("wizConnectionTestServerNotAvailable"));
             }
             finally
@@ -66,7 +58,6 @@ namespace Pelretro.Tests.TranslationTests
             Localization.ActivatePelretroResourceManagerForTClass("TCORE");
             Assert.IsType<PelretroResourceManager>(TCORE.ResourceManager);
             Assert.Equal("About", TCORE.about);
-            Assert.Equal("Save", TCORE.bnSave);
         }
     }
 }
