@@ -54,7 +54,7 @@ namespace Pelretro.Example
                     var ini = new IniConfig();
                     ini.LoadConfig(arg, false);
                     using (var connect = new DataBaseConnect((text, level) => Console.WriteLine(text), (int)ProtocolLevels.Internals, DLLResources.TimeUnit.Milliseconds))
-                        Console.WriteLine(connect.CreateConnection(ini, args.Length > 2 ? int.Parse(args[2]) : 1, false).Open());
+                        Console.WriteLine(connect.CreateConnection(ini, args.Length > 2 ? int.Parse(args[2]) : 1, false)?.Open());
                     break;
                 case "moduleconfig": // 007 configuration side
                     foreach (ConfigFile file in new ConfigFileTree(arg, string.Empty, false, new List<string> { "*.ini", "*.xml" }, true, false).ConfigFiles)
