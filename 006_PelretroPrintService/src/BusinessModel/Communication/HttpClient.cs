@@ -2,6 +2,7 @@ using static Pelretro.Messaging.MessagingTypes;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
@@ -408,8 +409,9 @@ namespace Pelretro.PrintService.BusinessModel.Communication
                 {
                     try
                     {
-                        // messages already handed over (a disconnect's Unregister) go out before the stop
-                        Task.WaitAll(_tasks.ToArray(), 10000);
+                        // messages already handed over (a disconnect's Unregister) go out before the stop;
+                        // a stop from a reply's handler does not wait for its own send
+                        Task.WaitAll(_tasks.Where(task => task.Id != Task.CurrentId).ToArray(), 10000);
                         _stop = true;
                         IsConnected = false;
 
