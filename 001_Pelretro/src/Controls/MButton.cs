@@ -31,7 +31,7 @@ namespace Pelretro.Controls
             Size = new Size(148, 50);
             Font = new Font("Segoe UI", 14F, FontStyle.Regular, GraphicsUnit.Point, 0);
             Text = Caption;
-            borderWidth = Default ? 2 : 1;
+            this.Default = Default;
             BackColor = Color.White;
         }
 
@@ -72,13 +72,19 @@ namespace Pelretro.Controls
             base.OnPaintBackground(e);
 
             Rectangle bounds = new Rectangle(ClientRectangle.Top + this.borderWidth / 2, ClientRectangle.Left + this.borderWidth / 2, ClientRectangle.Width - this.borderWidth, ClientRectangle.Height - this.borderWidth);
-            e.Graphics.DrawRectangle(new Pen(new SolidBrush(Pelretro.Resources.ScanTools.FrameColor), this.borderWidth), bounds);
+            using (Pen framePen = new Pen(Pelretro.Resources.ScanTools.FrameColor, this.borderWidth))
+            {
+                e.Graphics.DrawRectangle(framePen, bounds);
+            }
 
             SizeF sz;
             sz = e.Graphics.MeasureString(this.Text, this.Font);
 
             PointF p = new PointF((this.Width - sz.Width) / 2, (this.Height - sz.Height) / 2);
-            e.Graphics.DrawString(this.Text, this.Font, new SolidBrush(this.Enabled ? ForeColor : Pelretro.Resources.ScanTools.FrameColor), p);
+            using (SolidBrush textBrush = new SolidBrush(this.Enabled ? ForeColor : Pelretro.Resources.ScanTools.FrameColor))
+            {
+                e.Graphics.DrawString(this.Text, this.Font, textBrush, p);
+            }
         }
 
         /// <summary>
