@@ -59,6 +59,7 @@ namespace Pelretro.Controls
             {
                 pscPath.Path = dlg.FileName;
             }
+            dlg.Dispose();
         }
 
         private void pscPath_Load(object sender, EventArgs e)
