@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -27,6 +28,7 @@ namespace Pelretro.Core
             {
                 //generic translation ini
                 IniConfig tmpUserIni = null;
+                lock (userIniLock)
                 if (this.appTranslationUserInis.TryGetValue(ApplicationName, out tmpUserIni))
                 {
                     //try to find translation
@@ -137,7 +139,7 @@ namespace Pelretro.Core
         public void LocalizeMenuItems(string ApplicationName, MenuStrip MainMenu)
         {
 
-            foreach (ToolStripMenuItem tmpStripMenuItem in MainMenu.Items)
+            foreach (ToolStripMenuItem tmpStripMenuItem in MainMenu.Items.OfType<ToolStripMenuItem>())
             {
 
                 // try to find app- specific text

@@ -40,6 +40,7 @@ namespace Pelretro.Tests.Core001Tests
                 ToolStripMenuItem file = new ToolStripMenuItem { Name = "l7Menu" };
                 file.DropDownItems.Add(new ToolStripMenuItem { Name = "l7Open" });
                 menu.Items.Add(file);
+                menu.Items.Add(new ToolStripSeparator());
                 provider.LocalizeControls("L7App", form);
                 provider.LocalizeMenuItems("L7App", menu);
                 Assert.Equal("App label", label.Text);
