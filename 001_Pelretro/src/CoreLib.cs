@@ -151,7 +151,7 @@ namespace Pelretro
                 if (MatchCondition.Equals(VersionMatchCondition.Less))
                     VersionConditionToMet = AssemblyVersion < CheckVersion.AssemblyVersion;
                 else if (MatchCondition.Equals(VersionMatchCondition.Equal))
-                    VersionConditionToMet = AssemblyVersion <= CheckVersion.AssemblyVersion;
+                    VersionConditionToMet = AssemblyVersion == CheckVersion.AssemblyVersion;
                 else if (MatchCondition.Equals(VersionMatchCondition.Greater))
                     VersionConditionToMet = AssemblyVersion > CheckVersion.AssemblyVersion;
 
@@ -198,7 +198,7 @@ namespace Pelretro
                 {
                     using (Pen rightPen = new Pen(Color.FromArgb(Math.Max(0, rightAlpha - (0x10 * k)), PanelShadow.ShadowColor)))
                     {
-                        gr.DrawLine(rightPen, gr.VisibleClipBounds.Width - k, 0f, gr.VisibleClipBounds.Width - k, gr.VisibleClipBounds.Height);
+                        gr.DrawLine(rightPen, gr.VisibleClipBounds.Width - 1 - k, 0f, gr.VisibleClipBounds.Width - 1 - k, gr.VisibleClipBounds.Height);
                     }
                 }
             }
@@ -209,7 +209,7 @@ namespace Pelretro
                 {
                     using (Pen bottomPen = new Pen(Color.FromArgb(Math.Max(0, bottomAlpha - (0x10 * m)), PanelShadow.ShadowColor)))
                     {
-                        gr.DrawLine(bottomPen, 0f, gr.VisibleClipBounds.Height - m, gr.VisibleClipBounds.Width, gr.VisibleClipBounds.Height - m);
+                        gr.DrawLine(bottomPen, 0f, gr.VisibleClipBounds.Height - 1 - m, gr.VisibleClipBounds.Width, gr.VisibleClipBounds.Height - 1 - m);
                     }
                 }
             }

@@ -62,7 +62,7 @@ namespace Pelretro.Tests.Core001Tests
             Version actual = typeof(CoreLib).Assembly.GetName().Version;
             var wanted = new List<CoreLib.VersionInfo> { new CoreLib.VersionInfo("Pelretro", new Version(actual.Major, actual.Minor, actual.Build, actual.Revision + 1), "Pelretro.dll") };
             string dir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
-            Assert.Empty(lib.CheckAssemblyVersions(dir, wanted, CoreLib.VersionMatchCondition.Equal));
+            Assert.Equal(actual, lib.CheckAssemblyVersions(dir, wanted, CoreLib.VersionMatchCondition.Equal).Single().CurrentVersion);
             Assert.Equal(actual, lib.CheckAssemblyVersions(dir, wanted, CoreLib.VersionMatchCondition.Greater).Single().CurrentVersion);
         }
 
