@@ -322,6 +322,11 @@ namespace Pelretro.Dialogs
       {
         this.currSelectedButton = this.buttons.Count - 1;
       }
+      if (!MailEnabled && this.buttons.Count > 1 && this.buttons[this.currSelectedButton].Name.Equals(MessageBoxButtons.Send.ToString()))
+      {
+        this.selectPrevButton();
+        return;
+      }
       this.setSelectedButton(this.currSelectedButton);
     }
 
@@ -349,7 +354,7 @@ namespace Pelretro.Dialogs
       {
         // When mail is off, the selection steps past Send to the next button, so the highlight
         // does not rest on it.
-        if (buttons[this.currSelectedButton].Name.Equals(MessageBoxButtons.Send.ToString()))
+        if (this.buttons.Count > 1 && buttons[this.currSelectedButton].Name.Equals(MessageBoxButtons.Send.ToString()))
         {
             this.selectNextButton();
         }

@@ -50,5 +50,23 @@ namespace Pelretro.Tests.Core001Tests
                 Environment.CurrentDirectory = oldDir;
             }
         }
+
+        [Fact]
+        public void MessageBox_MailOff_OnlySendButton_Opens()
+        {
+            string oldDir = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Base.MailEnabled = false;
+            try
+            {
+                using (Base view = new Base(Base.MessageBoxButtons.Send, Base.MessageBoxButtons.Send))
+                    Assert.False(view.Buttons.Single().Enabled);
+            }
+            finally
+            {
+                Base.MailEnabled = true;
+                Environment.CurrentDirectory = oldDir;
+            }
+        }
     }
 }
