@@ -223,8 +223,17 @@ namespace Pelretro.Dialogs
             printDoc.Print();
           }
         }
-        catch
+        catch (Exception ex)
         {
+          System.Windows.Forms.MessageBox.Show(this, ex.Message, this.Text, System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+        finally
+        {
+          if (printDialog.Document != null)
+          {
+            printDialog.Document.Dispose();
+          }
+          printDialog.Dispose();
         }
       }
 
