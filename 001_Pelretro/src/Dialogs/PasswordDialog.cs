@@ -25,7 +25,7 @@ namespace Pelretro.Dialogs
 
             using (System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(119, 119, 119), 2))
             {
-                e.Graphics.DrawRectangle(pen, 1, 1, e.ClipRectangle.Width - 2, e.ClipRectangle.Height - 2);
+                e.Graphics.DrawRectangle(pen, 1, 1, this.ClientRectangle.Width - 2, this.ClientRectangle.Height - 2);
             }
         }
 
@@ -45,7 +45,11 @@ namespace Pelretro.Dialogs
             this.lText.Text = Localization.GetString("pwEnter");
             this.lPasswordText.Text = Localization.GetString("pwCaption");
             this.lHint.Text = Localization.GetString("pwNotCorrect");
-            System.Drawing.SizeF measuredSize = this.lPasswordText.CreateGraphics().MeasureString(this.lPasswordText.Text, this.lPasswordText.Font);
+            System.Drawing.SizeF measuredSize;
+            using (System.Drawing.Graphics g = this.lPasswordText.CreateGraphics())
+            {
+                measuredSize = g.MeasureString(this.lPasswordText.Text, this.lPasswordText.Font);
+            }
             this.lPasswordText.Width = (int)measuredSize.Width + this.lPasswordText.Margin.Left + this.lPasswordText.Margin.Right;
             this.textPassword.Width = this.lText.Width = this.Size.Width - this.Padding.Left - this.Padding.Right - this.lPasswordText.Width;
             this.lText.Location = new System.Drawing.Point(this.Padding.Left + this.lPasswordText.Width, this.lText.Location.Y);
