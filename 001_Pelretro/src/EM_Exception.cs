@@ -69,7 +69,7 @@ namespace Pelretro {
 				exceptionLevel++;
 			}
 
-			if(sb.Length == 0) {
+			if(exceptionLevel == 0) {
 				sb.AppendLine("No exception.");
 			}
 
