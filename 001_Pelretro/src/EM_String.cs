@@ -184,7 +184,7 @@ namespace Pelretro {
 						}
 
 						//found a closing bracket
-						if(Original.SafeSubstring(i, closingBracket.Length).Equals(closingBracket)) {
+						if(bracketPos[0] != -1 && Original.SafeSubstring(i, closingBracket.Length).Equals(closingBracket)) {
 							found = true;
 							bracketCount--;
 						}
