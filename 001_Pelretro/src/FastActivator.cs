@@ -36,10 +36,13 @@ namespace Pelretro
         public static Func<T1, object> GetConstructor(bool includeNonPublic, Type objType, Type[] argTypes)
         {
             Func<T1, object> foundConstructor;
-            if (!constructorCache.TryGetValue(objType, out foundConstructor))
+            lock (constructorCache)
             {
-                foundConstructor = (Func<T1, object>)FastActivator.BuildConstructorDelegate(includeNonPublic, objType, typeof(Func<T1, object>), argTypes);
-                constructorCache.Add(objType, foundConstructor);
+                if (!constructorCache.TryGetValue(objType, out foundConstructor))
+                {
+                    foundConstructor = (Func<T1, object>)FastActivator.BuildConstructorDelegate(includeNonPublic, objType, typeof(Func<T1, object>), argTypes);
+                    constructorCache.Add(objType, foundConstructor);
+                }
             }
             return foundConstructor;
         }
@@ -61,10 +64,13 @@ namespace Pelretro
         public static Func<T1, T2, object> GetConstructor(bool includeNonPublic, Type objType, Type[] argTypes)
         {
             Func<T1, T2, object> foundConstructor;
-            if (!constructorCache.TryGetValue(objType, out foundConstructor))
+            lock (constructorCache)
             {
-                foundConstructor = (Func<T1, T2, object>)FastActivator.BuildConstructorDelegate(includeNonPublic, objType, typeof(Func<T1, T2, object>), argTypes);
-                constructorCache.Add(objType, foundConstructor);
+                if (!constructorCache.TryGetValue(objType, out foundConstructor))
+                {
+                    foundConstructor = (Func<T1, T2, object>)FastActivator.BuildConstructorDelegate(includeNonPublic, objType, typeof(Func<T1, T2, object>), argTypes);
+                    constructorCache.Add(objType, foundConstructor);
+                }
             }
             return foundConstructor;
         }
@@ -85,10 +91,13 @@ namespace Pelretro
         public static Func<T1, T2, T3, object> GetConstructor(bool includeNonPublic, Type objType, Type[] argTypes)
         {
             Func<T1, T2, T3, object> foundConstructor;
-            if (!constructorCache.TryGetValue(objType, out foundConstructor))
+            lock (constructorCache)
             {
-                foundConstructor = (Func<T1, T2, T3, object>)FastActivator.BuildConstructorDelegate(includeNonPublic, objType, typeof(Func<T1, T2, T3, object>), argTypes);
-                constructorCache.Add(objType, foundConstructor);
+                if (!constructorCache.TryGetValue(objType, out foundConstructor))
+                {
+                    foundConstructor = (Func<T1, T2, T3, object>)FastActivator.BuildConstructorDelegate(includeNonPublic, objType, typeof(Func<T1, T2, T3, object>), argTypes);
+                    constructorCache.Add(objType, foundConstructor);
+                }
             }
             return foundConstructor;
         }
@@ -110,10 +119,13 @@ namespace Pelretro
         public static Func<T1, T2, T3, T4, object> GetConstructor(bool includeNonPublic, Type objType, Type[] argTypes)
         {
             Func<T1, T2, T3, T4, object> foundConstructor;
-            if (!constructorCache.TryGetValue(objType, out foundConstructor))
+            lock (constructorCache)
             {
-                foundConstructor = (Func<T1, T2, T3, T4, object>)FastActivator.BuildConstructorDelegate(includeNonPublic, objType, typeof(Func<T1, T2, T3, T4, object>), argTypes);
-                constructorCache.Add(objType, foundConstructor);
+                if (!constructorCache.TryGetValue(objType, out foundConstructor))
+                {
+                    foundConstructor = (Func<T1, T2, T3, T4, object>)FastActivator.BuildConstructorDelegate(includeNonPublic, objType, typeof(Func<T1, T2, T3, T4, object>), argTypes);
+                    constructorCache.Add(objType, foundConstructor);
+                }
             }
             return foundConstructor;
         }
