@@ -510,7 +510,7 @@ namespace Pelretro
             }
             else if (bom[0] == 0x0 && bom[1] == 0x0 && bom[2] == 0xfe && bom[3] == 0xff)
             {
-                enc = System.Text.Encoding.UTF32; //utf-32le
+                enc = new UTF32Encoding(true, true); //utf-32be
             }
             else if (bom[0] == 0x2b && bom[1] == 0x2f && bom[2] == 0x76)
             {

@@ -82,6 +82,8 @@ namespace Pelretro.Tests.Core001Tests
             File.WriteAllText(a, "x", Encoding.Unicode);
             Assert.Equal(Encoding.Unicode, io.GetFileEncoding(a));
             Assert.Equal(Encoding.UTF8, io.GetFileEncoding(b));
+            File.WriteAllText(a, "x", new UTF32Encoding(true, true));
+            Assert.Equal(new byte[] { 0, 0, 0xfe, 0xff }, io.GetFileEncoding(a).GetPreamble());
             List<string> found = new List<string>();
             io.FindFiles(root, found, "*.txt", SearchOption.AllDirectories);
             Assert.Equal(new[] { a, b }, found.OrderBy(f => f.Length));
