@@ -55,8 +55,9 @@ namespace Pelretro
             // already holds the guard, and subscribers run with it held too.
             using (ThreadLock.Lock(lockObj))
             {
-                if (_listChanged != null)
-                    _listChanged(this, e);
+                ListChangedEventHandler handler = _listChanged;
+                if (handler != null)
+                    handler(this, e);
             }
         }
 
