@@ -45,6 +45,8 @@ namespace Pelretro {
             if (-1 == Port)
                 Port = 25;
 
+            if (client != null)
+                client.Dispose();
             client = new SmtpClient(Host, Port);
             if (0 < User.Length)
                 client.Credentials = new NetworkCredential(User, Password, Domain);
