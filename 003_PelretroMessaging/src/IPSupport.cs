@@ -213,8 +213,9 @@ namespace Pelretro.Messaging
 								{
 									if (MatchIPAndMaskv4(ip, AIPWMip))
 									{
-										if (!IPL.Contains(ip) && !IPLgw.Contains(ip))
+										if (!IPL.Contains(ip))
 										{
+											IPLgw.Remove(ip);
 											if (OriginalInput != ip.IP)
 											{
 												IPL.Add(ip);
@@ -252,8 +253,9 @@ namespace Pelretro.Messaging
 								{
 									if (MatchIPAndMaskv6(ip, AIPWMip))
 									{
-										if (!IPv6L.Contains(ip) && !IPv6Lgw.Contains(ip))
+										if (!IPv6L.Contains(ip))
 										{
+											IPv6Lgw.Remove(ip);
 											if (OriginalInput != ip.IP)
 											{
 												IPv6L.Add(ip);
