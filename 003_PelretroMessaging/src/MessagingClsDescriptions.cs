@@ -216,6 +216,10 @@ namespace Pelretro.Messaging
             this.szMainModuleGUID = desc.szMainModuleGUID;
             this.szMainModuleIdent = desc.szMainModuleIdent;
             this.iProcessID = desc.iProcessID;
+            this.strModuleVersion = desc.strModuleVersion;
+            this.strServiceVersion = desc.strServiceVersion;
+            this.dtConnectedAt = desc.dtConnectedAt;
+            this.clIPSupport = desc.clIPSupport;
             this.forProtocol = forProtocol;
         }
         public MessagingClientDescription911(MessagingTypes.ComClientEx911 comClientStruct, bool forProtocol)
