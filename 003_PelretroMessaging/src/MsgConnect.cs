@@ -302,6 +302,7 @@ namespace Pelretro.Messaging
             askedFolder = Path;
             using (semaphoreFolderContent) { }  // do not use an old ready semaphore
             semaphoreFolderContent = new SemaphoreSlim(0, 1);
+            askFolderContentErrorList = new List<string>();
             MsgClient.GetFolderContent(Path, ContentType, Recursive);
             // ask specific semaphore with specific time-out
             semaphoreFolderContent.Wait(TimeOut * 1000);
@@ -392,6 +393,7 @@ namespace Pelretro.Messaging
             if (comClient == null) return false;
             using (semaphoreRenameFile) { }  // do not use an old ready semaphore
             semaphoreRenameFile = new SemaphoreSlim(0, 1);
+            askRenameErrorList = new List<string>();
             MsgClient.RenameFile(SourcePath, DestPath);
             // ask specific semaphore with specific time-out
             bool reachedTimeout = semaphoreRenameFile.Wait(TimeOut * 1000);
@@ -413,6 +415,7 @@ namespace Pelretro.Messaging
             if (comClient == null) return false;
             using (semaphoreSendFile) { }
             semaphoreSendFile = new SemaphoreSlim(0, 1);
+            sendFileErrorList = new List<string>();
             MsgClient.SendFile(DestPath, SourcePath);
             bool reachedTimeout = semaphoreSendFile.Wait(TimeOut * 1000);
             ErrorList = new List<string>(sendFileErrorList);
@@ -660,7 +663,7 @@ namespace Pelretro.Messaging
                         if (!wasOK) askFilesError = true;
                     }
 
-                    if (maxParts == actPart)
+                    if (!askFilesError && maxParts == actPart)
                     {
                         askLockedWriter.Close();
                         askLockedFile.Close();
