@@ -147,7 +147,7 @@ namespace Pelretro.Messaging
         {
             int iTries = 0;
             bool ok = false;
-            while (iTries < 10)
+            while (clLogWriter != null && iTries < 10)
             {
                 try
                 {
@@ -566,7 +566,7 @@ namespace Pelretro.Messaging
                 {
                     StartBlock(new List<ProtocolHelper.ProtKeyItem>() { 
                         new ProtocolHelper.ProtKeyItem(700, "Created by service")
-                    }, line);
+                    }, dT);
                 }
                 clProtocolBlock.AddSingleLine(line, dT);
             }
