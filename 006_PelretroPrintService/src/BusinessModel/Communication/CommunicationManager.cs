@@ -115,7 +115,7 @@ namespace Pelretro.PrintService.BusinessModel.Communication
             _SendMessage = message =>
             {
                 Log(MessagingTypes.ProtocolLevels.Noise, "CommunicationManager: Send " + message.MessageType.ToString() + " called");
-                if (httpClient != null)
+                if (_httpClient != null)
                 {
                     _messageProtocol.SendMessage(message);
                 }
