@@ -128,23 +128,33 @@ namespace Pelretro.PrintService.BusinessModel.Communication
             }
             catch (System.Net.WebException e)
             {
-                if (throwTimeoutException && e.Status == System.Net.WebExceptionStatus.Timeout)
+                using (e.Response)
                 {
-                    throw new TimeoutException();
-                }
-                else
-                {
-                    if ((e.Status == System.Net.WebExceptionStatus.ProtocolError))
+                    if (throwTimeoutException && e.Status == System.Net.WebExceptionStatus.Timeout)
                     {
-                        if (GetHttpStatusCode(e) == System.Net.HttpStatusCode.ProxyAuthenticationRequired)
-                        {
-                            throw new ProxyAuthentificationException();
-                        }
+                        throw new TimeoutException();
                     }
                     else
-                        Log(ProtocolLevels.Error, e.Message);
+                    {
+                        if ((e.Status == System.Net.WebExceptionStatus.ProtocolError))
+                        {
+                            if (GetHttpStatusCode(e) == System.Net.HttpStatusCode.ProxyAuthenticationRequired)
+                            {
+                                throw new ProxyAuthentificationException();
+                            }
+                        }
+                        else
+                            Log(ProtocolLevels.Error, e.Message);
 
 
+                    }
+                }
+            }
+            finally
+            {
+                lock (_requestsLock)
+                {
+                    _openWebRequests.Remove(request);
                 }
             }
 
@@ -178,7 +188,7 @@ namespace Pelretro.PrintService.BusinessModel.Communication
 
         private void startRead()
         {
-            _tasks.Add(Task.Factory.StartNew(async () =>
+            Task readTask = Task.Factory.StartNew(async () =>
             {
                 await Task.Delay(500);
                 int connectRetries = 0;
@@ -267,7 +277,7 @@ namespace Pelretro.PrintService.BusinessModel.Communication
 
 
                     // workaround to fix closing issue - exit this thread before we get an exception on closing
-                    if (_tokenSource.Token.IsCancellationRequested)
+                    if (_ct.IsCancellationRequested)
                         return;
 
                     if (connectRetries >= MaxConnectingRetries)
@@ -286,7 +296,12 @@ namespace Pelretro.PrintService.BusinessModel.Communication
                 }
 
 
-            }, TaskCreationOptions.LongRunning));
+            }, TaskCreationOptions.LongRunning);
+
+            lock (_requestsLock)
+            {
+                _tasks.Add(readTask);
+            }
         }
 
         private void onDataReceived(byte[] data)
@@ -357,7 +372,8 @@ namespace Pelretro.PrintService.BusinessModel.Communication
                                 written = true;
                             }
 
-                            DataReceived(response);
+                            if (written)
+                                onDataReceived(response);
                         }
                         catch (ObjectDisposedException)
                         {
@@ -382,7 +398,11 @@ namespace Pelretro.PrintService.BusinessModel.Communication
 
             });
 
-            _tasks.Add(task);
+            lock (_requestsLock)
+            {
+                _tasks.Add(task);
+            }
+            task.ContinueWith(t => { lock (_requestsLock) { _tasks.Remove(t); } });
 
             return task;
         }
@@ -411,7 +431,12 @@ namespace Pelretro.PrintService.BusinessModel.Communication
                     {
                         // messages already handed over (a disconnect's Unregister) go out before the stop;
                         // a stop from a reply's handler does not wait for its own send
-                        Task.WaitAll(_tasks.Where(task => task.Id != Task.CurrentId).ToArray(), 10000);
+                        Task[] pendingTasks;
+                        lock (_requestsLock)
+                        {
+                            pendingTasks = _tasks.Where(task => task.Id != Task.CurrentId).ToArray();
+                        }
+                        Task.WaitAll(pendingTasks, 10000);
                         _stop = true;
                         IsConnected = false;
 
@@ -433,7 +458,11 @@ namespace Pelretro.PrintService.BusinessModel.Communication
                         _tokenSource.Cancel(false);
                         _connectedEvent.Set();
 
-                        if (!Task.WaitAll(_tasks.ToArray(), 1500))
+                        lock (_requestsLock)
+                        {
+                            pendingTasks = _tasks.ToArray();
+                        }
+                        if (!Task.WaitAll(pendingTasks, 1500))
                         {
                             Log(ProtocolLevels.Debug, "HttpClient: Disconnect: Not all tasks could been finished. Abort them ...");
                             _tokenSource.Cancel(true);
