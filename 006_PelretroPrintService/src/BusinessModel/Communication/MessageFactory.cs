@@ -26,6 +26,13 @@ namespace Pelretro.PrintService.BusinessModel.Communication
 
             while (true)
             {
+                if (segmentEnd >= MessageData.Length)
+                {
+                    string Msg = "The MessageData-structure was not in correct format. (MessageType segment not found)";
+                    Log(MessagingTypes.ProtocolLevels.Fatal, Msg);
+                    throw new ProtocolViolationException(Msg);
+                }
+
                 if (Convert.ToChar(MessageData[segmentEnd]).Equals('|'))
                 {
                     if (mark == 1)
