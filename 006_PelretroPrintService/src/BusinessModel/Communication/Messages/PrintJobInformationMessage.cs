@@ -59,6 +59,8 @@ namespace Pelretro.PrintService.BusinessModel.Communication.Messages
             message.JobID = readStringFromMessageData(Data, seperatorIndex[JOB_ID_INDEX - 1] + 1, seperatorIndex[JOB_ID_INDEX]);
             message.Copies = readNumberFromMessageData(Data, seperatorIndex[COPIES_AMOUNT_INDEX - 1] + 1, seperatorIndex[COPIES_AMOUNT_INDEX]);
             message.Dpi = readNumberFromMessageData(Data, seperatorIndex[DPI_INDEX - 1] + 1, seperatorIndex[DPI_INDEX]);
+            message.Height = readNumberFromMessageData(Data, seperatorIndex[HEIGHT_INDEX - 1] + 1, seperatorIndex[HEIGHT_INDEX]);
+            message.Width = readNumberFromMessageData(Data, seperatorIndex[WIDTH_INDEX - 1] + 1, seperatorIndex[WIDTH_INDEX]);
 
 
             message.Data = readByteDataFromMessageData(Data, seperatorIndex[DATA_INDEX - 1] + 2);
