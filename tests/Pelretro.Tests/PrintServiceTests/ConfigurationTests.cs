@@ -1,6 +1,8 @@
-// P1: a damaged configuration is reported by LoadConfig, so Program.Main offers to delete it.
+// P1: a damaged configuration is reported by LoadConfig, so Program.Main offers to delete it;
+// a system proxy setting that has no proxy for the server.
 using System;
 using System.IO;
+using Pelretro.PrintService.BusinessModel.Communication;
 using Pelretro.PrintService.BusinessModel.Configuration;
 using Xunit;
 
@@ -34,6 +36,13 @@ namespace Pelretro.Tests.PrintServiceTests
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", old);
                 try { Directory.Delete(folder, true); } catch { }
             }
+        }
+
+        // "System" with no proxy for the server (none set, or the server bypassed) connects directly
+        [Fact]
+        public void SystemProxyWithoutAProxyForTheServerIsNoProxy()
+        {
+            Assert.Null(ProxyFactory.Get(new ProxySettings { ProxyType = ProxySettings.ProxyTypes.System }, new Uri("http://127.0.0.1:8631/")));
         }
     }
 }

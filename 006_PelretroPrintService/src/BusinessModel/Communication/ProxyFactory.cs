@@ -19,8 +19,12 @@ namespace Pelretro.PrintService.BusinessModel.Communication
                             systemWebProxy.Credentials = System.Net.CredentialCache.DefaultNetworkCredentials;
 
                             Uri proyURi = systemWebProxy.GetProxy(TargetAdress);
-                            result = new WebProxy(proyURi);
-                            result.BypassProxyOnLocal = false;
+                            if (proyURi != null && !systemWebProxy.IsBypassed(TargetAdress) && proyURi != TargetAdress)
+                            {
+                                result = new WebProxy(proyURi);
+                                result.Credentials = systemWebProxy.Credentials;
+                                result.BypassProxyOnLocal = false;
+                            }
                             break;
                         }
                     case ProxySettings.ProxyTypes.Manual:
