@@ -1,5 +1,5 @@
 // P1: a damaged configuration is reported by LoadConfig, so Program.Main offers to delete it;
-// a system proxy setting that has no proxy for the server.
+// SaveConfig reports login profiles it could not write; a system proxy setting that has no proxy for the server.
 using System;
 using System.IO;
 using Pelretro.PrintService.BusinessModel.Communication;
@@ -30,6 +30,29 @@ namespace Pelretro.Tests.PrintServiceTests
                 Assert.False(damaged.LoadConfig());
                 Assert.True(damaged.DeleteConfig());
                 Assert.False(damaged.ConfigExists());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", old);
+                try { Directory.Delete(folder, true); } catch { }
+            }
+        }
+
+        [Fact]
+        public void SaveConfigReportsLoginProfilesThatCouldNotBeWritten()
+        {
+            string old = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            string folder = Path.Combine(Path.GetTempPath(), "ps-config-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+            try
+            {
+                var config = new ConfigManager();
+                config.CredentialsList.Add(new Credentials { Name = "test", IsActive = true, ServerIP = "127.0.0.1", Port = 8631, AnonymAccess = true });
+                Assert.True(config.SaveConfig());
+                config.CredentialsList.Add(new Credentials { Name = "other", ServerIP = "127.0.0.1", Port = 8632, AnonymAccess = true });
+                // the profiles file is being read meanwhile: it cannot be written
+                using (File.OpenRead(Path.Combine(config.AppDataDirectory, "Credentials")))
+                    Assert.False(config.SaveConfig());
             }
             finally
             {

@@ -72,10 +72,10 @@ namespace Pelretro.PrintService.BusinessModel.Configuration
 
         public bool SaveConfig()
         {
-            new CredentialsProvider(AppDataDirectory).StoreCredentials(CredentialsList);
+            bool credentialsSaved = new CredentialsProvider(AppDataDirectory).StoreCredentials(CredentialsList);
             bool proxySaved = new SettingsFileProvider<ProxySettings>(AppDataDirectory, ProxySettingsName).StoreSettings(ProxySettings);
             bool printersSaved = new SettingsFileProvider<List<string>>(AppDataDirectory, ConfiguredPrintersName).StoreSettings(ConfiguredPrinters);
-            return proxySaved && printersSaved && ConfigExists();
+            return credentialsSaved && proxySaved && printersSaved && ConfigExists();
         }
 
         public bool DeleteConfig()

@@ -31,7 +31,7 @@ namespace Pelretro.PrintService.BusinessModel.Configuration
             }
         }
 
-        public void StoreCredentials(List<Credentials> Credentials)
+        public bool StoreCredentials(List<Credentials> Credentials)
         {
             var uncryptedList = new List<Credentials>();
             
@@ -68,7 +68,7 @@ namespace Pelretro.PrintService.BusinessModel.Configuration
             }
             catch
             {
-                return;
+                return false;
             }
 
             finally
@@ -78,6 +78,7 @@ namespace Pelretro.PrintService.BusinessModel.Configuration
                     fs.Close();
                 }
             }
+            return true;
         }
 
 
