@@ -136,7 +136,8 @@ namespace Pelretro.PrintService.BusinessModel.Configuration
                 ProxyPassword = this.ProxyPassword,
                 ProxyPort = this.ProxyPort,
                 ProxyType = this.ProxyType,
-                ProxyUsername = this.ProxyUsername
+                ProxyUsername = this.ProxyUsername,
+                UseCredentials = this.UseCredentials
             };
 
             return clone;
