@@ -140,7 +140,7 @@ namespace Pelretro.PrintService.View
         }
 
         /// <summary>
-        /// An empty box, a non-numeric value or a number outside 0 to 100000 sets the error. For
+        /// An empty box, a non-numeric value or a number outside 0 to 65535 sets the error. For
         /// example, "8080" passes, while "abc" and "200000" fail and keep focus in the box.
         /// </summary>
         private void tbPort_Validating(object sender, CancelEventArgs e)
@@ -152,7 +152,7 @@ namespace Pelretro.PrintService.View
             {
                 if (Int32.TryParse(tbPort.Text, out port))
                 {
-                    if (port < 0 || port > 100000)
+                    if (port < 0 || port > 65535)
                     {
                         isWrong = true;
                     }
