@@ -213,7 +213,10 @@ namespace Pelretro.PrintService.View
         {
             if (e.Button == MouseButtons.Right)
             {
+                if (gridContextMenu != null)
+                    gridContextMenu.Dispose();
                 ContextMenu m = new ContextMenu();
+                gridContextMenu = m;
                 MenuItem AddMenuItem = new MenuItem(TCORE.createNewProfile);
                 AddMenuItem.Click += AddMenuItem_Click;
                 m.MenuItems.Add(AddMenuItem);
@@ -332,6 +335,11 @@ namespace Pelretro.PrintService.View
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (gridContextMenu != null))
+            {
+                gridContextMenu.Dispose();
+                gridContextMenu = null;
             }
             base.Dispose(disposing);
         }
@@ -590,6 +598,7 @@ namespace Pelretro.PrintService.View
         /// Row under the last right-click, used by the Remove menu item.
         /// </summary>
         private int currentMouseOverRow;
+        private ContextMenu gridContextMenu;
         private DataGridViewCellStyle HighlightStyle;
 
         private System.ComponentModel.IContainer components;
