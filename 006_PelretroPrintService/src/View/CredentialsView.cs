@@ -44,6 +44,11 @@ namespace Pelretro.PrintService.View
 
         private DataGridViewCellStyle HighlightStyle;
 
+        /// <summary>
+        /// Context menu shown by the last right-click; released when the next one is built.
+        /// </summary>
+        private ContextMenu gridContextMenu;
+
         public CredentialsView(MainPresenter Presenter, BindingSource BindingSource)
         {
             InitializeComponent();
@@ -217,7 +222,13 @@ namespace Pelretro.PrintService.View
         {
             if (e.Button == MouseButtons.Right)
             {
+                if (this.gridContextMenu != null)
+                {
+                    this.gridContextMenu.Dispose();
+                }
+
                 ContextMenu m = new ContextMenu();
+                this.gridContextMenu = m;
 
                 MenuItem AddMenuItem = new MenuItem(TCORE.createNewProfile);
                 AddMenuItem.Click += AddMenuItem_Click;
