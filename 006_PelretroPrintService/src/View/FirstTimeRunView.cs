@@ -45,8 +45,11 @@ namespace Pelretro.PrintService.View
         public void SetText(string Text)
         {
             this.lText.Text = Text;
-            var size = pText.CreateGraphics().MeasureString(Text, this.lText.Font, this.lText.Width);
-            pText.Height = (int)size.Height;
+            using (var graphics = pText.CreateGraphics())
+            {
+                var size = graphics.MeasureString(Text, this.lText.Font, this.lText.Width);
+                pText.Height = (int)size.Height;
+            }
         }
 
         public void SetPanel(Control Control)
