@@ -44,8 +44,11 @@ namespace Pelretro.PrintService.View
 	      lAttentionText.Text = TCORE.eulaShort;
 	      llEula.Text = TCORE.captionEULA;
 
-			SizeF textSize = lAttentionText.CreateGraphics().MeasureString(lAttentionText.Text, lAttentionText.Font, lAttentionText.Width - lAttentionText.Padding.Left - lAttentionText.Padding.Right);
-			lAttentionText.Height = (int)textSize.Height;
+			using (Graphics g = lAttentionText.CreateGraphics())
+			{
+				SizeF textSize = g.MeasureString(lAttentionText.Text, lAttentionText.Font, lAttentionText.Width - lAttentionText.Padding.Left - lAttentionText.Padding.Right);
+				lAttentionText.Height = (int)textSize.Height;
+			}
 			
       }
 
