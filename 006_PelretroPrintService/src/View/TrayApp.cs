@@ -153,7 +153,24 @@ namespace Pelretro.PrintService.View
                 this.BeginInvoke(new MethodInvoker(() => SetContextMenu(Profiles, Connected)));
                 return;
             }
+            ContextMenuStrip oldMenu = this.trayIcon.ContextMenuStrip;
             this.trayIcon.ContextMenuStrip = CreateMenu(Profiles, Connected);
+            if (oldMenu != null)
+            {
+                // an open menu, or one whose item's click led here (Mono closes it before the click),
+                // goes once it is closed and the click has been handled
+                MethodInvoker release = () =>
+                {
+                    if (this.IsHandleCreated)
+                        this.BeginInvoke(new MethodInvoker(oldMenu.Dispose));
+                    else
+                        oldMenu.Dispose();
+                };
+                if (oldMenu.Visible)
+                    oldMenu.Closed += (sender, e) => release();
+                else
+                    release();
+            }
         }
 
         private ContextMenuStrip CreateMenu(List<string> Profiles, bool Connected)
