@@ -467,8 +467,9 @@ namespace Pelretro.ScanTools {
 
                     memoryStream.Dispose();
 
+                    List<FormDescription> loadedList = belegeXml.List;
                     this.List.Clear();
-                    this.List.AddRange(belegeXml.List);
+                    this.List.AddRange(loadedList);
 
                     this.InitializeAfterDeserialize(null);
                 }
@@ -518,6 +519,9 @@ namespace Pelretro.ScanTools {
             {
                 this.List.Add(this.defaultFormDescription);
             }
+
+            PredefinedForms.Clear();
+            PredefinedFormIDs.Clear();
 
             foreach (FormDescription formDescription in this)
             {

@@ -332,6 +332,12 @@ namespace Pelretro.Tests.ScanToolsConfigTests
             BelegeXml loaded = new BelegeXml();
             Assert.True(loaded.Load(xml));
             Assert.Equal("Order", loaded.GetBeleg("ORD").Caption);
+
+            // loaded again, it lists each form once; a damaged file leaves the loaded forms in place
+            Assert.True(loaded.Load(xml));
+            Assert.Equal(new[] { "ORD", "REP" }, loaded.PredefinedFormIDs);
+            Assert.False(loaded.Load(write("Damaged.xml", "no form list")));
+            Assert.Equal("Order", loaded.GetBeleg("ORD").Caption);
         }
 
         [Serializable]
