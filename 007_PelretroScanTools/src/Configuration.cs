@@ -638,7 +638,7 @@ namespace Pelretro.ScanTools
             }
             set
             {
-                directoryName = Path.GetFileName("C:\\Pelretro");
+                directoryName = value;
             }
         }
 
