@@ -72,6 +72,7 @@ namespace Pelretro.ScanTools.Controls
 			else
 			{
 				// Otherwise the label gets the text back and draws it itself.
+				bnAction.TextAlign = TextAlign;
 				if (AutoEllipseText)
 				{
 					string strText = CoreLib.AutoEllipseString(Text, bnAction.Width, Font);
