@@ -66,9 +66,12 @@ namespace Pelretro.ScanTools.Controls
             Rectangle rect = GetContentBounds(rowIndex);
             Point textLocation = new Point(cellBounds.X + rect.Right + 2, cellBounds.Y+6);
 
-            string text = (bool)Value ? szCheckedText : szUnCheckedText;
+            string text = (Value is bool && (bool)Value) ? szCheckedText : szUnCheckedText;
 
-            graphics.DrawString(text, Control.DefaultFont, new SolidBrush(InheritedStyle.ForeColor), textLocation);
+            using (SolidBrush brush = new SolidBrush(InheritedStyle.ForeColor))
+            {
+                graphics.DrawString(text, Control.DefaultFont, brush, textLocation);
+            }
         }
     }
 }
