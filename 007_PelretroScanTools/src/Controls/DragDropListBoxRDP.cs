@@ -142,7 +142,10 @@ namespace Pelretro.ScanTools.Controls
 						dropIndex = (dropIndex > Items.Count - 1) ? Items.Count - 1 : dropIndex;
 					}
 
-				OnListBoxItemDropEvent(Items[this.startIndex], this.startIndex, dropIndex, this.InsertionMode);
+				if (dropIndex > -1)
+				{
+					OnListBoxItemDropEvent(Items[this.startIndex], this.startIndex, dropIndex, this.InsertionMode);
+				}
 
 				this.mouseDown = false;
 				this.InsertionIndex = -1;
@@ -168,19 +171,25 @@ namespace Pelretro.ScanTools.Controls
 					if (e.Index > -1)
 					{
 						e.DrawBackground();
-						e.Graphics.DrawString(this.Items[e.Index].ToString(), e.Font, new SolidBrush(ForeColor), new PointF(e.Bounds.X, e.Bounds.Y));
+						using (SolidBrush foreBrush = new SolidBrush(ForeColor))
+						{
+							e.Graphics.DrawString(this.Items[e.Index].ToString(), e.Font, foreBrush, new PointF(e.Bounds.X, e.Bounds.Y));
+						}
 					}
 				}
 				else
 				{
-					SolidBrush selectedFontBrush = new SolidBrush(Color.FromArgb(SystemColors.Highlight.ToArgb()));
+					using (SolidBrush selectedFontBrush = new SolidBrush(Color.FromArgb(SystemColors.Highlight.ToArgb())))
 					if (e.Index == this.startIndex)
 					{
 						e.Graphics.FillRectangle(selectedFontBrush, e.Bounds);
 					}
 					else
 					{
-						e.Graphics.DrawString(this.Items[e.Index].ToString(), e.Font, new SolidBrush(ForeColor), new PointF(e.Bounds.X, e.Bounds.Y));
+						using (SolidBrush foreBrush = new SolidBrush(ForeColor))
+						{
+							e.Graphics.DrawString(this.Items[e.Index].ToString(), e.Font, foreBrush, new PointF(e.Bounds.X, e.Bounds.Y));
+						}
 					}
 				}
 			}
@@ -284,7 +293,7 @@ namespace Pelretro.ScanTools.Controls
 				using (Pen pen = new Pen(Color.LightGray, 0.5f))
 				{
 					e.Graphics.DrawRectangle(pen, 0, 0, iR.Width, iR.Height);
-					e.Graphics.DrawString(this.Items[this.startIndex].ToString(), this.Font, new SolidBrush(Color.Black), 0, 0);
+					e.Graphics.DrawString(this.Items[this.startIndex].ToString(), this.Font, Brushes.Black, 0, 0);
 				}
 			};
 
