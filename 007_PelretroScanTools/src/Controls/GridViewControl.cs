@@ -640,7 +640,7 @@ namespace Pelretro.ScanTools.Controls
             // The settings file is deleted and then written from scratch with the whole in-memory
             // settings; an exception from opening or serializing is shown in a message box and not
             // rethrown.
-            if (!Directory.Exists(SettingsFolder))
+            if (!string.IsNullOrEmpty(SettingsFolder) && !Directory.Exists(SettingsFolder))
                 Directory.CreateDirectory(SettingsFolder);
             if (File.Exists(SettingsFolder + settingsFileName))
                 File.Delete(SettingsFolder + settingsFileName);
@@ -710,13 +710,15 @@ namespace Pelretro.ScanTools.Controls
             {
                 if (File.Exists(SettingsFolder + settingsFileName))
                 {
-                    TextReader tr = new StreamReader(SettingsFolder + settingsFileName);
-                    XmlSerializer ds = new XmlSerializer(_ModuleSettings.GetType());
-                    // Replaces all in-memory settings with the file's contents, including the
-                    // entries of other ConfigNames, which SaveSettings later writes back
-                    // unchanged.
-                    _ModuleSettings = (ModuleSettings)ds.Deserialize(tr);
-                    tr.Close();
+                    using (TextReader tr = new StreamReader(SettingsFolder + settingsFileName))
+                    {
+                        XmlSerializer ds = new XmlSerializer(_ModuleSettings.GetType());
+                        // Replaces all in-memory settings with the file's contents, including the
+                        // entries of other ConfigNames, which SaveSettings later writes back
+                        // unchanged.
+                        _ModuleSettings = (ModuleSettings)ds.Deserialize(tr);
+                        tr.Close();
+                    }
 
                     for (int i = 0; i < _ModuleSettings.GridWindows.Count; i++)
                     {
@@ -1004,10 +1006,12 @@ namespace Pelretro.ScanTools.Controls
                 cellProperties.ItemCount = ((DataGridViewComboBoxCell)currentCell).Items.Count;
 
             currentCell.Tag = cellProperties;
+            string errorText = DataGridViewControl.Rows[Row].Cells[Column].ErrorText;
             // The old cell is disposed before the new one takes its place. The value itself lives
             // in the bound row, so the new cell shows it.
             DataGridViewControl.Rows[Row].Cells[Column].Dispose();
             DataGridViewControl.Rows[Row].Cells[Column] = currentCell;
+            DataGridViewControl.Rows[Row].Cells[Column].ErrorText = errorText;
         }
 
         /// <summary>
@@ -1481,7 +1485,8 @@ namespace Pelretro.ScanTools.Controls
         {
             // In EDIT mode this commits any edit still pending, so the bound table receives the
             // last typed value.
-            CloseForm(sender);
+            if (Mode == GridViewMode.EDIT)
+                CloseForm(sender);
         }
         /// <summary>
         /// Evetn handling a forms visibility changed event
@@ -1550,6 +1555,7 @@ namespace Pelretro.ScanTools.Controls
                 if (width < newWidth)
                     width = newWidth;
             }
+            g.Dispose();
             senderComboBox.DropDownWidth = width;
         }
         /// <summary>

@@ -170,6 +170,17 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
         }
 
         [Fact]
+        public void ACancelledInfoInputBoxReturnsCancel()
+        {
+            var dataSet = new GridViewControl.GridViewDataSet();
+            dataSet.Tables.Add("Items").Columns.Add("Name");
+            dataSet.Tables[0].Rows.Add("Apple");
+            // as the input box's Escape handling does
+            Assert.Equal(DialogResult.Cancel, ShowInputBox(dataSet, NewSettingsFolder(), inputBox => inputBox.Mode = GridViewControl.GridViewMode.INFO,
+                (inputBox, grid) => inputBox.DialogResult = DialogResult.Cancel));
+        }
+
+        [Fact]
         public void BothListBoxesReportADrop()
         {
             using (var form = new Form { ClientSize = new Size(900, 600) })
