@@ -165,10 +165,10 @@ namespace Pelretro.ScanTools.Controls
             stringSize = e.Graphics.MeasureString(Caption, Font);
             // The text box starts 22 pixels right of the left padding and is centred vertically on
             // the measured height. Example on a 180x60 button with padding 10: a caption measuring
-            // 150x26 fits the width, so half the height, 13, is used, giving x 32, y 17, width 148
+            // 140x26 fits the box width, so half the height, 13, is used, giving x 32, y 17, width 148
             // and height 43. A caption measuring 250 wide does not fit, so the full 26 is used,
             // giving y 4 and height 56, room for a second wrapped line.
-            textAreaInner = new Rectangle(22 + Padding.Left, (Height / 2) - (int)(stringSize.Height / (stringSize.Width < Width ? 2f : 1f)), Width - 22 - Padding.Left, (Height / 2) + (int)(stringSize.Height / (stringSize.Width < Width ? 2f : 1f)));
+            textAreaInner = new Rectangle(22 + Padding.Left, (Height / 2) - (int)(stringSize.Height / (stringSize.Width < Width - 22 - Padding.Left ? 2f : 1f)), Width - 22 - Padding.Left, (Height / 2) + (int)(stringSize.Height / (stringSize.Width < Width - 22 - Padding.Left ? 2f : 1f)));
             // WordBreak wraps long captions inside the rectangle; NoPadding stops TextRenderer
             // adding its own side margins.
             TextRenderer.DrawText(e.Graphics, Caption, Font, textAreaInner, penColor, TextFormatFlags.WordBreak | TextFormatFlags.NoPadding);
@@ -190,14 +190,14 @@ namespace Pelretro.ScanTools.Controls
             gr.SmoothingMode = SmoothingMode.AntiAlias;
             gr.InterpolationMode = InterpolationMode.NearestNeighbor;
 
-            // Four one-pixel lines fade inward from the right edge of the clip bounds: alpha 64,
+            // Four one-pixel lines fade inward from the right edge of the control: alpha 64,
             // 48, 32, then 16.
             int colorValue = Math.Min(255, 4 * 16);
             for (int i = 0; i < 4; i++)
             {
                 using (Pen cpen = new Pen(Color.FromArgb(Math.Max(0, colorValue - 16 * i), Resources.PanelShadow.ShadowColor)))
                 {
-                    gr.DrawLine(cpen, gr.VisibleClipBounds.Width - i, 0, gr.VisibleClipBounds.Width - i, gr.VisibleClipBounds.Height);
+                    gr.DrawLine(cpen, Width - i, 0, Width - i, Height);
                 }
             }
             gr.SmoothingMode = mode;
@@ -216,7 +216,7 @@ namespace Pelretro.ScanTools.Controls
                 {
                     // Same fade as the right shadow, but from x 0 to x 3, darkest at the left
                     // edge.
-                    gr.DrawLine(cpen, i, 0, i, gr.VisibleClipBounds.Height);
+                    gr.DrawLine(cpen, i, 0, i, Height);
                 }
             }
             gr.SmoothingMode = mode;
