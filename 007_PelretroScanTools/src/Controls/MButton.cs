@@ -21,20 +21,27 @@ namespace Pelretro.ScanTools.Controls
                 rect.Width - borderWidth,
                 rect.Height - borderWidth);
 
-            e.Graphics.DrawRectangle(
-                new Pen(new SolidBrush(Color.Black), borderWidth),
-                rectBorder);
+            using (SolidBrush borderBrush = new SolidBrush(Color.Black))
+            using (Pen borderPen = new Pen(borderBrush, borderWidth))
+            {
+                e.Graphics.DrawRectangle(
+                    borderPen,
+                    rectBorder);
+            }
 
             SizeF stringSize = e.Graphics.MeasureString(Text, Font);
             PointF stringPoint = new PointF(
                 (Width - stringSize.Width) / 2,
                 (Height - stringSize.Height) / 2);
 
-            e.Graphics.DrawString(
-                Text,
-                Font,
-                new SolidBrush(ForeColor),
-                stringPoint);
+            using (SolidBrush textBrush = new SolidBrush(ForeColor))
+            {
+                e.Graphics.DrawString(
+                    Text,
+                    Font,
+                    textBrush,
+                    stringPoint);
+            }
         }
     }
 }
