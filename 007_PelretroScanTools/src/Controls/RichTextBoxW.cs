@@ -1,7 +1,7 @@
 /*
  * Wraps a WPF rich text box in a Windows Forms control through an ElementHost that fills it, and
  * passes ReadOnly and content straight through to the hosted box's RichTextBoxContent. Content
- * goes in as RTF and comes back out as plain text.
+ * goes in as RTF and comes back out as RTF.
  */
 using System.ComponentModel;
 using System.Drawing;
@@ -53,15 +53,19 @@ namespace Pelretro.ScanTools.Controls
         }
 
         /// <summary>
-        /// Gets the plain text of the control, or sets its content from RTF.
+        /// Gets or sets the content of the control as RTF.
         /// </summary>
         public string Rtf
         {
             get
             {  
-                // The range spans the whole document; its Text drops all formatting.
+                // The range spans the whole document; it is saved as RTF so formatting is kept.
                 var textRange = new TextRange(wpfRichTextBox1.RichTextBoxContent.Document.ContentStart, wpfRichTextBox1.RichTextBoxContent.Document.ContentEnd);
-                return textRange.Text;
+                using (var stream = new MemoryStream())
+                {
+                    textRange.Save(stream, System.Windows.Forms.DataFormats.Rtf);
+                    return System.Text.Encoding.Default.GetString(stream.ToArray());
+                }
             }
             set
             {
