@@ -145,7 +145,12 @@ namespace Pelretro.ScanTools.Dialogs
                 // even if the splash thread clears the field in between.
                 var view = splashView;
                 if (view != null)
-                    view.Opacity = value;
+                {
+                    if (view.InvokeRequired)
+                        view.BeginInvoke((MethodInvoker)(() => view.Opacity = value));
+                    else
+                        view.Opacity = value;
+                }
             }
         }
 
@@ -202,7 +207,10 @@ namespace Pelretro.ScanTools.Dialogs
             var view = splashView;
             // Nothing happens if the view has not been created yet or has already closed.
             if (view == null) return;
-            view.Close();
+            if (view.InvokeRequired)
+                view.BeginInvoke((MethodInvoker)view.Close);
+            else
+                view.Close();
         }
         /// <summary>
         /// Shows the splash dialog.
