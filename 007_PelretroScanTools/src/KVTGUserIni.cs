@@ -392,7 +392,11 @@ namespace Pelretro.ScanTools
                     if (CorrectionTypeReplace)
                         WordSeparationChars = (string)parameters.GetParameter(sectionPrefix + "Correction", "WordSeparationChars").ParamValue;
                     else
-                        WordSeparationChars = (string)parameters.GetParameter(sectionPrefix + "Correction", "WordSeparationChars").ParamValue + defaultsIni.Correction.WordSeparationChars;
+                    {
+                        // A value merged by an earlier construction already ends with the defaults.
+                        string wsChars = (string)parameters.GetParameter(sectionPrefix + "Correction", "WordSeparationChars").ParamValue;
+                        WordSeparationChars = wsChars.EndsWith(defaultsIni.Correction.WordSeparationChars, System.StringComparison.Ordinal) ? wsChars : wsChars + defaultsIni.Correction.WordSeparationChars;
+                    }
                 }
                 else
                     WordSeparationChars = this.defaultsIni.Correction.WordSeparationChars;
@@ -403,8 +407,10 @@ namespace Pelretro.ScanTools
                         wordSeparationLowerWords = (System.Collections.Generic.List<string>)parameters.GetParameter(sectionPrefix + "Correction", "WordSeparationLowerWords").ParamValue;
                     else
                     {
-                        System.Collections.Generic.List<string> wsLowerList = (System.Collections.Generic.List<string>)parameters.GetParameter(sectionPrefix + "Correction", "WordSeparationLowerWords").ParamValue;
-                        wsLowerList.AddRange(defaultsIni.Correction.WordSeparationLowerWords);
+                        System.Collections.Generic.List<string> wsLowerList = new System.Collections.Generic.List<string>((System.Collections.Generic.List<string>)parameters.GetParameter(sectionPrefix + "Correction", "WordSeparationLowerWords").ParamValue);
+                        System.Collections.Generic.List<string> defaultWords = defaultsIni.Correction.WordSeparationLowerWords;
+                        if (wsLowerList.Count < defaultWords.Count || !System.Linq.Enumerable.SequenceEqual(wsLowerList.GetRange(wsLowerList.Count - defaultWords.Count, defaultWords.Count), defaultWords))
+                            wsLowerList.AddRange(defaultWords);
                         wordSeparationLowerWords = wsLowerList;
                     }
                 }

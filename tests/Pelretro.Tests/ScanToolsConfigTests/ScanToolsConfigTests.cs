@@ -187,6 +187,20 @@ namespace Pelretro.Tests.ScanToolsConfigTests
             Assert.Equal(1, ocrFile.OCRFileSectionList.Single().Page);
             Assert.Equal('O', ocrFile.OCRFileSectionList.Single().Correction.CorrectionList.Single().To);
 
+            // a field's correction adds the default separators to its own once, however often it is built
+            using (ConfigFileTree tree = new ConfigFileTree(dir, string.Empty, false, new List<string> { "*.ini" }, false, false))
+            using (DefaultsIni defaults = new DefaultsIni(tree, "Defaults.ini"))
+            {
+                IniConfig fieldIni = new IniConfig(false);
+                fieldIni.LoadConfigFromString("[Name]\nPage=1\n[Name.Correction]\nWordSeparationChars=.\nWordSeparationLowerWords=von\n", true, false, false);
+                var fields = new Pelretro.ScanTools.Parameter.OCRFile(fieldIni);
+                fields.ParamList.FillListWithIni(fieldIni);
+                new SectionCorrection(fields.ParamList, defaults, "Name.");
+                SectionCorrection correction = new SectionCorrection(fields.ParamList, defaults, "Name.");
+                Assert.Equal(". /-", correction.WordSeparationChars);
+                Assert.Equal(new[] { "von", "im", "am", "in", "der", "die", "vor" }, correction.WordSeparationLowerWords);
+            }
+
             // a 2D barcode format file gets the keys every layout has, and is saved
             string barcodePath = write(TwoDBarcodeFormatIni.IniName, "[GS1]\nRows=1\n1.Tags=A^B|C\n");
             using (ConfigFile file = new ConfigFile((Pelretro.Messaging.MsgConnect)null, barcodePath, ""))
