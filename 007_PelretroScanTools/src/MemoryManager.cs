@@ -71,7 +71,9 @@ namespace Pelretro.ScanTools {
         /// as the definition of the interface is in a seperate assembly. (!!)
         /// </summary>
         public void CreateIntPtrForMemoryBlocks(IImageMemoryBlockUser User) {
-            CreateIntPtrForMemoryBlocks(User.GetMemoryBlocks(), false);
+            if (!CreateIntPtrForMemoryBlocks(User.GetMemoryBlocks(), false)) {
+                throw new InvalidOperationException("Could not create the pointer for one or more memory blocks.");
+            }
         }
 
         public bool CreateIntPtrForMemoryBlocks(List<ImageMemoryBlock> MemBlocks, bool CreateNew = false) {
