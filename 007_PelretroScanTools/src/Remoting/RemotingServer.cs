@@ -87,7 +87,16 @@ namespace Pelretro.ScanTools.Remoting
                 tcpChannel = new
                     TcpServerChannel(ht, serverProvider);
 
-                ChannelServices.RegisterChannel(tcpChannel, false);
+                try
+                {
+                    ChannelServices.RegisterChannel(tcpChannel, false);
+                }
+                catch
+                {
+                    tcpChannel.StopListening(null);
+                    tcpChannel = null;
+                    throw;
+                }
                 internalRef =
                     RemotingServices.Marshal(this, ht["name"].ToString());
                 serverActive = true;
@@ -120,7 +129,7 @@ namespace Pelretro.ScanTools.Remoting
             messaging(String.Format("[{0}] - {1}", methodName, "unregistering internal messaging server"),
                 MessagingTypes.ProtocolLevels.event2);
 
-            RemotingServices.Unmarshal(internalRef);
+            RemotingServices.Disconnect(this);
             try
             {
                 ChannelServices.UnregisterChannel(tcpChannel);
@@ -178,7 +187,8 @@ namespace Pelretro.ScanTools.Remoting
             }
 
             // do nothing if event code not found
-            if (MessageArrived == null)
+            EventHandler<MessageArrivedEventArgs> subscribers = MessageArrived;
+            if (subscribers == null)
             {
                 return;
             }
@@ -191,7 +201,7 @@ namespace Pelretro.ScanTools.Remoting
 
             EventHandler<MessageArrivedEventArgs> eventHandler = null;
 
-            Delegate[] delegates = MessageArrived.GetInvocationList();
+            Delegate[] delegates = subscribers.GetInvocationList();
 
             if (delegates.Length == 0)
             {
