@@ -40,7 +40,7 @@ namespace Pelretro.ScanTools
 
 		public const string AppStartIni = "AppStart.ini";
 		public const string LocalLogFolder = "Log.local";
-		public const string StandardMailStart = "mailto:support@scanvendor.example&subject=ScanTools";
+		public const string StandardMailStart = "mailto:support@scanvendor.example?subject=ScanTools";
         public const string RootFolder = @"C:\Pelretro";
         public const string DatabaseFolder = "data";
 		public const string SettingsFolder = "settings";
@@ -73,7 +73,7 @@ namespace Pelretro.ScanTools
         public const int DefaultDPI = 300;
 
         public static Font DefaultFont = new Font("Arial", 9, FontStyle.Regular);
-        public static Font GridFont = new Font("Segoe", 12, FontStyle.Regular);
+        public static Font GridFont = new Font("Segoe UI", 12, FontStyle.Regular);
 
 
         public static Color[] PelretroColor = new Color[]
