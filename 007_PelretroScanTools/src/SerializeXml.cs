@@ -293,8 +293,9 @@ namespace Pelretro.ScanTools
 
                 return Data;
             }
-            catch
+            catch (Exception ex)
             {
+                System.Diagnostics.Trace.TraceWarning(string.Format("could not deserialize {0}: {1}", typeof(T).FullName, EM_Exception.GetFullMessage(ex)));
                 return default(T);
             }
 
