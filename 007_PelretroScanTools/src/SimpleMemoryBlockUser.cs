@@ -5,7 +5,7 @@
  * size, and splits the array into blocks in memory or, when no memory is granted, into files. The
  * getter reassembles the array from whichever form isLoaded marks as current. Deload writes the
  * blocks to files and releases them, Load requests blocks again and reads the files back, and
- * Dispose either releases the blocks or deletes the files.
+ * Dispose releases the blocks it holds and deletes the files.
  */
 using System;
 using System.Collections.Generic;
@@ -91,7 +91,7 @@ namespace Pelretro.ScanTools
                     {
                         int j = 1;
                         byte[] block = new byte[usedBlockSize];
-                        while (j < dataSize)
+                        while (j <= dataSize)
                         {
                             // The file index comes from the byte offset: with block size 4096 and
                             // dataSize 10000, j takes 1, 4097 and 8193, which gives files 0, 1 and
@@ -205,8 +205,8 @@ namespace Pelretro.ScanTools
 
         /// <summary>
         /// Reads each block's file back into freshly requested blocks using the same
-        /// offset-to-index stepping as the getter. Both branches end with isLoaded set to true and
-        /// a return value of true.
+        /// offset-to-index stepping as the getter. isLoaded is set and true returned only when
+        /// memory is granted; otherwise the data stays in the files and false is returned.
         /// </summary>
         public bool Load()
         {
@@ -215,7 +215,7 @@ namespace Pelretro.ScanTools
                 int i = 1;
                 int copySize = usedBlockSize;
                 byte[] block = new byte[usedBlockSize];
-                while (i < dataSize)
+                while (i <= dataSize)
                 {
                     int memoryIndex = i / usedBlockSize;
                     if (dataSize - memoryIndex * usedBlockSize < usedBlockSize)
@@ -227,9 +227,10 @@ namespace Pelretro.ScanTools
                     }
                     i += usedBlockSize;
                 }
+                isLoaded = true;
+                return true;
             }
-            isLoaded = true;
-            return true;
+            return false;
         }
 
         public bool Deload()
@@ -302,11 +303,11 @@ namespace Pelretro.ScanTools
                 {
                     if (disposing)
                     {
-                        // Only one form of storage is current, so it releases the blocks or
-                        // deletes the files, but never both.
+                        // Releases the blocks when they are current and deletes any swap files
+                        // written for this Guid.
                         if (isLoaded)
                             freeAllOwnedMemory();
-                        else
+                        if (Directory.Exists(ApplicationMemoryManager.Instance.SwappingPath))
                             deleteAllMemoryFilesOnDisk();
                     }
                     // Set even when disposing is false, so a second call does nothing.

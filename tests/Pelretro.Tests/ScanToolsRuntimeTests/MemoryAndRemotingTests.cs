@@ -41,6 +41,27 @@ namespace Pelretro.Tests.ScanToolsRuntimeTests
         }
 
         [Fact]
+        public void ABlockUserInSwapFilesReadsBackItsLastByteAndDoesNotLoadWithoutMemory()
+        {
+            var manager = ApplicationMemoryManager.Instance;
+            // one block a type: the two b/w blocks the data needs are not granted, so it goes to swap files
+            manager.Initialize("PelretroTest", 1, null, (level, text) => true, MessagingTypes.ProtocolLevels.Debug);
+            System.IO.Directory.CreateDirectory(manager.SwappingPath);
+            // (the class is obsolete as an error, so only reflection reaches it)
+            Type type = typeof(ApplicationMemoryManager).Assembly.GetType("Pelretro.ScanTools.SimpleMemoryBlockUser");
+            var data = type.GetProperty("Data");
+            using (var user = (IDisposable)Activator.CreateInstance(type))
+            {
+                byte[] bytes = new byte[1300 * 964 + 1];
+                bytes[bytes.Length - 1] = 7;
+                data.SetValue(user, bytes);
+                Assert.Equal(7, ((byte[])data.GetValue(user))[bytes.Length - 1]);
+                Assert.False((bool)type.GetMethod("Load").Invoke(user, null));
+                Assert.Equal(7, ((byte[])data.GetValue(user))[bytes.Length - 1]);
+            }
+        }
+
+        [Fact]
         public void RemotingServerDeliversAPublishedMessageToEverySubscriber()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
