@@ -111,6 +111,7 @@ namespace Pelretro.ViewController {
             } catch (Exception exp) {
                 System.Windows.Forms.MessageBox.Show(exp.Message);
             }
+            saveFileDialog.Dispose();
         }
 
         private class SaveFileDialogInvoker {
@@ -180,6 +181,8 @@ namespace Pelretro.ViewController {
                 // Ausdrucken
                 printDocument.Print();
             }
+            pd.Dispose();
+            printDocument.Dispose();
         }
 
         private void printDocument_BeginPrint(object sender, PrintEventArgs e) {
