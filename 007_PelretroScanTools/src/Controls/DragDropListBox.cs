@@ -179,14 +179,15 @@ namespace Pelretro.ScanTools.Controls
 					{
 					    e.DrawBackground();
 
-					    e.Graphics.DrawString(this.Items[e.Index].ToString(), e.Font, new SolidBrush(ForeColor), new PointF(e.Bounds.X, e.Bounds.Y));
+					    using (SolidBrush foreBrush = new SolidBrush(ForeColor))
+					        e.Graphics.DrawString(this.Items[e.Index].ToString(), e.Font, foreBrush, new PointF(e.Bounds.X, e.Bounds.Y));
 					}
 				}
 				else
 				{
-					SolidBrush selectedFontBrush = new SolidBrush(Color.FromArgb(SystemColors.Highlight.ToArgb()));
+					using (SolidBrush selectedFontBrush = new SolidBrush(Color.FromArgb(SystemColors.Highlight.ToArgb())))
 					if (e.Index == startIndex) e.Graphics.FillRectangle(selectedFontBrush, e.Bounds);
-					else e.Graphics.DrawString(this.Items[e.Index].ToString(), e.Font, new SolidBrush(ForeColor), new PointF(e.Bounds.X, e.Bounds.Y));            
+					else using (SolidBrush foreBrush = new SolidBrush(ForeColor)) e.Graphics.DrawString(this.Items[e.Index].ToString(), e.Font, foreBrush, new PointF(e.Bounds.X, e.Bounds.Y));            
 				}
 			}
 		}
