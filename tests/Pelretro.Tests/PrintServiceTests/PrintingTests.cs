@@ -1,4 +1,4 @@
-// Issue 6's jobs: print jobs that end in their error, a PDF job on the CUPS queue PDF, the decoding of
+// Print jobs that end in their error, a PDF job on the CUPS queue PDF, the decoding of
 // a print job's data, and the bug report through MAPI (the stand-in writes to $PELRETRO_MAPI_OUT).
 using System;
 using System.Collections.Generic;

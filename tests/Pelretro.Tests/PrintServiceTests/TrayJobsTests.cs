@@ -1,4 +1,4 @@
-// Issue 5's jobs, through the presenters and views as Program joins them, against the stand-in.
+// The tray program's jobs, through the presenters and views as Program joins them, against the stand-in.
 using System;
 using System.IO;
 using System.Linq;
