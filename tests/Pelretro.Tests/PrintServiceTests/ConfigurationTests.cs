@@ -1,4 +1,4 @@
-// P1: a damaged configuration is reported by LoadConfig, so Program.Main offers to delete it;
+// A damaged configuration is reported by LoadConfig, so Program.Main offers to delete it;
 // SaveConfig reports login profiles it could not write; a system proxy setting that has no proxy for the server.
 using System;
 using System.IO;

@@ -101,7 +101,7 @@ namespace Pelretro.Tests.ScanToolsConfigTests
         }
 
         [Fact]
-        public void S1_ModuleConfigBuildsLocalSystemFolderLoadsAndSavesBack()
+        public void ModuleConfigBuildsLocalSystemFolderLoadsAndSavesBack()
         {
             write(@"server/system/Defaults.ini", "[Font]\nDialog.Size=12\n[Correction]\nCount=1\n1.CorrectFrom=0\n1.CorrectTo=O\n");
             write(@"server/system/Belege.ini", "[Forms]\nCount=1\n[Form_1]\nCaption=Order\nName=ORD\nPages=3\n");
@@ -140,7 +140,7 @@ namespace Pelretro.Tests.ScanToolsConfigTests
         }
 
         [Fact]
-        public void S1_TypedIniClassesLoadMergeDefaultsAndSave()
+        public void TypedIniClassesLoadMergeDefaultsAndSave()
         {
             // file, its text, open, a value, that value as loaded, a change (null: saved as merged), the value after reload, a default the save adds
             var cases = new (string file, string text, Func<ConfigFileTree, ParamListIni> open, Func<ParamListIni, object> read, object loaded, Action<ParamListIni> change, object reread, string added)[]
@@ -214,7 +214,7 @@ namespace Pelretro.Tests.ScanToolsConfigTests
         }
 
         [Fact]
-        public void S6_BestCultureTakesTheLanguageOfTheSettingsIni()
+        public void BestCultureTakesTheLanguageOfTheSettingsIni()
         {
             inApplicationFolder(Directory.CreateDirectory(Path.Combine(dir, "app")).FullName, () =>
             {
@@ -241,7 +241,7 @@ namespace Pelretro.Tests.ScanToolsConfigTests
         /// copy finds only itself by name and its wait ends at once; on Windows it waits for the first copy to end.
         /// </remarks>
         [Fact]
-        public void S6_RestartStartsACopyThatPassesTheWait()
+        public void RestartStartsACopyThatPassesTheWait()
         {
             string folder = Directory.CreateDirectory(Path.Combine(dir, "app")).FullName;
             System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + writeProgram(folder) + "\" restart") { UseShellExecute = false };
@@ -286,7 +286,7 @@ namespace Pelretro.Tests.ScanToolsConfigTests
         }
 
         [Fact]
-        public void S2_ParamListFillsFromIniAndExports()
+        public void ParamListFillsFromIniAndExports()
         {
             CultureInfo before = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
@@ -332,7 +332,7 @@ namespace Pelretro.Tests.ScanToolsConfigTests
         }
 
         [Fact]
-        public void S3_BelegeXmlConvertsFromIniAndRoundTrips()
+        public void BelegeXmlConvertsFromIniAndRoundTrips()
         {
             string ini = write("Belege.ini", "[Forms]\nCount=2\n[Form_1]\nCaption=Order\nName=ORD\nPages=3\nPriority.Enable=0\n[Form_2]\nCaption=Report\nName=REP\n");
             BelegeXml belege = new BelegeXml();
@@ -365,7 +365,7 @@ namespace Pelretro.Tests.ScanToolsConfigTests
         }
 
         [Fact]
-        public void S3_SerializeXmlAndSerializeableListRoundTrip()
+        public void SerializeXmlAndSerializeableListRoundTrip()
         {
             using (ConfigFileTree tree = new ConfigFileTree(dir, string.Empty, false, null, false, false))
             using (SerializeXml<SystemXml, object> xml = new SerializeXml<SystemXml, object>(null, null, tree, "System.xml"))
@@ -390,7 +390,7 @@ namespace Pelretro.Tests.ScanToolsConfigTests
         }
 
         [Fact]
-        public void S4_SystemXmlListsSystemFilesWithLocalNames()
+        public void SystemXmlListsSystemFilesWithLocalNames()
         {
             SystemXml system = new SystemXml();
             List<FileDescription> files = system.GetAllFiles(@"C:\Pelretro\system\", Pelretro.ScanTools.Resources.ConfigFileType.All);
@@ -410,7 +410,7 @@ namespace Pelretro.Tests.ScanToolsConfigTests
     public class ScanToolsDbConnectionTests
     {
         [Fact]
-        public void S5_MakeConnectionOpensTheDatabaseOfDefaultsIni()
+        public void MakeConnectionOpensTheDatabaseOfDefaultsIni()
         {
             var facts = new Dictionary<string, string> { ["PELRETRO_DB_HOST"] = "127.0.0.1", ["PELRETRO_PG_PORT"] = "55432",
                 ["PELRETRO_PG_USER"] = "pelretro", ["PELRETRO_PG_PASSWORD"] = "pelretro", ["PELRETRO_PG_DB"] = "pelretro_test" };
