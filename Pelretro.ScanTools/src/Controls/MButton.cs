@@ -21,8 +21,7 @@ namespace Pelretro.ScanTools.Controls
                 rect.Width - borderWidth,
                 rect.Height - borderWidth);
 
-            using (SolidBrush borderBrush = new SolidBrush(Color.Black))
-            using (Pen borderPen = new Pen(borderBrush, borderWidth))
+            using (Pen borderPen = new Pen(Color.Black, borderWidth))
             {
                 e.Graphics.DrawRectangle(
                     borderPen,
