@@ -10,8 +10,8 @@ namespace Pelretro.Tests.PrintServiceTests
 {
     public class ConfigurationTests
     {
-        [Fact]
-        public void DamagedConfigurationFailsToLoadAndIsDeleted()
+        // runs a test on a saved configuration of one profile, in a data folder of its own
+        private static void withSavedConfig(Action<ConfigManager> test)
         {
             string old = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             string folder = Path.Combine(Path.GetTempPath(), "ps-config-" + Guid.NewGuid().ToString("N"));
@@ -21,15 +21,7 @@ namespace Pelretro.Tests.PrintServiceTests
                 var config = new ConfigManager();
                 config.CredentialsList.Add(new Credentials { Name = "test", IsActive = true, ServerIP = "127.0.0.1", Port = 8631, AnonymAccess = true });
                 Assert.True(config.SaveConfig());
-                Assert.True(new ConfigManager().LoadConfig());
-
-                foreach (string file in Directory.GetFiles(config.AppDataDirectory))
-                    File.WriteAllBytes(file, new byte[] { 1, 2, 3, 0xFF });
-                var damaged = new ConfigManager();
-                Assert.True(damaged.ConfigExists());
-                Assert.False(damaged.LoadConfig());
-                Assert.True(damaged.DeleteConfig());
-                Assert.False(damaged.ConfigExists());
+                test(config);
             }
             finally
             {
@@ -39,26 +31,32 @@ namespace Pelretro.Tests.PrintServiceTests
         }
 
         [Fact]
+        public void DamagedConfigurationFailsToLoadAndIsDeleted()
+        {
+            withSavedConfig(config =>
+            {
+                Assert.True(new ConfigManager().LoadConfig());
+
+                foreach (string file in Directory.GetFiles(config.AppDataDirectory))
+                    File.WriteAllBytes(file, new byte[] { 1, 2, 3, 0xFF });
+                var damaged = new ConfigManager();
+                Assert.True(damaged.ConfigExists());
+                Assert.False(damaged.LoadConfig());
+                Assert.True(damaged.DeleteConfig());
+                Assert.False(damaged.ConfigExists());
+            });
+        }
+
+        [Fact]
         public void SaveConfigReportsLoginProfilesThatCouldNotBeWritten()
         {
-            string old = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-            string folder = Path.Combine(Path.GetTempPath(), "ps-config-" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
-            try
+            withSavedConfig(config =>
             {
-                var config = new ConfigManager();
-                config.CredentialsList.Add(new Credentials { Name = "test", IsActive = true, ServerIP = "127.0.0.1", Port = 8631, AnonymAccess = true });
-                Assert.True(config.SaveConfig());
                 config.CredentialsList.Add(new Credentials { Name = "other", ServerIP = "127.0.0.1", Port = 8632, AnonymAccess = true });
                 // the profiles file is being read meanwhile: it cannot be written
                 using (File.OpenRead(Path.Combine(config.AppDataDirectory, "Credentials")))
                     Assert.False(config.SaveConfig());
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", old);
-                try { Directory.Delete(folder, true); } catch { }
-            }
+            });
         }
 
         // "System" with no proxy for the server (none set, or the server bypassed) connects directly
