@@ -909,6 +909,26 @@ namespace Pelretro.Messaging
         }
 
         /// <summary>
+        /// Converts received message data that may hold only the given types
+        /// </summary>
+        public Object FromBytearray(Byte[] data, params Type[] AllowedTypes)
+        {
+            try
+            {
+                using (MemoryStream ms = new MemoryStream(data))
+                {
+                    BinaryFormatter bf = new BinaryFormatter();
+                    bf.Binder = new MessageDataBinder(AllowedTypes);
+                    return bf.Deserialize(ms);
+                }
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
         /// Wandelt ein Bytearray in das Objekt mit dem Datentype des Param2 um
         /// </summary>
         /// <param name="byteArray">Byte Array</param>
@@ -936,12 +956,36 @@ namespace Pelretro.Messaging
                 using (MemoryStream ms = new MemoryStream(MessageData))
                 {
                     BinaryFormatter bf = new BinaryFormatter();
+                    bf.Binder = new MessageDataBinder(new[] { typeof(MessagingTypes.ComClientNode), typeof(MessagingTypes.ComClientNode[]) });
                     return (MessagingTypes.ComClientNode[])bf.Deserialize(ms);
                 }
             }
             catch
             {
                 return new MessagingTypes.ComClientNode[0];
+            }
+        }
+
+        /// <summary>
+        /// restricts deserialization of received message data to the given types and primitive data
+        /// </summary>
+        private sealed class MessageDataBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            private Type[] allowedTypes;
+
+            public MessageDataBinder(Type[] AllowedTypes)
+            {
+                allowedTypes = AllowedTypes;
+            }
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, false);
+
+                if (type != null && (allowedTypes.Contains(type) || type.IsPrimitive || type == typeof(string)))
+                    return type;
+
+                throw new System.Runtime.Serialization.SerializationException(string.Format("type not allowed: {0}", typeName));
             }
         }
 

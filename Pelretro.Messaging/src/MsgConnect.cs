@@ -506,7 +506,8 @@ namespace Pelretro.Messaging
                     break;
 
                 case 308:
-                    folderContent = (List<MessagingTypes.FileInfoEx>)comClient.FromBytearray(comIntMsg.MessageData);
+                    folderContent = (List<MessagingTypes.FileInfoEx>)comClient.FromBytearray(comIntMsg.MessageData,
+                        typeof(List<MessagingTypes.FileInfoEx>), typeof(MessagingTypes.FileInfoEx[]), typeof(MessagingTypes.FileInfoEx), typeof(FileInfo));
                     askedFolder = "";
                     if (comIntMsg.MessageText != string.Empty) askFolderContentErrorList = new List<string>() { comIntMsg.MessageText };
                     try
