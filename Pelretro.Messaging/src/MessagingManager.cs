@@ -790,7 +790,7 @@ namespace Pelretro.Messaging
                 }
                 iMaxHosts = ipv4s.Count;
             }
-            string Url = clComConsts.ComConsts.GetUrl(HostNames[iActualHostNum], Port);
+            string Url = clComConsts.ComConsts.GetUrl(HostNames[iActualHostNum % iMaxHosts], Port);
             iActualHostNum++;
             iActualHostNum = iActualHostNum % iMaxHosts;
             EndpointAddress address = new EndpointAddress(Url);
