@@ -913,19 +913,7 @@ namespace Pelretro.Messaging
         /// </summary>
         public Object FromBytearray(Byte[] data, params Type[] AllowedTypes)
         {
-            try
-            {
-                using (MemoryStream ms = new MemoryStream(data))
-                {
-                    BinaryFormatter bf = new BinaryFormatter();
-                    bf.Binder = new MessageDataBinder(AllowedTypes);
-                    return bf.Deserialize(ms);
-                }
-            }
-            catch
-            {
-                return null;
-            }
+            return clComFuncs.FromBytearray(data, new MessageDataBinder(AllowedTypes));
         }
 
         /// <summary>

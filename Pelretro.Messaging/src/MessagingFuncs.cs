@@ -107,11 +107,12 @@ namespace Pelretro.Messaging
       return bytearray;
     }
 
-    public Object FromBytearray(Byte[] data)
+    public Object FromBytearray(Byte[] data, System.Runtime.Serialization.SerializationBinder Binder = null)
     {
       using (System.IO.MemoryStream memorystream = new System.IO.MemoryStream(data))
       {
         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+        formatter.Binder = Binder;
         try
         {
           return formatter.Deserialize(memorystream);
